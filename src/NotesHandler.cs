@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class NotesHandler : MonoBehaviour {
+
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}
