@@ -6,6 +6,7 @@ using System;
 /// </summary>
 public class DailyBonusHandler : MonoBehaviour
 {
+    public enum DailyBonusState { DeActivate = 0, Activated = 1 }
     public GameObject _dailyBonusButton;
     public static DailyBonusHandler Instance { get; private set; }
 

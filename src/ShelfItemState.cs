@@ -1,7 +1,7 @@
 /// <summary>
 /// A shelf slot is either empty or stocked, nothing else.
 /// </summary>
-enum ShelfItemState
+public enum ShelfItemState
 {
 	empty,
 	stocked

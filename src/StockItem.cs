@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum ShelfItemState{
-	empty,
-	stocked
-}
-
 [System.Serializable]
 public class StockItem : MonoBehaviour {
 
