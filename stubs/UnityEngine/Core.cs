@@ -368,7 +368,7 @@ namespace UnityEngine
             copy.name = src.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component oc && !(oc is Transform)) CopyFields(oc, (Component)pair.Value, map);
-            copy.transform.SetParent(parent ?? src.transform.parent, false);
+            copy.transform.SetParent(parent, false);
             loading = was;
             if (copy.activeInHierarchy && !loading) Activate(copy);
             return original is GameObject ? copy : map[original];

@@ -1,0 +1,144 @@
+// The player: plays the engine's part. It starts the game at the main menu, builds each scene the
+// stand-in loads, runs frames and carries out the typed commands, and tells what the screen shows.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Soomla.Store;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace GamePlayer
+{
+    public static class Player
+    {
+        static int urls, asked, adCalls;
+        static string scene;
+
+        /// <summary>Starts the game at the main menu, as a launch does; the saved store is read again.</summary>
+        public static void Launch()
+        {
+            Engine.Reset();
+            PlayerPrefs.Reload();
+            OZAnalytics.Reset();
+            StoreInventory.Reset();
+            StoreEvents.Reset();
+            Kit.dialogs.Clear();
+            Clips.Install();
+            Engine.SceneBuilder = Scenes.Build;
+            Engine.LoadScene("MainMenu");
+            scene = Engine.loadedScene;
+            urls = asked = adCalls = 0;
+            Engine.Step();
+        }
+
+        /// <summary>Presses the active button NAME: its listeners run, or a touch lands on its DialogButton.</summary>
+        public static string Click(string name)
+        {
+            GameObject g = Engine.Live().FirstOrDefault(o => o.name == name && o.activeInHierarchy && (o.GetComponent<Button>() != null || o.GetComponent<DialogButton>() != null));
+            if (g == null) return "no active button " + name;
+            Button b = g.GetComponent<Button>();
+            if (b != null)
+            {
+                if (!b.interactable) return name + " is not interactable";
+                b.onClick.Invoke();
+                Engine.Step();
+            }
+            else
+            {
+                Vector2 p = g.transform.position;
+                Input.mousePosition = p;
+                Input.touchList.Add(new Touch { position = p, phase = TouchPhase.Began });
+                Engine.Step();
+                Input.touchList.Add(new Touch { position = p, phase = TouchPhase.Ended });
+                Engine.Step();
+            }
+            return Events();
+        }
+
+        /// <summary>Drags NAME onto TARGET: begin drag, drag, the trigger callbacks both ways, drop, end drag.</summary>
+        public static string Drag(string name, string target)
+        {
+            GameObject g = GameObject.Find(name), t = GameObject.Find(target);
+            if (g == null) return "no active object " + name;
+            if (t == null) return "no active object " + target;
+            var e = new PointerEventData(EventSystem.current) { pointerDrag = g, position = g.transform.position, pressPosition = g.transform.position };
+            foreach (var h in g.GetComponents<IPointerDownHandler>()) h.OnPointerDown(e);
+            foreach (var h in g.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(e);
+            e.position = t.transform.position;
+            foreach (var h in g.GetComponents<IDragHandler>()) h.OnDrag(e);
+            g.transform.position = t.transform.position;
+            Collider2D gc = g.GetComponent<Collider2D>(), tc = t.GetComponent<Collider2D>();
+            if (tc != null) g.SendMessage("OnTriggerEnter2D", tc);
+            if (gc != null) t.SendMessage("OnTriggerEnter2D", gc);
+            foreach (var h in t.GetComponents<IDropHandler>()) h.OnDrop(e);
+            foreach (var h in g.GetComponents<IPointerUpHandler>()) h.OnPointerUp(e);
+            foreach (var h in g.GetComponents<IEndDragHandler>()) h.OnEndDrag(e);
+            Engine.Step();
+            return Events();
+        }
+
+        public static string Key(string key)
+        {
+            if (key != "escape") return "unknown key " + key;
+            Input.PressKey(KeyCode.Escape);
+            Engine.Step();
+            return Events();
+        }
+
+        public static string Wait(float seconds)
+        {
+            Engine.Run(seconds);
+            return Events();
+        }
+
+        /// <summary>The active dialogs, then every active text with its value.</summary>
+        public static string Show()
+        {
+            StringBuilder s = new StringBuilder("scene " + Engine.loadedScene + "\n");
+            var open = Kit.dialogs.Where(d => d && d.activeInHierarchy).Select(d => d.name).ToList();
+            s.Append("dialogs: " + (open.Count == 0 ? "none" : string.Join(", ", open)) + "\n");
+            foreach (GameObject g in Engine.Live().Where(o => o.activeInHierarchy))
+            {
+                Text t = g.GetComponent<Text>();
+                if (t != null && t.enabled && t.text != "") s.Append("  " + g.name + ": " + t.text.Replace("\n", " ") + "\n");
+            }
+            return s.ToString().TrimEnd();
+        }
+
+        /// <summary>What happened since the last command: a scene loaded, a quit, a URL opened, billing asked, an ad shown.</summary>
+        public static string Events()
+        {
+            List<string> e = new List<string>();
+            if (Engine.loadedScene != scene) { scene = Engine.loadedScene; e.Add("scene loaded: " + scene); }
+            if (Application.quitRequested) e.Add("quit");
+            for (; urls < Application.openedURLs.Count; urls++) e.Add("url opened: " + Application.openedURLs[urls]);
+            for (; asked < StoreInventory.asked.Count; asked++) e.Add("billing asked: " + StoreInventory.asked[asked]);
+            var calls = OZAnalytics.Current.calls;
+            for (; adCalls < calls.Count; adCalls++)
+                if (calls[adCalls].StartsWith("Show", StringComparison.OrdinalIgnoreCase) || calls[adCalls].StartsWith("showReward"))
+                    e.Add("ad: " + calls[adCalls]);
+            return string.Join("\n", e);
+        }
+
+        /// <summary>Runs one typed command and returns what to print; null for quit.</summary>
+        public static string Run(string line)
+        {
+            string[] p = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (p.Length == 0) return "";
+            switch (p[0])
+            {
+                case "click": return p.Length == 2 ? Click(p[1]) : "usage: click NAME";
+                case "drag": return p.Length == 3 ? Drag(p[1], p[2]) : "usage: drag NAME TARGET";
+                case "key": return p.Length == 2 ? Key(p[1]) : "usage: key escape";
+                case "wait":
+                    float s;
+                    return p.Length == 2 && float.TryParse(p[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s) ? Wait(s) : "usage: wait SECONDS";
+                case "show": return Show();
+                case "quit": Engine.Quit(); PlayerPrefs.Save(); return null;
+                default: return "commands: click NAME, drag NAME TARGET, key escape, wait SECONDS, show, quit";
+            }
+        }
+    }
+}
