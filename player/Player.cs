@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Soomla.Store;
 using UnityEngine;
@@ -20,6 +21,7 @@ namespace GamePlayer
         public static void Launch()
         {
             Engine.Reset();
+            NewProcess();
             PlayerPrefs.Reload();
             OZAnalytics.Reset();
             StoreInventory.Reset();
@@ -31,6 +33,22 @@ namespace GamePlayer
             scene = Engine.loadedScene;
             urls = asked = adCalls = 0;
             Engine.Step();
+        }
+
+        static Dictionary<FieldInfo, object> firstValues;
+
+        /// <summary>A launch starts a new process: the scripts' static fields and events go back to their first values.</summary>
+        static void NewProcess()
+        {
+            bool first = firstValues == null;
+            if (first) firstValues = new Dictionary<FieldInfo, object>();
+            foreach (Type t in typeof(GameManager).Assembly.GetTypes().Where(t => !t.IsGenericTypeDefinition))
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral && !f.IsInitOnly))
+                {
+                    if (first) firstValues[f] = f.GetValue(null) is ICloneable c && !(c is string) ? c.Clone() : f.GetValue(null);
+                    object v = firstValues[f];
+                    f.SetValue(null, v is ICloneable k && !(v is string) ? k.Clone() : v);
+                }
         }
 
         /// <summary>Presses the active button NAME: its listeners run, or a touch lands on its DialogButton.</summary>
