@@ -9,8 +9,8 @@ namespace GamePlayer
     public static class Data
     {
         /// <summary>The goods a customer carries; each has a shelf in the checkout.</summary>
-        public static readonly string[] Goods = { "apple", "milk", "bread", "cheese", "fish", "chocolate", "potato", "juice" };
-        public static readonly double[] Prices = { 2, 3.5, 4, 6, 12, 5, 1.5, 8 };
+        public static readonly string[] Goods = { "apple", "milk", "bread", "cheese", "fish", "chocolate", "potato", "juice", "cake", "toy" };
+        public static readonly double[] Prices = { 2, 3.5, 4, 6, 12, 5, 1.5, 8, 7.5, 20 };
 
         /// <summary>The level each store item belongs to, in the store's order.</summary>
         public static readonly int[] StoreLevels = { 2, 3, 4, 5, 6, 7, 8, 9, 10, 12, 14, 16, 18, 19, 21, 23, 25, 27, 29 };
@@ -63,10 +63,18 @@ namespace GamePlayer
             int count = n == 1 ? 1 : n == 8 ? 5 : 3;
             for (int c = 1; c <= count; c++)
             {
-                int g = (n + c) % Goods.Length;
+                if (n == 1 && !bonus)
+                {
+                    // The level 1 tutorial taps 7 . 5 Plus, 2 0 Plus, Minus 2 0 Total, then takes a 10.
+                    Customer t = NewCustomer(c, n, false, NewItem(1, 8), NewItem(2, 9, true));
+                    t.cashDenominationArray = new[] { 0, 1, 0, 0, 0 };
+                    customers.Add(t);
+                    continue;
+                }
+                int g = (n + c) % 8;
                 bool cancel = n >= 2 && c == 2;
                 bool card = bonus ? c == 3 : n >= 4 && c == 3;
-                customers.Add(NewCustomer(c, n, card, NewItem(1, g), NewItem(2, (g + 1) % Goods.Length, cancel)));
+                customers.Add(NewCustomer(c, n, card, NewItem(1, g), NewItem(2, (g + 1) % 8, cancel)));
             }
             int earn = customers.Sum(c => c.cashEarns);
             return new Level

@@ -14,7 +14,7 @@ namespace GamePlayer
 {
     public static class Player
     {
-        static int urls, asked, adCalls;
+        static int urls, asked, adCalls, errors;
         static string scene;
 
         /// <summary>Starts the game at the main menu, as a launch does; the saved store is read again.</summary>
@@ -31,7 +31,7 @@ namespace GamePlayer
             Engine.SceneBuilder = Scenes.Build;
             Engine.LoadScene("MainMenu");
             scene = Engine.loadedScene;
-            urls = asked = adCalls = 0;
+            urls = asked = adCalls = errors = 0;
             Engine.Step();
         }
 
@@ -78,23 +78,36 @@ namespace GamePlayer
         /// <summary>Drags NAME onto TARGET: begin drag, drag, the trigger callbacks both ways, drop, end drag.</summary>
         public static string Drag(string name, string target)
         {
-            GameObject g = GameObject.Find(name), t = GameObject.Find(target);
+            // Of the objects with that name, the one that can be dragged now.
+            GameObject g = Engine.Live().Where(o => o.name == name && o.activeInHierarchy)
+                .OrderBy(o => o.GetComponents<MonoBehaviour>().Any(m => m.enabled && (m is IBeginDragHandler || m is IPointerDownHandler)) ? 0 : 1).FirstOrDefault();
+            GameObject t = GameObject.Find(target);
             if (g == null) return "no active object " + name;
             if (t == null) return "no active object " + target;
             var e = new PointerEventData(EventSystem.current) { pointerDrag = g, position = g.transform.position, pressPosition = g.transform.position };
-            foreach (var h in g.GetComponents<IPointerDownHandler>()) h.OnPointerDown(e);
-            foreach (var h in g.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(e);
+            foreach (var h in Handlers<IPointerDownHandler>(g)) h.OnPointerDown(e);
+            foreach (var h in Handlers<IBeginDragHandler>(g)) h.OnBeginDrag(e);
             e.position = t.transform.position;
-            foreach (var h in g.GetComponents<IDragHandler>()) h.OnDrag(e);
+            foreach (var h in Handlers<IDragHandler>(g)) h.OnDrag(e);
             g.transform.position = t.transform.position;
+            // Trigger messages need a collider on both and reach every script, enabled or not.
             Collider2D gc = g.GetComponent<Collider2D>(), tc = t.GetComponent<Collider2D>();
-            if (tc != null) g.SendMessage("OnTriggerEnter2D", tc);
-            if (gc != null) t.SendMessage("OnTriggerEnter2D", gc);
-            foreach (var h in t.GetComponents<IDropHandler>()) h.OnDrop(e);
-            foreach (var h in g.GetComponents<IPointerUpHandler>()) h.OnPointerUp(e);
-            foreach (var h in g.GetComponents<IEndDragHandler>()) h.OnEndDrag(e);
+            if (gc != null && tc != null && gc.enabled && tc.enabled)
+            {
+                g.SendMessage("OnTriggerEnter2D", tc);
+                t.SendMessage("OnTriggerEnter2D", gc);
+            }
+            foreach (var h in Handlers<IDropHandler>(t)) h.OnDrop(e);
+            foreach (var h in Handlers<IPointerUpHandler>(g)) h.OnPointerUp(e);
+            foreach (var h in Handlers<IEndDragHandler>(g)) h.OnEndDrag(e);
             Engine.Step();
             return Events();
+        }
+
+        /// <summary>The event system reaches only enabled scripts.</summary>
+        static List<T> Handlers<T>(GameObject g)
+        {
+            return g.GetComponents<T>().Where(h => !(h is Behaviour b) || b.enabled).ToList();
         }
 
         public static string Key(string key)
@@ -131,6 +144,7 @@ namespace GamePlayer
             List<string> e = new List<string>();
             if (Engine.loadedScene != scene) { scene = Engine.loadedScene; e.Add("scene loaded: " + scene); }
             if (Application.quitRequested) e.Add("quit");
+            for (; errors < Engine.errors.Count; errors++) e.Add("error: " + Engine.errors[errors]);
             for (; urls < Application.openedURLs.Count; urls++) e.Add("url opened: " + Application.openedURLs[urls]);
             for (; asked < StoreInventory.asked.Count; asked++) e.Add("billing asked: " + StoreInventory.asked[asked]);
             var calls = OZAnalytics.Current.calls;

@@ -132,16 +132,19 @@ namespace UnityEngine
             played.Add(state);
             Engine.AnimationPlayed?.Invoke(this, state);
         }
-        public void SetBool(string name, bool value) { Set(name, value); }
-        public void SetInteger(string name, int value) { Set(name, value); }
-        public void SetFloat(string name, float value) { Set(name, value); }
-        public void SetTrigger(string name) { Set(name, true); }
+        public void SetBool(string name, bool value) { Set(name, value, false); }
+        public void SetInteger(string name, int value) { Set(name, value, false); }
+        public void SetFloat(string name, float value) { Set(name, value, false); }
+        public void SetTrigger(string name) { Set(name, true, true); }
         public void ResetTrigger(string name) { parameters.Remove(name); }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
 
-        void Set(string name, object value)
+        /// <summary>A transition follows a change: setting a parameter to the value it holds plays nothing new; a trigger always plays.</summary>
+        void Set(string name, object value, bool trigger)
         {
+            object old;
+            if (!trigger && parameters.TryGetValue(name, out old) && Equals(old, value)) return;
             parameters[name] = value;
             Engine.AnimationPlayed?.Invoke(this, name + "=" + (value is bool b ? (b ? "true" : "false") : value));
         }

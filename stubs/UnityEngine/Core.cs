@@ -194,6 +194,7 @@ namespace UnityEngine
             {
                 if (_enabled == value) return;
                 _enabled = value;
+                if (value && this is Animator && gameObject != null && gameObject.activeInHierarchy) Engine.AnimationPlayed?.Invoke(this, "(enable)");
                 if (gameObject != null && gameObject.activeInHierarchy && this is MonoBehaviour m && m.awoken)
                     Engine.Call(this, value ? "OnEnable" : "OnDisable", null);
             }
@@ -258,6 +259,8 @@ namespace UnityEngine
         internal static List<Invocation> invokes = new List<Invocation>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static bool loading;
+        /// <summary>The exceptions scripts threw in messages the engine sent, in order.</summary>
+        public static readonly List<string> errors = new List<string>();
 
         /// <summary>Builds the named scene's objects; set by the player.</summary>
         public static Action<string> SceneBuilder;
@@ -298,7 +301,10 @@ namespace UnityEngine
         {
             if (loading) return;
             foreach (GameObject d in Subtree(g).Where(x => x.activeInHierarchy).ToList())
+            {
                 foreach (MonoBehaviour m in d.components.OfType<MonoBehaviour>().ToList()) Wake(m);
+                foreach (Animator a in d.components.OfType<Animator>().Where(a => a.enabled).ToList()) AnimationPlayed?.Invoke(a, "(enable)");
+            }
         }
 
         internal static void Deactivate(GameObject g)
@@ -320,9 +326,19 @@ namespace UnityEngine
                 {
                     ParameterInfo[] ps = mi.GetParameters();
                     object result;
-                    if (ps.Length == 0) result = mi.Invoke(target, null);
-                    else if (ps.Length == 1 && (arg == null || ps[0].ParameterType.IsInstanceOfType(arg))) result = mi.Invoke(target, new[] { arg });
-                    else continue;
+                    try
+                    {
+                        if (ps.Length == 0) result = mi.Invoke(target, null);
+                        else if (ps.Length == 1 && (arg == null || ps[0].ParameterType.IsInstanceOfType(arg))) result = mi.Invoke(target, new[] { arg });
+                        else continue;
+                    }
+                    catch (TargetInvocationException x)
+                    {
+                        // As in Unity, a script's exception is logged and the frame goes on.
+                        errors.Add(t.Name + "." + method + ": " + x.InnerException);
+                        Debug.LogException(x.InnerException);
+                        return null;
+                    }
                     if (result is IEnumerator e && target is MonoBehaviour b && (method == "Start" || method == "Awake" || method == "OnEnable"))
                         b.StartCoroutine(e);
                     return result;
@@ -499,7 +515,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToList()) foreach (Component c in g.components) c.destroyed = true;
             foreach (GameObject g in objects) g.destroyed = true;
-            objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear();
+            objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); errors.Clear();
             Time.time = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
             loading = false; loadedScene = "";
             SceneManagement.SceneManager.pending = null;

@@ -39,6 +39,8 @@ namespace UnityEngine
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
+            // The same parent again changes nothing, not even the order of its children.
+            if (p == _parent) return;
             Vector3 world = position;
             bool was = gameObject.activeInHierarchy;
             if (_parent != null) _parent.children.Remove(this);
