@@ -59,6 +59,7 @@ namespace GamePlayer
             }
             GameObject trolly = Obj("Trolly", map, true, LevelX(1), 0);
             ls.trolly = trolly.AddComponent<Image>();
+            ls.trollySpeed = 400;
             GameObject cameraMover = Obj("CameraMover", trolly);
             CameraMover cm = cameraMover.AddComponent<CameraMover>();
             ls.cameraMove = ls.cameraMoverScript = cm;

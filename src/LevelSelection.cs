@@ -89,6 +89,7 @@ public class LevelSelection : MonoBehaviour {
         gameStore.SetActive(false);
         SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.LevelSelection_BGM);
         currentLvl = GameManager.Instance.GetCurrentLevel();
+        ActivateTrolly();
         if (currentLvl != GameManager.Instance.GetUnlockedLevels())
         {
             if (currentLvl > 0)

@@ -30,6 +30,7 @@ public class AdsTests : Play
         demo.hideNative();
         Assert.Equal(new[] { "banner opened", "banner closed", "interstitial closed", "native opened" }, raised);
 
+        plugin.LoadRewardedVideoLS();
         Assert.True(plugin.isRewardedVideoAvailable());
         demo.rewardedVideoButton();
         Assert.Equal(new[] { "rewarded", "video closed" }, raised.GetRange(4, 2));

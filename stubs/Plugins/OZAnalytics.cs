@@ -55,7 +55,6 @@ public class OZAnalytics : AndroidJavaObject
                 Send("onInterstitialAdOpened");
                 Send("onInterstitialAdClosed");
                 break;
-            case "InitializeFirebaseRewardedVideoAds":
             case "loadRewardedVideoAd":
                 videoLoaded = videoFills;
                 if (videoLoaded) Send("onRewardedVideoAdLoaded"); else Send("onRewardedVideoAdFailedToLoad", "3");
