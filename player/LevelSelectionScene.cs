@@ -87,9 +87,7 @@ namespace GamePlayer
             GameObject bonus = Obj("DailyBonusHandler");
             DailyBonusHandler dbh = bonus.AddComponent<DailyBonusHandler>();
             dbh._sceneLoaderObj = ls._sceneLoaderObj;
-            Button bonusButton = Btn("DailyBonus", map, () => dbh.DailyBonusButtonHandler());
-            bonusButton.onClick.AddListener(() => gls.DailyBonusButtonHandler());
-            dbh._dailyBonusButton = bonusButton.gameObject;
+            dbh._dailyBonusButton = Btn("DailyBonus", map, () => gls.DailyBonusButtonHandler()).gameObject;
 
             // The map page swipes: CanvasSwiper moves the page's SmoothMove by page.
             GameObject page = Obj("MapPage", map);

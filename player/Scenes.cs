@@ -72,6 +72,8 @@ namespace GamePlayer
                 f.SetValue(s, sound);
             }
             p.AddComponent<InAppStore>();
+            // On the object that stays, so a quit from any scene ends bonus play.
+            p.AddComponent<ApplicationQuitHandler>();
         }
 
         static void MainMenu()
@@ -99,7 +101,6 @@ namespace GamePlayer
             Btn("Yes", menu.exitDialog, handler);
             Btn("No", menu.exitDialog, handler);
             menu._sceneLoaderObj = Loader(canvas);
-            Obj("ApplicationQuitHandler").AddComponent<ApplicationQuitHandler>();
         }
     }
 }

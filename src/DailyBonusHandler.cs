@@ -25,6 +25,9 @@ public class DailyBonusHandler : MonoBehaviour
         }
         else if (Instance != this)
         {
+            // The kept instance takes this map's button and loader, since the first map's are gone.
+            Instance._dailyBonusButton = _dailyBonusButton;
+            Instance._sceneLoaderObj = _sceneLoaderObj;
             Destroy(gameObject);
         }
         ActiveDailyBonusButton(false);
@@ -41,10 +44,19 @@ public class DailyBonusHandler : MonoBehaviour
 
             PlayerPrefs.Save();
         }
+        CheckDailyBonusAvailability();
     }
 
+    /// <summary>
+    /// Shows the button while the day's bonus is still there, renewing it once a day has passed.
+    /// </summary>
     public void CheckDailyBonusAvailability()
     {
+        if (GameManager.Instance.GetUnlockedLevels() > 2)
+        {
+            Daycheck();
+            ActiveDailyBonusButton(PlayerPrefs.GetInt("CanAvailDailyBonus") == 1);
+        }
     }
 
     void Update()
@@ -85,9 +97,15 @@ public class DailyBonusHandler : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Uses up the day's bonus and plays the bonus level.
+    /// </summary>
     public void DailyBonusButtonHandler()
     {
         ActiveDailyBonusButton(false);
+        PlayerPrefs.SetInt("CanAvailDailyBonus", 0);
+        SetDailyBonusStatus((int)DailyBonusState.Activated);
+        _sceneLoaderObj.LoadLevel("GamePlay");
     }
 
     public void ActiveDailyBonusButton (bool status) {

@@ -44,7 +44,7 @@ public class GameLevelSelection : MonoBehaviour {
 
     public void DailyBonusButtonHandler()
     {
-
+        DailyBonusHandler.Instance.DailyBonusButtonHandler();
     }
 
     /// <summary>
