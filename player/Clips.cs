@@ -33,9 +33,6 @@ namespace GamePlayer
             { "LevelObjective/(enable)", new[] { E(0.5f, "EndAnimation", "LevelObjective", "Dialog") } },
             { "LevelObjectiveAfterTutorial/(enable)", new[] { E(0.5f, "EndAnimation", "LevelObjective", "Dialog") } },
             { "DailyBonusLevelObjective/(enable)", new[] { E(0.5f, "EndAnimation", "LevelObjective", "Dialog") } },
-            // The receipt prints, then the hand shows where it goes.
-            { "ItemReceipt/anim_show_receipt1", new[] { E(1, "EndAnimation", "CashReceipt", "Dialog") } },
-            { "ItemReceipt/anim_show_receipt2", new[] { E(1, "EndAnimation", "CashReceipt", "Dialog") } },
             // The card goes into the machine, comes out after OK, and its receipt prints.
             { "CreditCard/(enable)", new[] { E(0.5f, "CardInserted") } },
             { "CreditCard/anim_card_eject", new[] { E(0.5f, "CardEjected") } },
@@ -46,9 +43,17 @@ namespace GamePlayer
 
         static void Played(Component c, string state)
         {
-            Event[] events;
-            if (!table.TryGetValue(c.name + "/" + state, out events)) return;
+            if (!c.gameObject.activeInHierarchy) return;
             Clips runner = c.gameObject.GetComponent<Clips>() ?? c.gameObject.AddComponent<Clips>();
+            runner.StartCoroutine(Play(runner, c, state));
+        }
+
+        /// <summary>A clip starts on the next frame, under the name the object has then, if its animator still runs.</summary>
+        static IEnumerator Play(Clips runner, Component c, string state)
+        {
+            yield return null;
+            Event[] events;
+            if (!c || (c is Behaviour b && !b.enabled) || !table.TryGetValue(c.name + "/" + state, out events)) yield break;
             foreach (Event e in events) runner.StartCoroutine(Send(c.gameObject, e));
         }
 

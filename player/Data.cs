@@ -74,16 +74,19 @@ namespace GamePlayer
                 int g = (n + c) % 8;
                 bool cancel = n >= 2 && c == 2;
                 bool card = bonus ? c == 3 : n >= 4 && c == 3;
-                customers.Add(NewCustomer(c, n, card, NewItem(1, g), NewItem(2, (g + 1) % 8, cancel)));
+                // A card customer's total has two whole digits, as the card tutorial reads it.
+                customers.Add(card ? NewCustomer(c, n, true, NewItem(1, 4), NewItem(2, 1))
+                    : NewCustomer(c, n, false, NewItem(1, g), NewItem(2, (g + 1) % 8, cancel)));
             }
-            int earn = customers.Sum(c => c.cashEarns);
+            // Up to level 7 a customer pays their earnings; from level 8 each bagged item scores.
+            int earn = n > 7 && !bonus ? customers.Sum(c => c.attachedItems.Count(i => !i.shouldCancle)) * 5 : customers.Sum(c => c.cashEarns);
             return new Level
             {
                 levelId = n,
-                levelObjective = bonus ? "Daily bonus: serve every customer before their patience runs out" : "Level " + n + ": earn $" + (n == 1 ? 0 : earn - 10),
+                levelObjective = bonus ? "Daily bonus: serve every customer before their patience runs out" : "Level " + n + ": earn $" + (n == 1 ? 0 : earn - 5),
                 cashBonus = bonus ? 1000 : 100 * n,
                 goldBonus = bonus ? 10 : n,
-                targetScore = n == 1 ? 0 : earn - 10,
+                targetScore = n == 1 ? 0 : earn - 5,
                 scorePerItem = 5,
                 goldCoinsForRestock = 2,
                 totalCustomers = customers.ToArray()

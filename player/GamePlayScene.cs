@@ -119,8 +119,8 @@ namespace GamePlayer
             cm.drawer = Obj("Drawer", machine, true, 0, -200);
             cm.drawer.AddComponent<Animator>();
             DrawerHandler drawer = cm.drawer.AddComponent<DrawerHandler>();
-            foreach (var (group, note, tag, count) in new[] { ("Dollar1", "Dollar-1", "1", 5), ("Dollar10", "Dollar-10", "10", 3), ("Dollar20", "Dollar-20", "20", 3),
-                ("Dollar50", "Dollar-50", "50", 2), ("Dollar100", "Dollar-100", "100", 2), ("Cent50", "Cent-50", "0.5", 3) })
+            foreach (var (group, note, tag, count) in new[] { ("Dollar1", "Dollar-1", "1", 30), ("Dollar10", "Dollar-10", "10", 10), ("Dollar20", "Dollar-20", "20", 10),
+                ("Dollar50", "Dollar-50", "50", 5), ("Dollar100", "Dollar-100", "100", 5), ("Cent50", "Cent-50", "0.5", 10) })
             {
                 GameObject g = Obj(group, cm.drawer);
                 for (int i = 0; i < count; i++)

@@ -199,12 +199,13 @@ public class CustomerController : MonoBehaviour
             ItemController.Instance.shouldUpdateCash = true;
 
             // An item that is out of stock is skipped, and its price is still added to the
-            // denomination total. If it was the last item, the index goes past the end of the
-            // array and the lookup below throws.
+            // denomination total; the customer then hands over the next item, or pays.
             if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 0 && !_StockManagerObj.isItemInStock(item[currentItemId].itemName))
             {
                 CashManager.Instance.totalForDenomination += (float)item[currentItemId].itemPrice;
                 currentItemId += 1;
+                ShowCustomerItem();
+                return;
             }
             
 

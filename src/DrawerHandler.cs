@@ -137,6 +137,8 @@ public class DrawerHandler : MonoBehaviour {
     }
     public void DrawerPlaced()
     {
+        // The change taken last time was left disabled by DeactivateCash; this sale may use it.
+        ActiveDragAndDrop();
         CashManager.Instance.ShowAutoCollectPowerUpTutoriL();
         GamePlayHeader.Instance.shouldAllowAutoCollect = true;
         // This needs an object "Denom1" with a child "Text" holding an integer. A missing object

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using GamePlayer;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,7 +43,21 @@ public abstract class Play
         Wait(1);
         Click("Next");
         Wait(1);
+        if (level >= 3 && level <= 7) Restock(level);
         Assert.Equal("GamePlay", Engine.loadedScene);
+        Wait(1);
+    }
+
+    /// <summary>The restock screen: open the box, put its five items on their shelf slots, Next.</summary>
+    protected static void Restock(int level)
+    {
+        Assert.Equal("StockItems", Engine.loadedScene);
+        Click("OpenBox");
+        Wait(3.5f);
+        int first = level == 4 ? 5 : level == 5 ? 10 : level == 6 ? 15 : 0;
+        for (int i = 1; i <= 5; i++) Drag("StockItem" + i, "Slot" + (first + i));
+        Wait(2);
+        Click("Next");
         Wait(1);
     }
 
@@ -83,6 +98,83 @@ public abstract class Play
         Drag("Bag", "Trolly");
         Wait(5);
         Assert.True(Shown("LevelCompleted"));
+    }
+
+    /// <summary>Keys an amount on a keypad: digits, and the point key for the decimal point.</summary>
+    protected static void KeyAmount(double amount, string suffix = "", string point = "Point")
+    {
+        foreach (char c in amount.ToString(System.Globalization.CultureInfo.InvariantCulture))
+            Click(c == '.' ? point : c + suffix);
+    }
+
+    /// <summary>
+    /// Serves the customer at the till the way a player does, reading what the screen asks for:
+    /// each item keyed or scanned and bagged, a cancelled item taken off, then cash with change
+    /// or the card, the receipts, the bag into the trolley.
+    /// </summary>
+    protected static void ServeCustomer()
+    {
+        Customer customer = CustomerController.Instance.GetCurrentCustomer();
+        for (int items = 0; items < 5; items++)
+        {
+            Wait(2.5f);
+            if (Shown("PowerUps")) Click("PowerUpBtn");
+            if (!Shown("Item")) break;
+            double price = ItemController.Instance.itemPrice;
+            bool scanner = Shown("ItemScanner");
+            if (price < 0)
+            {
+                if (scanner) Drag("Item", "ItemScanner");
+                else { Click("Minus"); KeyAmount(-price); Click("Total"); }
+                Wait(1);
+                break;
+            }
+            if (scanner) Drag("Item", "ItemScanner");
+            else { KeyAmount(price); Click("Plus"); }
+            Wait(2);
+            Drag("Item", "Bag");
+        }
+        if (CashManager.CashManagerStatesEnum == CashManager.CashManagerStates.Total) Click("Total");
+        Wait(0.5f);
+        Click("TapCustomer");
+        Wait(0.5f);
+        if (customer.isCradAvailable)
+        {
+            Drag("CreditCard", "CreditCardMachine");
+            Wait(2);
+            KeyAmount(GameManager.Instance.allItemsPrice, "Cr", "DotCr");
+            Click("OkCr");
+            Wait(1.5f);
+            Drag("CardReceipt", "CardContainer");
+            Wait(1.5f);
+            Drag("ItemReceipt", "CardContainer");
+            Wait(0.5f);
+            Drag("CardContainer", "Customer");
+        }
+        else
+        {
+            Click("CashReceived");
+            KeyAmount(CashManager.Instance.receivedNotes);
+            Click("Total");
+            Click("DrawerButton1");
+            Wait(1.5f);
+            foreach (GameObject note in CustomerCashHandler.Instance.denominationGrid.Where(n => n.activeInHierarchy && n.GetComponent<Image>().enabled).ToList())
+            {
+                Drag(note.name, "Dollar-" + note.tag);
+                Wait(1.2f);
+            }
+            double change = CashManager.Instance.receivedNotes - GameManager.Instance.allItemsPrice;
+            foreach (int note in new[] { 100, 50, 20, 10, 1 })
+                for (; change >= note; change -= note) Drag("Dollar-" + note, "CashReceiver(Clone)");
+            for (; change > 0; change -= 0.5) Drag("Cent-50", "CashReceiver(Clone)");
+            Wait(2.5f);
+            Drag("ItemReceipt", "CashReceiver(Clone)");
+            Wait(0.5f);
+            Drag("CashReceiver(Clone)", "Customer");
+        }
+        Wait(2);
+        Drag("Bag", "Trolly");
+        Wait(4);
     }
 
     /// <summary>From the main menu to the level map, through Play.</summary>
