@@ -84,7 +84,7 @@ namespace GamePlayer
             Btn("StoreHome", store.itemsStore, () => store.NavigateToLevelSelection());
             store.coinsStore = Dialog("CoinsStore", gameStore);
             CoinsStore coins = store.coinsStore.AddComponent<CoinsStore>();
-            coins.noCoinsAvailable = Txt("NoCoinsAvailable", store.coinsStore, "Not enough gold").gameObject;
+            coins.noCoinsAvailable = Txt("CoinStoreNoCoins", store.coinsStore, "Not enough gold").gameObject;
             coins.noInternetText = Txt("NoInternetText", store.coinsStore, "No video available. Check your internet connection");
             Btn("BuyCoins", store.coinsStore, () => coins.BuyCoins());
             Btn("BuyCoinsSpecialOffer", store.coinsStore, () => coins.BuyCoinsSpecialOffer());

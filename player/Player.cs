@@ -14,8 +14,7 @@ namespace GamePlayer
 {
     public static class Player
     {
-        static int urls, asked, adCalls, errors;
-        static string scene;
+        static int urls, asked, adCalls, errors, loads;
 
         /// <summary>Starts the game at the main menu, as a launch does; the saved store is read again.</summary>
         public static void Launch()
@@ -30,7 +29,7 @@ namespace GamePlayer
             Clips.Install();
             Engine.SceneBuilder = Scenes.Build;
             Engine.LoadScene("MainMenu");
-            scene = Engine.loadedScene;
+            loads = Engine.loads;
             urls = asked = adCalls = errors = 0;
             Engine.Step();
         }
@@ -142,7 +141,7 @@ namespace GamePlayer
         public static string Events()
         {
             List<string> e = new List<string>();
-            if (Engine.loadedScene != scene) { scene = Engine.loadedScene; e.Add("scene loaded: " + scene); }
+            if (Engine.loads != loads) { loads = Engine.loads; e.Add("scene loaded: " + Engine.loadedScene); }
             if (Application.quitRequested) e.Add("quit");
             for (; errors < Engine.errors.Count; errors++) e.Add("error: " + Engine.errors[errors]);
             for (; urls < Application.openedURLs.Count; urls++) e.Add("url opened: " + Application.openedURLs[urls]);

@@ -405,9 +405,8 @@ public class GameDialogs : MonoBehaviour
                 SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.Cross_Btn_SFX);
                 saveMeAlert.SetActive(false);
                 GameManager.GameStateEnum = GameManager.GameState.Failed;
-                // Declining keeps time frozen and the state at Failed. The customer controller is
-                // told about the choice.
-                Time.timeScale = 0;
+                // Declining sets the state to Failed; time runs on, so the customer controller can
+                // fail the level a second later.
                 CustomerController.Instance.SaveMeAlertCallback(false);
                 break;
 

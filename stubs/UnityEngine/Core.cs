@@ -269,6 +269,8 @@ namespace UnityEngine
         /// <summary>Seconds of game time one frame lasts when the player runs frames.</summary>
         public static float frameTime = 1f / 30f;
         public static string loadedScene = "";
+        /// <summary>How many scenes have been built, so a scene loaded again is told apart.</summary>
+        public static int loads;
 
         public static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed); }
         public static IEnumerable<GameObject> All { get { return Live(); } }
@@ -529,6 +531,7 @@ namespace UnityEngine
             foreach (GameObject g in Live().Where(g => g.transform.parent == null && !g.keep).ToList()) DestroyNow(g);
             destroyQueue.RemoveAll(d => !d.Key);
             loadedScene = scene;
+            loads++;
             BeginLoading();
             try { SceneBuilder?.Invoke(scene); }
             finally { EndLoading(); }
