@@ -147,7 +147,7 @@ namespace GamePlayer
             cm._cashContainer = Obj("CashContainer", cm.cashReceiverObj);
             cm._coinsContainer = Obj("CoinsContainer", cm.cashReceiverObj);
             cm._receiptContainer = Obj("ReceiptContainer", cm.cashReceiverObj);
-            GameObject denominations = Obj("CashDenomination", cm.cashReceiverObj);
+            GameObject denominations = Obj("CashDenomination", canvas);
             CashDenomination cdn = denominations.AddComponent<CashDenomination>();
             cdn.note = Obj("Note", Prefabs());
             cdn.note.AddComponent<Image>();
@@ -179,11 +179,14 @@ namespace GamePlayer
             bag._bag = ic.bag;
             bag._trolly = ic.trolly;
 
-            // The shelves: one StockItem for every item a customer carries.
+            // The shelves: one StockItem for every item a customer carries; their restock dialogs
+            // show over the shelves, and a video can shorten the wait.
             GameObject shelfRoot = Obj("Shelves", canvas);
             StockManager stock = shelfRoot.AddComponent<StockManager>();
+            UnityRewardedVideoScript video = Obj("RewardedVideo", canvas).AddComponent<UnityRewardedVideoScript>();
+            GameObject skipLayer = Obj("SkipTimerLayer", canvas);
             stock.stockItems = new List<StockItem>();
-            foreach (string good in Data.Goods) stock.stockItems.Add(Shelf(shelfRoot, good));
+            foreach (string good in Data.Goods) stock.stockItems.Add(Shelf(shelfRoot, good, video, skipLayer));
 
             // The customer: child 6 is where the player taps to take the payment.
             GameObject customer = Obj("Customer", canvas, true, 0, 250);
@@ -215,7 +218,7 @@ namespace GamePlayer
             for (int i = 1; i <= 10; i++)
             {
                 GameObject d = Obj("Denom" + i, notes, false, 40 * i, 0);
-                d.AddComponent<Image>();
+                d.AddComponent<Image>().enabled = false;
                 d.AddComponent<BoxCollider2D>();
                 d.AddComponent<DragAndDrop>();
                 d.AddComponent<CashPowerUpHandler>();
@@ -351,9 +354,13 @@ namespace GamePlayer
             rt.BagObject = ic.bag;
             rt.restockTutorialBg = Obj("RestockTutorialBg", canvas);
             rt.TextBg = Obj("RestockTutorialText", rt.restockTutorialBg);
-            Txt("RestockTap", rt.TextBg, "Tap Restock");
-            Txt("RestockWait", rt.TextBg, "The shelf is empty!");
-            rt.canRestockBtn = stock.stockItems[0].GetComponent<ShelfItem>()._RestockButton;
+            Txt("RestockTap", rt.TextBg, "Tap Restock to fill the shelf");
+            Txt("RestockWait", rt.TextBg, "A shelf ran out: this customer waits for it!");
+            rt.TimerHandPointer = Obj("TimerHandPointer", rt.restockTutorialBg);
+            ShelfItem tutorialShelf = (ShelfItem)stock.stockItems[0];
+            rt.canRestockBtn = Btn("TutorialRestock", rt.restockTutorialBg, () => tutorialShelf.Restock());
+            rt.canRestockBtn.gameObject.AddComponent<Animation>();
+            Btn("TutorialRestockNow", rt.canRestockBtn.gameObject, () => tutorialShelf.Restock());
 
             ParticlesHandler ph = Obj("ParticlesHandler", canvas).AddComponent<ParticlesHandler>();
             ph._collectMoneyAnimation = Stars("CashStars", canvas);
@@ -417,7 +424,7 @@ namespace GamePlayer
         }
 
         /// <summary>A shelf for one good, with its stock, restock timer and costs for each level.</summary>
-        static StockItem Shelf(GameObject parent, string good)
+        static StockItem Shelf(GameObject parent, string good, UnityRewardedVideoScript video, GameObject skipLayer)
         {
             GameObject g = Obj("Shelf-" + good, parent);
             g.AddComponent<Animation>();
@@ -433,14 +440,20 @@ namespace GamePlayer
             s._StockedSprite = new Sprite { name = good + "-stocked" };
             s._StockedEmptySprite = new Sprite { name = good + "-empty" };
             s._gTimer = Obj("RestockTimer", g).AddComponent<GTimer>();
-            s._RestockButton = Btn("Restock", g, () => s.skipTimerDialog.SetActive(true), false);
-            s._RestockButton.gameObject.AddComponent<Animation>();
-            Btn("RestockNow", s._RestockButton.gameObject, () => s.RestockWithTimer());
             s.timeText = Txt("RestockTime", g);
             s.coinsText = Txt("RestockCoins", g);
+            // The restock button starts the timer and offers to skip it.
             s.skipTimerDialog = Dialog("SkipTimerDialog", g);
+            s._RestockButton = Btn("Restock", g, () => { s.RestockWithTimer(); s.skipTimerDialog.SetActive(true); }, false);
+            s._RestockButton.gameObject.AddComponent<Animation>();
+            SkipTimerHandle skip = s.skipTimerDialog.AddComponent<SkipTimerHandle>();
+            skip.shelveItem = s;
+            skip._rewardedVideoScript = video;
+            skip._skipTimerDialogOrigParent = g;
+            skip._skipTimerDialogTempParent = skipLayer;
+            skip.videoButton = Btn("WatchVideo", s.skipTimerDialog, () => video.ShowRewardedAd()).gameObject;
             Btn("SkipWithGold", s.skipTimerDialog, () => s.SkipTimerWithCoins());
-            Btn("WaitTimer", s.skipTimerDialog, () => { s.skipTimerDialog.SetActive(false); s.RestockWithTimer(); });
+            Btn("CloseSkipTimer", s.skipTimerDialog, () => s.skipTimerDialog.SetActive(false));
             return s;
         }
     }

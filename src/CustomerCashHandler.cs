@@ -199,7 +199,7 @@ public class CustomerCashHandler : MonoBehaviour
 			for(int i=0;i< denominationGrid.Length-1;i++)
 			{
 				denominationGrid[i].GetComponent<Image>().enabled=false;
-				denominationGrid[i].GetComponentInChildren<Text>().enabled=false;
+				denominationGrid[i].GetComponentInChildren<Text>(true).enabled=false;
 				denominationGrid[i].SetActive(false);
 			}
 		}

@@ -114,6 +114,20 @@ public abstract class Play
     /// </summary>
     protected static void ServeCustomer()
     {
+        Customer customer = ServeItems();
+        if (customer.isCradAvailable) PayByCard();
+        else
+        {
+            OpenDrawer();
+            GiveNotes();
+            GiveChange();
+        }
+        ToTrolley();
+    }
+
+    /// <summary>Each item keyed or scanned, then bagged; a cancelled item taken off; the customer tapped to pay.</summary>
+    protected static Customer ServeItems()
+    {
         Customer customer = CustomerController.Instance.GetCurrentCustomer();
         for (int items = 0; items < 5; items++)
         {
@@ -138,40 +152,60 @@ public abstract class Play
         Wait(0.5f);
         Click("TapCustomer");
         Wait(0.5f);
-        if (customer.isCradAvailable)
+        return customer;
+    }
+
+    /// <summary>The card into the machine, the amount, OK, both receipts back into the card container, to the customer.</summary>
+    protected static void PayByCard()
+    {
+        Drag("CreditCard", "CreditCardMachine");
+        Wait(2);
+        KeyAmount(GameManager.Instance.allItemsPrice, "Cr", "DotCr");
+        Click("OkCr");
+        Wait(1.5f);
+        Drag("CardReceipt", "CardContainer");
+        Wait(1.5f);
+        Drag("ItemReceipt", "CardContainer");
+        Wait(0.5f);
+        Drag("CardContainer", "Customer");
+    }
+
+    /// <summary>Cash received, its amount keyed, Total, the drawer opened.</summary>
+    protected static void OpenDrawer()
+    {
+        Click("CashReceived");
+        KeyAmount(CashManager.Instance.receivedNotes);
+        Click("Total");
+        Click("DrawerButton1");
+        Wait(1.5f);
+    }
+
+    /// <summary>The customer's notes into their drawer slots.</summary>
+    protected static void GiveNotes()
+    {
+        foreach (GameObject note in CustomerCashHandler.Instance.denominationGrid.Where(n => n.activeInHierarchy && n.GetComponent<Image>().enabled).ToList())
         {
-            Drag("CreditCard", "CreditCardMachine");
-            Wait(2);
-            KeyAmount(GameManager.Instance.allItemsPrice, "Cr", "DotCr");
-            Click("OkCr");
-            Wait(1.5f);
-            Drag("CardReceipt", "CardContainer");
-            Wait(1.5f);
-            Drag("ItemReceipt", "CardContainer");
-            Wait(0.5f);
-            Drag("CardContainer", "Customer");
+            Drag(note.name, "Dollar-" + note.tag);
+            Wait(1.2f);
         }
-        else
-        {
-            Click("CashReceived");
-            KeyAmount(CashManager.Instance.receivedNotes);
-            Click("Total");
-            Click("DrawerButton1");
-            Wait(1.5f);
-            foreach (GameObject note in CustomerCashHandler.Instance.denominationGrid.Where(n => n.activeInHierarchy && n.GetComponent<Image>().enabled).ToList())
-            {
-                Drag(note.name, "Dollar-" + note.tag);
-                Wait(1.2f);
-            }
-            double change = CashManager.Instance.receivedNotes - GameManager.Instance.allItemsPrice;
-            foreach (int note in new[] { 100, 50, 20, 10, 1 })
-                for (; change >= note; change -= note) Drag("Dollar-" + note, "CashReceiver(Clone)");
-            for (; change > 0; change -= 0.5) Drag("Cent-50", "CashReceiver(Clone)");
-            Wait(2.5f);
-            Drag("ItemReceipt", "CashReceiver(Clone)");
-            Wait(0.5f);
-            Drag("CashReceiver(Clone)", "Customer");
-        }
+    }
+
+    /// <summary>The change note by note, largest first, the receipt and the tray to the customer.</summary>
+    protected static void GiveChange()
+    {
+        double change = CashManager.Instance.receivedNotes - GameManager.Instance.allItemsPrice;
+        foreach (int note in new[] { 100, 50, 20, 10, 1 })
+            for (; change >= note; change -= note) Drag("Dollar-" + note, "CashReceiver(Clone)");
+        for (; change > 0; change -= 0.5) Drag("Cent-50", "CashReceiver(Clone)");
+        Wait(2.5f);
+        Drag("ItemReceipt", "CashReceiver(Clone)");
+        Wait(0.5f);
+        Drag("CashReceiver(Clone)", "Customer");
+    }
+
+    /// <summary>The bag into the trolley; the customer leaves and the next one comes.</summary>
+    protected static void ToTrolley()
+    {
         Wait(2);
         Drag("Bag", "Trolly");
         Wait(4);

@@ -129,7 +129,7 @@ namespace UnityEngine
         public Component GetComponent(Type t) { return components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c)); }
         public Component GetComponent(string typeName) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == typeName); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             return Engine.Subtree(this).Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
@@ -177,7 +177,7 @@ namespace UnityEngine
         public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
         public Component GetComponent(string t) { return gameObject.GetComponent(t); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public bool CompareTag(string t) { return gameObject.tag == t; }
         public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(method, value, o); }
@@ -309,9 +309,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The object and those under it that are active in its hierarchy, or were until it was turned off.</summary>
+        static IEnumerable<GameObject> ActiveUnder(GameObject g)
+        {
+            yield return g;
+            foreach (Transform c in g.transform.children.ToList())
+                if (c.gameObject.activeSelfFlag)
+                    foreach (GameObject d in ActiveUnder(c.gameObject)) yield return d;
+        }
+
         internal static void Deactivate(GameObject g)
         {
-            foreach (GameObject d in Subtree(g).Where(x => x.activeSelfFlag).ToList())
+            foreach (GameObject d in ActiveUnder(g).ToList())
                 foreach (MonoBehaviour m in d.components.OfType<MonoBehaviour>().ToList())
                     if (m.awoken && m.enabled) Call(m, "OnDisable", null);
             coroutines.RemoveAll(c => c.owner.gameObject == g || !c.owner.gameObject.activeInHierarchy);
