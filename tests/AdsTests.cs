@@ -24,20 +24,28 @@ public class AdsTests : Play
         Assert.Equal("LanletraPlugin", ads.listener);
 
         demo.showBanner();
+        Engine.Step();
         demo.hideBanner();
+        Engine.Step();
         demo.showInterstetial();
+        Engine.Step();
         demo.showNative();
+        Engine.Step();
         demo.hideNative();
+        Engine.Step();
         Assert.Equal(new[] { "banner opened", "banner closed", "interstitial closed", "native opened" }, raised);
 
         plugin.LoadRewardedVideoLS();
+        Engine.Step();
         Assert.True(plugin.isRewardedVideoAvailable());
         demo.rewardedVideoButton();
+        Engine.Step();
         Assert.Equal(new[] { "rewarded", "video closed" }, raised.GetRange(4, 2));
         Assert.False(plugin.isRewardedVideoAvailable());
 
         ads.videoFills = false;
         plugin.LoadRewardedVideoLS();
+        Engine.Step();
         demo.rewardedVideoButton();
         Assert.Equal("Video not available", demo.toastLabel.text);
         Wait(2.1f);

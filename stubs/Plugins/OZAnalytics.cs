@@ -1,7 +1,7 @@
 // Stand-in for the Android ad and analytics plugin that LanletraPlugin reaches as the Java class
 // com.lanletra.ozianalyticsplugin.OZAnalytics (an outside service: a plain stand-in). Written from
 // the calls the scripts make. It keeps every call, remembers the listener object named by
-// SetUnityCallbackListener and calls it back by message, as the plugin does: loads answer with
+// SetUnityCallbackListener and calls it back by message on the next frame, as the plugin does: loads answer with
 // their loaded callbacks, shows with opened (and rewarded) and closed, and the native ad's getters
 // answer its test ad.
 using System.Collections.Generic;
@@ -33,10 +33,15 @@ public class OZAnalytics : AndroidJavaObject
 
     public int Count(string method) { return calls.FindAll(c => c == method || c.StartsWith(method + " ")).Count; }
 
+    /// <summary>Like UnitySendMessage: the message reaches the listener object on the next frame.</summary>
     void Send(string method, object arg = null)
     {
-        GameObject target = listener == null ? null : GameObject.Find(listener);
-        if (target != null) target.SendMessage(method, arg);
+        string to = listener;
+        Engine.Later(() =>
+        {
+            GameObject target = to == null ? null : GameObject.Find(to);
+            if (target != null) target.SendMessage(method, arg);
+        });
     }
 
     protected override object Invoke(string method, object[] args)

@@ -470,9 +470,17 @@ namespace UnityEngine
                 .Where(m => m.enabled && !m.destroyed && m.awoken).ToList();
         }
 
+        static readonly List<Action> later = new List<Action>();
+
+        /// <summary>Runs an action at the start of the next frame, as messages from outside the engine arrive.</summary>
+        public static void Later(Action a) { later.Add(a); }
+
         /// <summary>Runs one frame: Start, Update, invokes, coroutines, LateUpdate, then Destroy.</summary>
         public static void Step()
         {
+            Action[] arrived = later.ToArray();
+            later.Clear();
+            foreach (Action a in arrived) a();
             Time.unscaledDeltaTime = frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -526,7 +534,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objects.ToList()) foreach (Component c in g.components) c.destroyed = true;
             foreach (GameObject g in objects) g.destroyed = true;
-            objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); errors.Clear();
+            objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); errors.Clear(); later.Clear();
             Time.time = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
             loading = false; loadedScene = "";
             SceneManagement.SceneManager.pending = null;

@@ -1,0 +1,83 @@
+using GamePlayer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ShelfTests : Play
+{
+    static ShelfItem Shelf(string good) { return Kit.Named("Shelf-" + good).GetComponent<ShelfItem>(); }
+
+    [Fact]
+    public void J32_AnEmptyShelfIsRestockedByTheTimerByGoldOrSoonerAfterAVideo()
+    {
+        ToCheckout(8, ("POSTutorial", 1), ("RestockItemTutorialStatus", 1), ("RestockItemStatus", 1), ("cheese-rack", 1), ("TotalGold", 5));
+        Shelf("milk")._InStockUnits = 1;
+        Click("Start");
+        Wait(2.5f);
+        Assert.Equal(0, Shelf("milk")._InStockUnits);
+        Assert.Equal("milk-empty", Kit.Named("Shelf-milk").transform.Find("ShelfImage").GetComponent<Image>().sprite.name);
+        Assert.True(Shelf("milk")._RestockButton.gameObject.activeInHierarchy);
+        Click("Restock");
+        Click("CloseSkipTimer");
+        Wait(59);
+        Assert.Equal(0, Shelf("milk")._InStockUnits);
+        Wait(1.5f);
+        Assert.Equal(3, Shelf("milk")._InStockUnits);
+
+        CustomerController.Instance._StockManagerObj.DecreaseStockItem("milk");
+        CustomerController.Instance._StockManagerObj.DecreaseStockItem("milk");
+        CustomerController.Instance._StockManagerObj.DecreaseStockItem("milk");
+        Click("Restock");
+        Click("SkipWithGold");
+        Assert.Equal(3, Shelf("milk")._InStockUnits);
+        Assert.Equal(0, StocksManager.Instance.GetGold());
+
+        for (int i = 0; i < 3; i++) CustomerController.Instance._StockManagerObj.DecreaseStockItem("milk");
+        Click("Restock");
+        Click("WatchVideo");
+        Wait(20.5f);
+        Assert.Equal(3, Shelf("milk")._InStockUnits);
+    }
+
+    [Fact]
+    public void J32_TheRestockTutorialHoldsLevel8sFifthCustomer()
+    {
+        ToCheckout(8, ("POSTutorial", 1), ("cheese-rack", 1));
+        Click("Start");
+        for (int c = 0; c < 4; c++) ServeCustomer();
+        Assert.True(Shown("RestockTutorialBg"));
+        Assert.Equal(1, PlayerPrefs.GetInt("RestockItemTutorialStatus"));
+        Assert.False(Kit.Named("TutorialRestock").GetComponent<Button>().interactable);
+        Wait(4.1f);
+        Click("TutorialRestock");
+        Assert.False(Shown("RestockTutorialBg"));
+        Assert.Equal(1, PlayerPrefs.GetInt("RestockItemStatus"));
+        Wait(2.5f);
+        Assert.True(Shown("Item"));
+    }
+}
+
+public class SoundTests : Play
+{
+    [Fact]
+    public void J33_EachScreensMusicAndEffectsPlayOnlyWhileSoundIsOn()
+    {
+        ToCheckout(2);
+        Assert.True(Shown("gpBGM"));
+        Assert.False(Shown("ssBGM"));
+        Click("Start");
+        Wait(3);
+        Click("1");
+        Assert.True(Shown("touchPadSFX"));
+
+        Relaunch(("SoundEnabled", 0));
+        Wait(2);
+        Assert.False(Shown("mmBGM"));
+        ToCheckout(2);
+        Assert.False(Shown("gpBGM"));
+        Click("Start");
+        Wait(3);
+        Click("1");
+        Assert.False(Shown("touchPadSFX"));
+    }
+}
