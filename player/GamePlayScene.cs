@@ -28,7 +28,7 @@ namespace GamePlayer
             {
                 GameObject slot = Obj("Slot" + (i + 1), shelves, true, 100 * i, 200);
                 slot.AddComponent<Image>().sprite = new Sprite { name = "2D/GamePlay/gp_restock/restock/" + RestockNames[i] };
-                slot.AddComponent<BoxCollider2D>();
+                Trigger(slot);
                 Obj("Empty", slot, false);
                 p._Items[i] = slot;
             }
@@ -39,7 +39,7 @@ namespace GamePlayer
                 GameObject item = Obj("StockItem" + i, p._ItemPanel, true, 100 * i, -200);
                 item.AddComponent<Image>();
                 item.AddComponent<Animation>();
-                item.AddComponent<BoxCollider2D>();
+                Trigger(item);
                 item.AddComponent<TriggerOnDrag>();
             }
             Btn("OpenBox", canvas, () => p.OnBtnClick());
@@ -110,7 +110,7 @@ namespace GamePlayer
             cm.incorrectPriceText = Txt("IncorrectPrice", machine);
             cm.balanceText = Txt("Balance", machine);
             cm.itemScanner = Obj("ItemScanner", machine, true, -200, 0);
-            cm.itemScanner.AddComponent<BoxCollider2D>();
+            Trigger(cm.itemScanner);
             ItemScanner scanner = cm.itemScanner.AddComponent<ItemScanner>();
             cm.dataWindow = Obj("DataWindow", machine);
             foreach (string w in new[] { "ItemName", "ItemPrice", "TotalPrice" }) Txt("Value", Obj(w, cm.dataWindow));
@@ -128,7 +128,7 @@ namespace GamePlayer
                     GameObject n = Obj(note, g);
                     n.tag = tag;
                     n.AddComponent<Image>();
-                    n.AddComponent<BoxCollider2D>();
+                    Trigger(n);
                 }
             }
             GameObject slots = Obj("DrawerSlots", machine);
@@ -138,7 +138,7 @@ namespace GamePlayer
             // The cash receiver (the change tray handed to the customer) and where the money goes.
             cm.cashReceiverObj = Obj("CashReceiver(Clone)", machine, true, 150, 0);
             cm.cashReceiverObj.AddComponent<Image>();
-            cm.cashReceiverObj.AddComponent<BoxCollider2D>();
+            Trigger(cm.cashReceiverObj);
             cm.cashReceiverObj.AddComponent<CashReceiver>();
             cm.cashReceiverObj.AddComponent<DragAndDrop>();
             IEventSystemItemDrag trayDrag = cm.cashReceiverObj.AddComponent<IEventSystemItemDrag>();
@@ -155,7 +155,7 @@ namespace GamePlayer
             cm.pf_cashReceipt = Obj("ItemReceipt", Prefabs());
             cm.pf_cashReceipt.AddComponent<Image>();
             cm.pf_cashReceipt.AddComponent<Animation>();
-            cm.pf_cashReceipt.AddComponent<BoxCollider2D>();
+            Trigger(cm.pf_cashReceipt);
 
             // The belt, the item and its bag.
             GameObject belt = Obj("ConveyorBelt", canvas);
@@ -170,7 +170,7 @@ namespace GamePlayer
             ic.bag = Obj("Bag", canvas, true, -100, 50);
             ic.bag.AddComponent<Image>();
             ic.bag.AddComponent<Animator>();
-            ic.bag.AddComponent<BoxCollider2D>();
+            Trigger(ic.bag);
             BagHandler bag = ic.bag.AddComponent<BagHandler>();
             ic.trolly = Obj("Trolly", canvas, true, 300, -50);
             ic.trolly.AddComponent<Image>();
@@ -192,7 +192,7 @@ namespace GamePlayer
             GameObject customer = Obj("Customer", canvas, true, 0, 250);
             customer.AddComponent<Image>();
             customer.AddComponent<Animator>();
-            customer.AddComponent<BoxCollider2D>();
+            Trigger(customer);
             CustomerController cc = customer.AddComponent<CustomerController>();
             cc.customerGesture = Img("Gesture", customer);
             cc.customerEyes = Img("Eyes", customer);
@@ -219,7 +219,7 @@ namespace GamePlayer
             {
                 GameObject d = Obj("Denom" + i, notes, false, 40 * i, 0);
                 d.AddComponent<Image>().enabled = false;
-                d.AddComponent<BoxCollider2D>();
+                Trigger(d);
                 d.AddComponent<DragAndDrop>();
                 d.AddComponent<CashPowerUpHandler>();
                 Txt("Text", d, "1");
@@ -243,7 +243,7 @@ namespace GamePlayer
             card.imaginaryValueText = Txt("CardImaginaryValue", ch.cardMachine);
             card.dotText = Txt("CardDot", ch.cardMachine);
             card.incorrectAmountText = Txt("CardIncorrectAmount", ch.cardMachine);
-            Obj("CreditCardMachine", cardHandlerObj).AddComponent<BoxCollider2D>();
+            Trigger(Obj("CreditCardMachine", cardHandlerObj));
             Obj("CreditCardTarget", cardHandlerObj);
             card.cardReceiptContainer = Obj("CardReceiptContainer", cardHandlerObj);
             card.cardReceipt = Obj("CardReceipt", Prefabs());
@@ -253,7 +253,7 @@ namespace GamePlayer
             Obj("CardSlot", card.cardReceipt);
             card.cardContainer = Obj("CardContainer", Prefabs());
             card.cardContainer.AddComponent<Image>();
-            card.cardContainer.AddComponent<BoxCollider2D>();
+            Trigger(card.cardContainer);
             card.cardContainer.AddComponent<CardContainer>();
             foreach (string c in new[] { "CardCont", "CardReceiptCont", "CardReceiptContPos", "ItemReceiptCont", "RecieptPos" }) Obj(c, card.cardContainer);
             GameObject tutorial = Obj("CreditCardTutorialHandler", canvas);

@@ -84,20 +84,34 @@ namespace GamePlayer
             if (g == null) return "no active object " + name;
             if (t == null) return "no active object " + target;
             var e = new PointerEventData(EventSystem.current) { pointerDrag = g, position = g.transform.position, pressPosition = g.transform.position };
+            bool mouse = g.GetComponent<Collider>() != null;
+            Input.mousePosition = g.transform.position;
             foreach (var h in Handlers<IPointerDownHandler>(g)) h.OnPointerDown(e);
+            if (mouse) g.SendMessage("OnMouseDown");
             foreach (var h in Handlers<IBeginDragHandler>(g)) h.OnBeginDrag(e);
-            e.position = t.transform.position;
+            e.position = Input.mousePosition = t.transform.position;
             foreach (var h in Handlers<IDragHandler>(g)) h.OnDrag(e);
+            if (mouse) g.SendMessage("OnMouseDrag");
             g.transform.position = t.transform.position;
-            // Trigger messages need a collider on both and reach every script, enabled or not.
+            // Touching colliders: trigger messages when either is a trigger, collision messages
+            // otherwise; both reach every script, enabled or not.
             Collider2D gc = g.GetComponent<Collider2D>(), tc = t.GetComponent<Collider2D>();
             if (gc != null && tc != null && gc.enabled && tc.enabled)
             {
-                g.SendMessage("OnTriggerEnter2D", tc);
-                t.SendMessage("OnTriggerEnter2D", gc);
+                if (gc.isTrigger || tc.isTrigger)
+                {
+                    g.SendMessage("OnTriggerEnter2D", tc);
+                    t.SendMessage("OnTriggerEnter2D", gc);
+                }
+                else
+                {
+                    g.SendMessage("OnCollisionEnter2D", new Collision2D { collider = tc });
+                    t.SendMessage("OnCollisionEnter2D", new Collision2D { collider = gc });
+                }
             }
             foreach (var h in Handlers<IDropHandler>(t)) h.OnDrop(e);
             foreach (var h in Handlers<IPointerUpHandler>(g)) h.OnPointerUp(e);
+            if (mouse) g.SendMessage("OnMouseUp");
             foreach (var h in Handlers<IEndDragHandler>(g)) h.OnEndDrag(e);
             Engine.Step();
             return Events();

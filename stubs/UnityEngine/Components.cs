@@ -13,7 +13,8 @@ namespace UnityEngine
         public float orthographicSize = 5;
         public bool orthographic = true;
         public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g ? g.GetComponent<Camera>() : null; } }
-        public Ray ScreenPointToRay(Vector3 p) { return new Ray(new Vector3(p.x, p.y, -1000), Vector3.forward); }
+        /// <summary>The camera looks forward and down at 45 degrees; a ray starts over the screen point.</summary>
+        public Ray ScreenPointToRay(Vector3 p) { return new Ray(new Vector3(p.x, p.y, -1000), new Vector3(0, -1, 1).normalized); }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
         public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
     }
