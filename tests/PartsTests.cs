@@ -1,0 +1,252 @@
+using GamePlayer;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The parts placed in scenes, on objects the way the engine places them, driven by their own inputs.</summary>
+public class PartsTests : Play
+{
+    static T Part<T>(string name, float x = 0, float y = 0) where T : Component
+    {
+        GameObject g = new GameObject(name);
+        g.transform.localPosition = new Vector3(x, y, 0);
+        return g.AddComponent<T>();
+    }
+
+    [Fact]
+    public void J35_MoversReachTheirDestinationAndTimedObjectsHideAfterTheirDelay()
+    {
+        SmoothMove move = Part<SmoothMove>("Mover", 100);
+        move._destination = new Vector3(30, 0, 0);
+        move.speed = 4;
+        Engine.Step();
+        move.isActive = true;
+        Wait(3);
+        Assert.False(move.isActive);
+        Assert.Equal(70, move.transform.localPosition.x, 0);
+
+        SmoothTransformMove follow = Part<SmoothTransformMove>("Follower");
+        follow._destination = new GameObject("Target").transform;
+        follow.speed = 4;
+        int reached = 0;
+        follow.ObjectReachedAtDestination += () => reached++;
+        follow.StartMove(new Vector3(0, 200, 0));
+        Wait(3);
+        Assert.Equal(1, reached);
+        Assert.Equal(200, follow.transform.position.y, 0);
+
+        GameObject flash = new GameObject("Flash");
+        flash.SetActive(false);
+        flash.AddComponent<TimedDeActivator>()._Delay = 1;
+        flash.SetActive(true);
+        Wait(0.9f);
+        Assert.True(flash.activeSelf);
+        Wait(0.2f);
+        Assert.False(flash.activeSelf);
+
+        Transform camera = Camera.main.transform;
+        ParallexPositioning parallax = Part<ParallexPositioning>("Parallax");
+        parallax.bg1 = new GameObject("Bg1").transform;
+        parallax.bg2 = new GameObject("Bg2").transform;
+        Engine.Step();
+        Assert.Equal(Screen.width, parallax.bg2.position.x);
+        camera.position = new Vector3(100000, 0, 0);
+        Engine.Step();
+        Assert.Equal(Screen.width * 1.5f, camera.position.x);
+
+        StarsAnimation stars = Part<StarsAnimation>("Stars");
+        stars._StartPoint = (RectTransform)new GameObject("StarsFrom").transform;
+        stars._EndPoint = (RectTransform)new GameObject("StarsTo").transform;
+        stars._EndPoint.localPosition = new Vector3(0, 300, 0);
+        stars._StarPrefab = new GameObject("Star");
+        stars._StarPrefab.AddComponent<Image>();
+        stars.StartAnimation();
+        Wait(0.5f);
+        Assert.Equal(3, stars.transform.childCount);
+        Wait(3);
+        Assert.Equal(0, stars.transform.childCount);
+    }
+
+    [Fact]
+    public void J35_TheScannerLightAndTheBagParticlesShowBriefly()
+    {
+        ToCheckout(7);
+        Click("POSTrialOK");
+        Wait(1);
+        Click("Start");
+        Wait(2.5f);
+        Drag("Item", "ItemScanner");
+        Assert.NotNull(GameObject.Find("ScannerLight"));
+        Wait(0.3f);
+        Assert.Null(GameObject.Find("ScannerLight"));
+        Wait(2);
+        Drag("Item", "Bag");
+        Assert.True(Shown("itemInBagParticles"));
+        Wait(1.1f);
+        Assert.False(Shown("itemInBagParticles"));
+    }
+
+    [Fact]
+    public void J36_DragPartsFollowThePointerAndReturnWhenLetGo()
+    {
+        GameObject target = new GameObject("Target");
+        target.transform.position = new Vector3(300, 200, 0);
+
+        global::Drag.setPosOnUP = new Vector2(5, 6);
+        Part<BoxCollider>("Draggable").gameObject.AddComponent<global::Drag>();
+        Drag("Draggable", "Target");
+        Assert.Equal(new Vector3(5, 6, 0), Find("Draggable").transform.position);
+
+        DragObject picker = Part<DragObject>("Picker");
+        Part<BoxCollider>("Box", 50, 50).size = new Vector3(20, 20, 1);
+        Input.touchList.Add(new Touch { position = new Vector2(50, 50), phase = TouchPhase.Began });
+        Engine.Step();
+        Assert.Equal("Box", picker.pickedObject.name);
+        Input.touchList.Add(new Touch { position = new Vector2(400, 50), phase = TouchPhase.Moved });
+        Engine.Step();
+        Assert.Equal(400, Find("Box").transform.position.x, 0);
+
+        NewDragDrop card = Part<NewDragDrop>("Card", 10, 10);
+        card.handpointer = new GameObject("Hand");
+        Drag("Card", "Target");
+        Assert.False(card.handpointer.activeSelf);
+        Wait(1);
+        Assert.Equal(new Vector3(10, 10, 0), card.transform.position);
+
+        GameObject panel = new GameObject("Panel");
+        panel.transform.position = new Vector3(100, 100, 0);
+        IEventSystemItemDrag note = Part<IEventSystemItemDrag>("Note");
+        note.transform.SetParent(panel.transform, false);
+        note.ReturnToOrigin = true;
+        note.MoveBackSpeed = 8;
+        Engine.Step();
+        Drag("Note", "Target");
+        Assert.NotEqual(Vector3.zero, note.transform.localPosition);
+        Wait(3);
+        Assert.Equal(0, note.transform.localPosition.magnitude, 0);
+
+        SimpleDragScript sticker = Part<SimpleDragScript>("Sticker", 640, 360);
+        Engine.Step();
+        Drag("Sticker", "Target");
+        Assert.Equal(new Vector3(300, 200, 0), sticker.transform.position);
+
+        DragItemHandler.dragStatueEnum = DragItemHandler.DragStatue.Dragible;
+        DragItemHandler item = Part<DragItemHandler>("Loose", 20, 20);
+        item.bag = new GameObject("Bag");
+        item.bag.AddComponent<Animator>();
+        Engine.Step();
+        Drag("Loose", "Target");
+        Assert.Equal(new Vector3(20, 20, 0), item.transform.position);
+        Assert.Equal(new[] { "anim_show_bag", "anim_hide_bag" }, item.bag.GetComponent<Animator>().played);
+    }
+
+    [Fact]
+    public void J37_TheOnScreenLogKeepsTheLast5000CharactersAndPauses()
+    {
+        UpdateLogInText log = Part<UpdateLogInText>("Log");
+        log.textBox = new GameObject("LogText").AddComponent<Text>();
+        log.LogSomehtig("hello");
+        Assert.Equal("hello\n", log.textBox.text);
+        Debug.Log(new string('x', 5200));
+        Assert.Equal(5000, log.textBox.text.Length);
+        Assert.EndsWith("xx\n", log.textBox.text);
+        Text label = new GameObject("PauseLabel").AddComponent<Text>();
+        log.PauseLog(label);
+        Assert.Equal("Resume", label.text);
+        log.clearAllLog();
+        Debug.Log("ignored");
+        Assert.Equal("", log.textBox.text);
+        log.ResumeLog();
+        Debug.Log("again");
+        Assert.Equal("again\n", log.textBox.text);
+    }
+
+    [Fact]
+    public void J38_UIButtonHelperLoadsRestartsQuitsRatesAndToggles()
+    {
+        UIButtonHelper help = Part<UIButtonHelper>("Help");
+        Object.DontDestroyOnLoad(help.gameObject);
+        help.Load_Level(1);
+        Assert.Equal("LevelSelection", Engine.loadedScene);
+        int loads = Engine.loads;
+        help.Restart_Level();
+        Assert.Equal("LevelSelection", Engine.loadedScene);
+        Assert.Equal(loads + 1, Engine.loads);
+        GameObject rate = new GameObject("Rate"), over = new GameObject("Over");
+        over.SetActive(false);
+        help.Rate_Us(rate, over);
+        Assert.Equal("rated", PlayerPrefs.GetString("rateUs"));
+        Assert.Single(Application.openedURLs);
+        Assert.True(over.activeSelf);
+        Assert.False(rate.activeSelf);
+        help.SetActive_True(rate);
+        Assert.True(rate.activeSelf);
+        help.Exit_No(rate);
+        Assert.False(rate.activeSelf);
+        help.Exit_Yes();
+        Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void J39_ScreenHelpersScaleByTheScreenAndTellTheNetwork()
+    {
+        Assert.Equal(Screen.width / 2f, Utils.getX(480));
+        Assert.Equal(Screen.height / 2f, Utils.getY(320));
+        Assert.Equal(1 * 480f / 800 * Screen.width / Screen.height, Utils.getVector3(Vector3.one).x, 3);
+
+        GUITexture texture = Part<GUITexture>("Texture");
+        texture.pixelInset = new Rect(480, 320, 96, 64);
+        texture.gameObject.AddComponent<MultiresolutionObject>();
+        Engine.Step();
+        Assert.Equal(Screen.width / 2f, texture.pixelInset.x);
+        Assert.Equal(Screen.height / 10f, texture.pixelInset.height);
+
+        GameObject hud = new GameObject("HUDCamera") { tag = "HUDCamera" };
+        hud.AddComponent<Camera>();
+        DialogButton button = Part<BoxCollider>("Button", 100).gameObject.AddComponent<DialogButton>();
+        button.gameObject.AddComponent<SpriteRenderer>();
+        Engine.Step();
+        Assert.Equal(100 * 480f / 800 * Screen.width / Screen.height, button.transform.localPosition.x, 3);
+
+        Assert.True(Utils.isInternetConnected());
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Assert.False(Utils.isInternetConnected());
+    }
+
+    [Fact]
+    public void J40_TheOlderCalculatorReadsTwoDigitsEachSide()
+    {
+        CashCalculator calc = Part<CashCalculator>("Calculator");
+        calc.rvText = new GameObject("Rv").AddComponent<Text>();
+        calc.ivText = new GameObject("Iv").AddComponent<Text>();
+        Engine.Step();
+        foreach (string key in new[] { "4", "7", "9", "Point", "5", "0", "1" })
+        {
+            Button b = new GameObject(key).AddComponent<Button>();
+            calc.CalculationMenu(b);
+        }
+        Assert.Equal("47", calc.rvText.text);
+        Assert.Equal("50", calc.ivText.text);
+        calc.CalculationMenu(new GameObject("Enter").AddComponent<Button>());
+        Assert.Equal(47.5, Kit.Get<double>(calc, "allItemsPrice"));
+        Assert.False(calc.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void J41_TheFirstInstanceIsKeptAcrossScenesAndTheOfferNameIsKept()
+    {
+        TestScriptForInstance first = Part<TestScriptForInstance>("Keeper");
+        Engine.Step();
+        Engine.LoadScene("MainMenu");
+        TestScriptForInstance second = Part<TestScriptForInstance>("Keeper");
+        Engine.Step();
+        Engine.Step();
+        Assert.Same(first, TestScriptForInstance.Instance);
+        Assert.True(first);
+        Assert.False(second);
+
+        OfferDialogHandler offers = Part<OfferDialogHandler>("Offers");
+        offers.SetOfferName(3);
+        Assert.Equal(3, offers.GetOfferName());
+    }
+}
