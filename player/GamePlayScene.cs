@@ -291,56 +291,24 @@ namespace GamePlayer
             gd.earnedGoldText = Txt("EarnedGold", gd.levelCompleted);
             gd.totalGoldText = Txt("TotalGold", gd.levelCompleted);
             gd.homeButton = Btn("Home", gd.levelCompleted, dlg);
-            gd.levelFailed = Dialog("LevelFailed", canvas);
-            Txt("FailedTitle", gd.levelFailed, "Level failed");
-            Btn("Retry", gd.levelFailed, dlg);
-            Btn("Home", gd.levelFailed, dlg);
-            gd.levelFailed15 = Dialog("LevelFailedTarget", canvas);
-            Txt("FailedTargetTitle", gd.levelFailed15, "Target not reached");
+            gd.levelFailed = Dlg("LevelFailed", canvas, "Level failed", dlg, "Retry", "Home");
+            gd.levelFailed15 = Dlg("LevelFailedTarget", canvas, "Target not reached", dlg, "Retry", "Home");
             gd.targetCashCount = Txt("TargetCash", gd.levelFailed15);
             gd.cashEarnedCount = Txt("CashEarned", gd.levelFailed15);
-            Btn("Retry", gd.levelFailed15, dlg);
-            Btn("Home", gd.levelFailed15, dlg);
-            gd._dailyBonusLevelCompleted = Dialog("DailyBonusLevelCompleted", canvas);
-            Txt("BonusCompletedTitle", gd._dailyBonusLevelCompleted, "Daily bonus completed");
-            Btn("Home", gd._dailyBonusLevelCompleted, dlg);
-            gd._dailyBonusLevelFailed = Dialog("DailyBonusLevelFailed", canvas);
-            Txt("BonusFailedTitle", gd._dailyBonusLevelFailed, "Daily bonus failed");
-            Btn("Home", gd._dailyBonusLevelFailed, dlg);
-            gd.levelPaused = Dialog("LevelPaused", canvas);
-            Txt("PausedTitle", gd.levelPaused, "Paused");
-            Btn("Resume", gd.levelPaused, dlg);
-            Btn("Retry", gd.levelPaused, dlg);
-            Btn("Home", gd.levelPaused, dlg);
-            gd.saveMeAlert = Dialog("SaveMeAlert", canvas);
-            Txt("SaveMeText", gd.saveMeAlert, "Keep the customer for 10 gold?");
-            Btn("SaveMeYes", gd.saveMeAlert, dlg);
-            Btn("SaveMeNo", gd.saveMeAlert, dlg);
+            gd._dailyBonusLevelCompleted = Dlg("DailyBonusLevelCompleted", canvas, "Daily bonus completed", dlg, "Home");
+            gd._dailyBonusLevelFailed = Dlg("DailyBonusLevelFailed", canvas, "Daily bonus failed", dlg, "Home");
+            gd.levelPaused = Dlg("LevelPaused", canvas, "Paused", dlg, "Resume", "Retry", "Home");
+            gd.saveMeAlert = Dlg("SaveMeAlert", canvas, "Keep the customer for 10 gold?", dlg, "SaveMeYes", "SaveMeNo");
             OnTimerFinished saveMeTimer = gd.saveMeAlert.AddComponent<OnTimerFinished>();
             saveMeTimer._saveMeDialog = gd.saveMeAlert;
             saveMeTimer._gTimer = Obj("SaveMeTimer", gd.saveMeAlert).AddComponent<GTimer>();
             saveMeTimer._gTimer.time = 10;
-            gd.powerUps = Dialog("PowerUps", canvas);
-            Txt("PowerUpText", gd.powerUps, "Auto complete finishes the customer for you");
-            Btn("PowerUpBtn", gd.powerUps, dlg);
-            gd.buyAutoCompletes = Dialog("BuyAutoCompletes", canvas);
-            Txt("BuyACText", gd.buyAutoCompletes, "3 auto completes for 10 gold");
-            Btn("BuyAC", gd.buyAutoCompletes, dlg);
-            Btn("CancelAC", gd.buyAutoCompletes, dlg);
-            gd.buyAutoCollect = Dialog("BuyAutoCollect", canvas);
-            Txt("BuyACollectText", gd.buyAutoCollect, "5 auto collects for 10 gold");
-            Btn("BuyACollect", gd.buyAutoCollect, dlg);
-            Btn("CancelACollect", gd.buyAutoCollect, dlg);
-            gd.buyOffer = Dialog("BuyOfferDialog", canvas);
-            Txt("OfferText", gd.buyOffer, "Starter pack: 20000 cash and 50 gold");
-            Btn("BuyOffer", gd.buyOffer, dlg);
-            Btn("HideOffer", gd.buyOffer, dlg);
-            gd.noCoinsAvailable = Dialog("NoCoinsAvailable", canvas);
-            Txt("NoCoinsText", gd.noCoinsAvailable, "Not enough gold");
-            Btn("BuyMoreCoins", gd.noCoinsAvailable, dlg);
-            gd.posTrial = Dialog("POSTrial", canvas);
-            Txt("POSTrialText", gd.posTrial, "Try the POS machine on this level!");
-            Btn("POSTrialOK", gd.posTrial, dlg);
+            gd.powerUps = Dlg("PowerUps", canvas, "Auto complete finishes the customer for you", dlg, "PowerUpBtn");
+            gd.buyAutoCompletes = Dlg("BuyAutoCompletes", canvas, "3 auto completes for 10 gold", dlg, "BuyAC", "CancelAC");
+            gd.buyAutoCollect = Dlg("BuyAutoCollect", canvas, "5 auto collects for 10 gold", dlg, "BuyACollect", "CancelACollect");
+            gd.buyOffer = Dlg("BuyOfferDialog", canvas, "Starter pack: 20000 cash and 50 gold", dlg, "BuyOffer", "HideOffer");
+            gd.noCoinsAvailable = Dlg("NoCoinsAvailable", canvas, "Not enough gold", dlg, "BuyMoreCoins");
+            gd.posTrial = Dlg("POSTrial", canvas, "Try the POS machine on this level!", dlg, "POSTrialOK");
 
             // The help dialog (its sprite says what to do), the pointers and the tutorials.
             GameObject dialog = Dialog("Dialog", canvas, true);
@@ -397,6 +365,15 @@ namespace GamePlayer
             Btn("CoinsButton", header.gameObject, () => header.ShowCoinsStore());
             header.semiTransparentBg = Obj("SemiTransparentBg", canvas);
             header.semiTransparentBgAutoCollect = Obj("SemiTransparentBgAutoCollect", canvas);
+        }
+
+        /// <summary>A dialog with its message and buttons that call the handler.</summary>
+        static GameObject Dlg(string name, GameObject parent, string text, Action<Button> handler, params string[] buttons)
+        {
+            GameObject d = Dialog(name, parent);
+            Txt(name + "Text", d, text);
+            foreach (string b in buttons) Btn(b, d, handler);
+            return d;
         }
 
         /// <summary>Holds prefabs: inactive, so what is under it is found by no search.</summary>

@@ -25,11 +25,7 @@ public class CheckoutTests : Play
     public void J16_TheRestockPanelFillsTheLevelsShelvesThenNextOpensTheCheckout()
     {
         Relaunch(("LockedLevels", 4), ("CurrentLevel", 4), ("ShouldShowOffer", 0));
-        ToMap();
-        Click("SelectLevel");
-        Wait(0.5f);
-        Click("No");
-        Wait(1);
+        ToMachineSelection();
         Click("Next");
         Assert.Equal("StockItems", Engine.loadedScene);
         Click("OpenBox");
@@ -194,9 +190,7 @@ public class CheckoutTests : Play
         Drag("ItemReceipt", "CashReceiver(Clone)");
         Wait(0.5f);
         Drag("CashReceiver(Clone)", "Customer");
-        Wait(2);
-        Drag("Bag", "Trolly");
-        Wait(4);
+        ToTrolley();
         Assert.Equal("22", Text("Cash"));
         Assert.Equal("1", Text("CurrentCustomer"));
     }
@@ -232,9 +226,7 @@ public class CheckoutTests : Play
         Drag("ItemReceipt", "CardContainer");
         Wait(0.5f);
         Drag("CardContainer", "Customer");
-        Wait(2);
-        Drag("Bag", "Trolly");
-        Wait(4);
+        ToTrolley();
         Assert.True(Shown("LevelCompleted"));
     }
 

@@ -9,17 +9,6 @@ public class MapTests : Play
     static string Text(string name) { return Kit.Named(name).GetComponent<Text>().text; }
     static bool Locked(int level) { return Kit.Named("Levels").transform.GetChild(level - 1).GetChild(1).gameObject.activeSelf; }
 
-    /// <summary>On the map, the select button: the rewarded-video offer, then No: machine selection.</summary>
-    static void ToMachineSelection()
-    {
-        ToMap();
-        Click("SelectLevel");
-        Wait(0.5f);
-        Click("No");
-        Wait(1);
-        Assert.True(Shown("MachineSelection"));
-    }
-
     [Fact]
     public void J6_TheMapShowsWhatIsUnlockedAndTheCharacterWalksToTheNewLevel()
     {

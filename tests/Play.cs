@@ -36,11 +36,7 @@ public abstract class Play
     protected static void ToCheckout(int level, params (string key, int value)[] keys)
     {
         Relaunch(keys.Concat(new[] { ("LockedLevels", level), ("CurrentLevel", level), ("ShouldShowOffer", 0) }).ToArray());
-        ToMap();
-        Click("SelectLevel");
-        Wait(0.5f);
-        Click("No");
-        Wait(1);
+        ToMachineSelection();
         Click("Next");
         Wait(1);
         if (level >= 3 && level <= 7) Restock(level);
@@ -209,6 +205,17 @@ public abstract class Play
         Wait(2);
         Drag("Bag", "Trolly");
         Wait(4);
+    }
+
+    /// <summary>On the map, the select button: the rewarded-video offer, then No: machine selection.</summary>
+    protected static void ToMachineSelection()
+    {
+        ToMap();
+        Click("SelectLevel");
+        Wait(0.5f);
+        Click("No");
+        Wait(1);
+        Assert.True(Shown("MachineSelection"));
     }
 
     /// <summary>From the main menu to the level map, through Play.</summary>
