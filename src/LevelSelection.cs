@@ -171,9 +171,8 @@ public class LevelSelection : MonoBehaviour {
         int unLockedLevels = GameManager.Instance.GetUnlockedLevels();
         if (unLockedLevels > 1)
         {
-            // currentLvl is used as a child index here, so the button at index currentLvl is the
-            // one after level currentLvl when children are named from 1.
-            recentUnlockedLvl = allLevels.GetChild(currentLvl).GetComponent<Button>();
+            // Children are named from 1, so level currentLvl is the child at currentLvl - 1.
+            recentUnlockedLvl = allLevels.GetChild(currentLvl - 1).GetComponent<Button>();
             presentLvl = int.Parse(allLevels.GetChild(unLockedLevels-1).transform.name);
             pos = int.Parse(allLevels.GetChild(unLockedLevels-1).transform.GetChild(0).name);
             MoveTrolly(pos);

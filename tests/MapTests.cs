@@ -198,6 +198,15 @@ public class RateUsTests : Play
 public class MapRulesTests : Play
 {
     [Fact]
+    public void TheMapOpensAtTheLastLevel()
+    {
+        Relaunch(("LockedLevels", 30), ("CurrentLevel", 30));
+        ToMap();
+        Assert.Empty(Engine.errors);
+        Assert.False(Shown("NoVideoText"));
+    }
+
+    [Fact]
     public void OffersRotateStarterTwicePremiumTwiceThenDiscount()
     {
         Relaunch(("ShouldShowAds", 1));

@@ -9,8 +9,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Play
+public abstract class Play : System.IDisposable
 {
+    /// <summary>No script threw on the way: an exception in a script is a fault even where the game goes on.</summary>
+    public void Dispose() { Assert.Empty(Engine.errors); }
+
     protected Play()
     {
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "cashier-tests-playerprefs");
