@@ -37,6 +37,7 @@ namespace GamePlayer
             { "CreditCard/(enable)", new[] { E(0.5f, "CardInserted") } },
             { "CreditCard/anim_card_eject", new[] { E(0.5f, "CardEjected") } },
             { "CardReceipt/(enable)", new[] { E(0.5f, "CardReceiptAppeared") } },
+            { "CardContainer/(enable)", new[] { E(0.5f, "CardPlacedCheck") } },
         };
 
         public static void Install() { Engine.AnimationPlayed = Played; }

@@ -255,6 +255,7 @@ namespace GamePlayer
             card.cardContainer.AddComponent<Image>();
             Trigger(card.cardContainer);
             card.cardContainer.AddComponent<CardContainer>();
+            card.cardContainer.AddComponent<Animator>();
             foreach (string c in new[] { "CardCont", "CardReceiptCont", "CardReceiptContPos", "ItemReceiptCont", "RecieptPos" }) Obj(c, card.cardContainer);
             GameObject tutorial = Obj("CreditCardTutorialHandler", canvas);
             tutorial.AddComponent<CreditCardTutorialHandler>();
