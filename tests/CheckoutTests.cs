@@ -139,23 +139,27 @@ public class CheckoutTests : Play
     [Fact]
     public void J21_J22_BaggingBringsTheNextItemThenTheCancelledOneComesBackAndGoesToItsShelf()
     {
-        ToCheckout(8, ("POSTutorial", 1), ("RestockItemTutorialStatus", 1), ("cheese-rack", 1));
+        ToCheckout(8, ("RestockItemTutorialStatus", 1), ("cheese-rack", 1));
         Click("Start");
         ServeCustomer();
         Assert.Equal("1", Text("CurrentCustomer"));
         Wait(2.5f);
         Assert.Equal(4, ItemController.Instance.itemPrice);
-        KeyAndBag();
+        Drag("Item", "ItemScanner");
+        Wait(2);
+        Drag("Item", "Bag");
+        Wait(2.5f);
         Assert.Equal(6, ItemController.Instance.itemPrice);
         int cheese = Stock("cheese");
-        KeyAndBag();
+        Drag("Item", "ItemScanner");
+        Wait(2);
+        Drag("Item", "Bag");
+        Wait(2.5f);
         Assert.Equal(-6, ItemController.Instance.itemPrice);
         Assert.True(Shown("WrongItemCloud"));
         Assert.Equal(cheese + 1, Stock("cheese"));
-        Click("Minus");
-        Click("6");
-        Click("Total");
-        Assert.Equal("Total = 4", Text("TotalText"));
+        Drag("Item", "ItemScanner");
+        Assert.Equal(4, GameManager.Instance.allItemsPrice);
         Assert.False(Shown("WrongItemCloud"));
     }
 

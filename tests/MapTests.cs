@@ -209,19 +209,21 @@ public class MapRulesTests : Play
     [Fact]
     public void OffersRotateStarterTwicePremiumTwiceThenDiscount()
     {
-        Relaunch(("ShouldShowAds", 1));
         ToMap();
         var shown = new System.Collections.Generic.List<int>();
-        for (int visit = 0; visit < 6; visit++)
+        for (int visit = 0; visit < 12; visit++)
         {
             Click("SelectLevel");
-            Wait(1.5f);
-            Assert.True(Shown("OfferDialog"));
-            shown.Add(PlayerPrefs.GetInt("CallBackFunctionNo"));
+            Wait(0.5f);
+            Click("No");
+            Wait(1);
+            Assert.Equal(visit % 2 == 1, Shown("OfferDialog"));
+            if (Shown("OfferDialog")) shown.Add(PlayerPrefs.GetInt("CallBackFunctionNo"));
             Click("HideOffer");
             Key();
         }
         Assert.Equal(new[] { 1, 1, 3, 3, 2, 1 }, shown);
+        Assert.Equal(6, OZAnalytics.Current.Count("ShowAdMobInterstitialAd"));
     }
 
     [Fact]

@@ -10,7 +10,7 @@ public class ShelfTests : Play
     [Fact]
     public void J32_AnEmptyShelfIsRestockedByTheTimerByGoldOrSoonerAfterAVideo()
     {
-        ToCheckout(8, ("POSTutorial", 1), ("RestockItemTutorialStatus", 1), ("RestockItemStatus", 1), ("cheese-rack", 1), ("TotalGold", 5));
+        ToCheckout(8, ("RestockItemTutorialStatus", 1), ("RestockItemStatus", 1), ("cheese-rack", 1), ("TotalGold", 5));
         Shelf("milk")._InStockUnits = 1;
         Click("Start");
         Wait(2.5f);
@@ -42,7 +42,7 @@ public class ShelfTests : Play
     [Fact]
     public void J32_TheRestockTutorialHoldsLevel8sFifthCustomer()
     {
-        ToCheckout(8, ("POSTutorial", 1), ("cheese-rack", 1));
+        ToCheckout(8, ("cheese-rack", 1));
         Click("Start");
         for (int c = 0; c < 4; c++) ServeCustomer();
         Assert.True(Shown("RestockTutorialBg"));
