@@ -83,7 +83,7 @@ namespace GamePlayer
             GameObject t = GameObject.Find(target);
             if (g == null) return "no active object " + name;
             if (t == null) return "no active object " + target;
-            var e = new PointerEventData(EventSystem.current) { pointerDrag = g, position = g.transform.position, pressPosition = g.transform.position };
+            var e = new PointerEventData(EventSystem.current) { position = g.transform.position };
             bool mouse = g.GetComponent<Collider>() != null;
             Input.mousePosition = g.transform.position;
             foreach (var h in Handlers<IPointerDownHandler>(g)) h.OnPointerDown(e);

@@ -67,9 +67,7 @@ namespace GamePlayer
             SoundsManager s = sounds.AddComponent<SoundsManager>();
             foreach (var f in typeof(SoundsManager).GetFields().Where(f => f.FieldType == typeof(GameObject)))
             {
-                GameObject sound = Obj(f.Name, sounds, false);
-                sound.AddComponent<AudioSource>();
-                f.SetValue(s, sound);
+                f.SetValue(s, Obj(f.Name, sounds, false));
             }
             p.AddComponent<InAppStore>();
             // On the object that stays, so a quit from any scene ends bonus play.

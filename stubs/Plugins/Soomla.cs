@@ -21,31 +21,27 @@ namespace Soomla.Store
 
     public class MarketItem
     {
-        public string ProductId;
-        public double Price;
-        public MarketItem(string productId, double price) { ProductId = productId; Price = price; }
+        public MarketItem(string productId, double price) { }
     }
 
     public class PurchaseType { }
 
     public class PurchaseWithMarket : PurchaseType
     {
-        public MarketItem MarketItem;
-        public PurchaseWithMarket(string productId, double price) : this(new MarketItem(productId, price)) { }
-        public PurchaseWithMarket(MarketItem item) { MarketItem = item; }
+        public PurchaseWithMarket(string productId, double price) { }
+        public PurchaseWithMarket(MarketItem item) { }
     }
 
     public class VirtualItem
     {
-        public string Name, Description, ID;
-        public VirtualItem(string name, string description, string itemId) { Name = name; Description = description; ID = itemId; }
+        public string ID;
+        public VirtualItem(string name, string description, string itemId) { ID = itemId; }
     }
 
     public class PurchasableVirtualItem : VirtualItem
     {
-        public PurchaseType PurchaseType;
         public PurchasableVirtualItem(string name, string description, string itemId, PurchaseType purchaseType)
-            : base(name, description, itemId) { PurchaseType = purchaseType; }
+            : base(name, description, itemId) { }
     }
 
     public class VirtualGood : PurchasableVirtualItem
@@ -66,14 +62,13 @@ namespace Soomla.Store
             : base(name, description, itemId, purchaseType) { }
     }
 
-    public class VirtualCurrency : VirtualItem { public VirtualCurrency(string n, string d, string id) : base(n, d, id) { } }
-    public class VirtualCurrencyPack : PurchasableVirtualItem { public VirtualCurrencyPack(string n, string d, string id, PurchaseType p) : base(n, d, id, p) { } }
+    public class VirtualCurrency { }
+    public class VirtualCurrencyPack { }
     public class VirtualCategory { }
 
     public static class SoomlaStore
     {
         internal static IStoreAssets assets;
-        public static bool Initialized { get { return assets != null; } }
         public static void Initialize(IStoreAssets storeAssets) { assets = storeAssets; }
     }
 

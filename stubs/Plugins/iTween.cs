@@ -68,7 +68,7 @@ public class iTween : MonoBehaviour
         float t = duration <= 0 ? 1 : Mathf.Clamp01(elapsed / duration);
         // The path's legs share the time by their count, which is enough for the game's paths.
         float along = t * points.Count;
-        leg = Mathf.Clamp((int)along, 0, points.Count - 1);
+        leg = System.Math.Min((int)along, points.Count - 1);
         Vector3 a = leg == 0 ? from : points[leg - 1];
         Vector3 value = t >= 1 ? points[points.Count - 1] : Vector3.Lerp(a, points[leg], along - leg);
         if (scale) transform.localScale = value; else transform.position = value;

@@ -32,7 +32,6 @@ namespace UnityEngine
 
         public void Call(string method, params object[] args) { Invoke(method, args); }
         public T Call<T>(string method, params object[] args) { return (T)Invoke(method, args); }
-        public T Get<T>(string field) { return (T)Invoke("get:" + field, new object[0]); }
         public IntPtr GetRawObject() { lock (handles) { handles.Add(this); return (IntPtr)handles.Count; } }
         public IntPtr GetRawClass() { return GetRawObject(); }
         internal static AndroidJavaObject FromRaw(IntPtr p) { lock (handles) return handles[(int)p - 1]; }
@@ -65,7 +64,6 @@ namespace UnityEngine
             Func<string, object[], object> f = Find(className);
             return f == null ? default(T) : (T)f(method, args);
         }
-        public void CallStatic(string method, params object[] args) { CallStatic<object>(method, args); }
         public T GetStatic<T>(string field) { return CallStatic<T>("get:" + field); }
 
         static AndroidJavaClass()

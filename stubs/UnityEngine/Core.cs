@@ -35,7 +35,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return o is Object u ? this == u : (o == null && IsNull(this)); }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-        public int GetInstanceID() { return GetHashCode(); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
@@ -51,25 +50,14 @@ namespace UnityEngine
             if (go) go.transform.root.gameObject.keep = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
-        public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
+        /// <summary>A copy at the scene's root, at the given place.</summary>
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object o = Engine.Clone(original, null);
+            Object o = Engine.Clone(original);
             GameObject go = o as GameObject ?? (o as Component)?.gameObject;
             go.transform.position = position;
             go.transform.rotation = rotation;
             return o;
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
-        }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent); }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return Engine.Live().SelectMany(g => g.components).OfType<T>().FirstOrDefault(c => ((Component)(object)c).gameObject.activeInHierarchy);
         }
     }
 
@@ -79,7 +67,6 @@ namespace UnityEngine
         internal bool activeSelfFlag = true;
         internal bool keep;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
 
         public GameObject() : this("New Game Object") { }
@@ -90,10 +77,6 @@ namespace UnityEngine
             transform.gameObject = this;
             components.Add(transform);
             Engine.objects.Add(this);
-        }
-        public GameObject(string name, params Type[] types) : this(name)
-        {
-            foreach (Type t in types) AddComponent(t);
         }
 
         public GameObject gameObject { get { return this; } }
@@ -113,8 +96,6 @@ namespace UnityEngine
             if (now) Engine.Activate(this); else Engine.Deactivate(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public Component AddComponent(Type t)
         {
             Component c = (Component)Activator.CreateInstance(t);
@@ -126,8 +107,6 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public T GetComponent<T>() { return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type t) { return components.FirstOrDefault(c => !c.destroyed && t.IsInstanceOfType(c)); }
-        public Component GetComponent(string typeName) { return components.FirstOrDefault(c => !c.destroyed && c.GetType().Name == typeName); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -138,11 +117,6 @@ namespace UnityEngine
         public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToList()) Engine.Call(b, method, value);
-        }
-        public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
-        public void BroadcastMessage(string method, object value = null)
-        {
-            foreach (GameObject g in Engine.Subtree(this).ToList()) g.SendMessage(method, value);
         }
 
         public static GameObject Find(string name)
@@ -160,11 +134,6 @@ namespace UnityEngine
         {
             return Engine.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
-        }
     }
 
     public class Component : Object
@@ -174,14 +143,8 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
-        public Component GetComponent(string t) { return gameObject.GetComponent(t); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public bool CompareTag(string t) { return gameObject.tag == t; }
         public void SendMessage(string method, object value = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(method, value, o); }
-        public void BroadcastMessage(string method, object value = null) { gameObject.BroadcastMessage(method, value); }
     }
 
     public class Behaviour : Component
@@ -217,7 +180,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForEndOfFrame : YieldInstruction { }
 
     public class MonoBehaviour : Behaviour
     {
@@ -230,7 +192,6 @@ namespace UnityEngine
         }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
         public void CancelInvoke(string method) { Engine.invokes.RemoveAll(i => i.target == this && i.method == method); }
-        public bool IsInvoking(string method) { return Engine.invokes.Any(i => i.target == this && i.method == method); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -241,12 +202,6 @@ namespace UnityEngine
             return c;
         }
         public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)Engine.Call(this, method, null)); }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Engine.coroutines.Where(c => c.stack.Contains(routine))) c.done = true; }
-        public void StopCoroutine(string method) { }
-        public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this)) c.done = true; }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>The frame loop and the hooks the player program uses to play the engine's part.</summary>
@@ -273,7 +228,6 @@ namespace UnityEngine
         public static int loads;
 
         public static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed); }
-        public static IEnumerable<GameObject> All { get { return Live(); } }
 
         internal static IEnumerable<GameObject> Subtree(GameObject g)
         {
@@ -385,7 +339,7 @@ namespace UnityEngine
         }
 
         /// <summary>Deep copy of an object, its children and its components' field values.</summary>
-        internal static Object Clone(Object original, Transform parent)
+        internal static Object Clone(Object original)
         {
             GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
@@ -395,7 +349,6 @@ namespace UnityEngine
             copy.name = src.name + "(Clone)";
             foreach (var pair in map)
                 if (pair.Key is Component oc && !(oc is Transform)) CopyFields(oc, (Component)pair.Value, map);
-            copy.transform.SetParent(parent, false);
             loading = was;
             if (copy.activeInHierarchy && !loading) Activate(copy);
             return original is GameObject ? copy : map[original];
@@ -403,12 +356,11 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)
         {
-            GameObject g = new GameObject(src.name) { tag = src.tag, layer = src.layer, activeSelfFlag = src.activeSelfFlag };
+            GameObject g = new GameObject(src.name) { tag = src.tag, activeSelfFlag = src.activeSelfFlag };
             map[src] = g;
             map[src.transform] = g.transform;
             g.transform.localPosition = src.transform.localPosition;
             g.transform.localScale = src.transform.localScale;
-            g.transform.localRotation = src.transform.localRotation;
             ((RectTransform)g.transform).sizeDelta = ((RectTransform)src.transform).sizeDelta;
             foreach (Component c in src.components.Where(c => !(c is Transform) && !c.destroyed))
             {
@@ -481,11 +433,8 @@ namespace UnityEngine
             Action[] arrived = later.ToArray();
             later.Clear();
             foreach (Action a in arrived) a();
-            Time.unscaledDeltaTime = frameTime;
             Time.deltaTime = frameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += frameTime;
-            Time.frameCount++;
             SceneManagement.SceneManager.Tick();
 
             foreach (MonoBehaviour m in Running())
@@ -535,7 +484,7 @@ namespace UnityEngine
             foreach (GameObject g in objects.ToList()) foreach (Component c in g.components) c.destroyed = true;
             foreach (GameObject g in objects) g.destroyed = true;
             objects.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear(); errors.Clear(); later.Clear();
-            Time.time = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+            Time.time = 0; Time.timeScale = 1;
             loading = false; loadedScene = "";
             SceneManagement.SceneManager.pending = null;
             Application.Reset();

@@ -12,21 +12,17 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, unscaledTime, unscaledDeltaTime;
+        public static float time, deltaTime;
         public static float timeScale = 1;
-        public static int frameCount;
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
     }
 
-    public enum KeyCode { None, Escape, Space, Return, Backspace, Mouse0 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Escape }
+    public enum TouchPhase { Began, Moved, Ended }
 
     public struct Touch
     {
-        public int fingerId;
-        public Vector2 position, deltaPosition;
+        public Vector2 position;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     /// <summary>What the player's commands press this frame; cleared at the end of each frame.</summary>
@@ -39,24 +35,21 @@ namespace UnityEngine
 
         public static void PressKey(KeyCode k) { keysDown.Add(k); }
         public static bool GetKeyDown(KeyCode k) { return keysDown.Contains(k); }
-        public static bool GetKey(KeyCode k) { return keysDown.Contains(k); }
         public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
         public static bool GetMouseButton(int b) { return b == 0 && (mouseHeld || mouseDown); }
         public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
         public static int touchCount { get { return touchList.Count; } }
         public static Touch GetTouch(int i) { return touchList[i]; }
         public static Touch[] touches { get { return touchList.ToArray(); } }
-        public static bool touchSupported { get { return true; } }
         internal static void EndFrame() { keysDown.Clear(); mouseDown = mouseUp = false; touchList.Clear(); }
     }
 
     public static class Screen
     {
         public static int width = 1280, height = 720;
-        public static float dpi = 320;
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor, LinuxPlayer }
+    public enum RuntimePlatform { Android, IPhonePlayer }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum LogType { Error, Assert, Warning, Log, Exception }
 
@@ -69,15 +62,12 @@ namespace UnityEngine
         /// <summary>What the player reports: a quit asked for, the URLs opened.</summary>
         public static bool quitRequested;
         public static readonly List<string> openedURLs = new List<string>();
-        public static bool isPlaying { get { return true; } }
-        public static string persistentDataPath { get { return Path.GetTempPath(); } }
 
         public static void Quit() { quitRequested = true; }
         public static void OpenURL(string url) { openedURLs.Add(url); }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
         public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
-        public static string loadedLevelName { get { return Engine.loadedScene; } }
 
         internal static void Log(string message, LogType type) { logMessageReceived?.Invoke(message, "", type); }
         internal static void Reset() { quitRequested = false; openedURLs.Clear(); internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
@@ -86,13 +76,11 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Application.Log(message + "", LogType.Log); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogWarning(object message) { Application.Log(message + "", LogType.Warning); }
         public static void LogError(object message) { Application.Log(message + "", LogType.Error); }
         public static void LogException(Exception e) { Application.Log(e.Message, LogType.Exception); }
     }
 
-    /// <summary>Kept in a file (tab-separated kind, key, value), read at first use and written by Save.</summary>
+    /// <summary>Kept in a file (tab-separated kind, key, value), read at first use and written by Save; ints and strings.</summary>
     public static class PlayerPrefs
     {
         /// <summary>The file; the player and the tests may point it elsewhere before first use.</summary>
@@ -113,7 +101,6 @@ namespace UnityEngine
                         if (p.Length != 3) continue;
                         string key = Uri.UnescapeDataString(p[1]);
                         if (p[0] == "i") store[key] = int.Parse(p[2], CultureInfo.InvariantCulture);
-                        else if (p[0] == "f") store[key] = float.Parse(p[2], CultureInfo.InvariantCulture);
                         else store[key] = Uri.UnescapeDataString(p[2]);
                     }
                 return store;
@@ -121,19 +108,15 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Store[key] = value; }
-        public static void SetFloat(string key, float value) { Store[key] = value; }
         public static void SetString(string key, string value) { Store[key] = value; }
         public static int GetInt(string key, int def = 0) { return Store.TryGetValue(key, out object v) && v is int i ? i : def; }
-        public static float GetFloat(string key, float def = 0) { return Store.TryGetValue(key, out object v) && v is float f ? f : def; }
         public static string GetString(string key, string def = "") { return Store.TryGetValue(key, out object v) && v is string s ? s : def; }
         public static bool HasKey(string key) { return Store.ContainsKey(key); }
-        public static void DeleteKey(string key) { Store.Remove(key); }
-        public static void DeleteAll() { Store.Clear(); }
 
         public static void Save()
         {
             File.WriteAllLines(path, Store.Select(p =>
-                (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Uri.EscapeDataString(p.Key) + "\t" +
+                (p.Value is int ? "i" : "s") + "\t" + Uri.EscapeDataString(p.Key) + "\t" +
                 (p.Value is string s ? Uri.EscapeDataString(s) : Convert.ToString(p.Value, CultureInfo.InvariantCulture))));
         }
 
@@ -155,29 +138,20 @@ namespace UnityEngine
         public Texture2D texture = new Texture2D();
         public Rect rect { get { return new Rect(0, 0, texture.width, texture.height); } }
         public Rect textureRect { get { return rect; } }
-        public static Sprite Create(Texture2D t, Rect r, Vector2 pivot) { return new Sprite { texture = t, name = "sprite" }; }
     }
-
-    public class AudioClip : Object { }
 
     public static class Resources
     {
-        public static Object Load(string path) { return Load(path, typeof(Sprite)); }
         public static Object Load(string path, Type type)
         {
-            if (type == typeof(Sprite)) return new Sprite { name = path };
-            if (type == typeof(Texture2D)) return new Texture2D { name = path };
-            if (type == typeof(AudioClip)) return new AudioClip { name = path };
-            return null;
+            return type == typeof(Sprite) ? new Sprite { name = path } : null;
         }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
     }
 
     public class AsyncOperation : YieldInstruction
     {
         public float progress;
         public bool isDone;
-        public bool allowSceneActivation = true;
     }
 }
 

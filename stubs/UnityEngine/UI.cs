@@ -9,14 +9,12 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T>(T arg);
 
+    /// <summary>The listeners a button's click runs; the player adds them as the scene's inspector holds them.</summary>
     public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction a) { listeners.Add(a); }
-        public void RemoveListener(UnityAction a) { listeners.Remove(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 }
@@ -27,7 +25,6 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public bool raycastTarget = true;
-        public RectTransform rectTransform { get { return (RectTransform)transform; } }
     }
 
     public class MaskableGraphic : Graphic { }
@@ -35,25 +32,19 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite, overrideSprite;
         public float fillAmount = 1;
-        public Type type;
-        public bool preserveAspect;
-        /// <summary>Sizes the image to its sprite; the placeholder sprites have no size, so this only records the call.</summary>
-        public void SetNativeSize() { nativeSized = true; }
-        public bool nativeSized;
+        /// <summary>Sizes the image to its sprite; the placeholder sprites have no size of their own.</summary>
+        public void SetNativeSize() { }
     }
 
     public class RawImage : MaskableGraphic
     {
         public Texture texture;
-        public Rect uvRect;
         public void SetNativeSize() { }
     }
 
@@ -71,26 +62,17 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    public enum PointerEventDataInputButton { Left }
-
     public class EventSystem : Behaviour
     {
         public static EventSystem current;
     }
 
-    public class BaseEventData
+    public class PointerEventData
     {
-        public BaseEventData(EventSystem eventSystem) { }
-        public GameObject selectedObject;
-    }
-
-    public class PointerEventData : BaseEventData
-    {
-        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public PointerEventData(EventSystem eventSystem) { }
         public int pointerId;
-        public Vector2 position, delta, pressPosition;
-        public GameObject pointerDrag, pointerEnter, pointerPress;
-        public Camera pressEventCamera, enterEventCamera;
+        public Vector2 position;
+        public Camera pressEventCamera;
     }
 
     public interface IEventSystemHandler { }
@@ -101,8 +83,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
-    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 }
 
 namespace UnityEngine
