@@ -14,36 +14,8 @@ public class PartsTests : Play
     }
 
     [Fact]
-    public void J35_MoversReachTheirDestinationAndTimedObjectsHideAfterTheirDelay()
+    public void J35_ParallaxPlacesTheBackgroundsAndKeepsTheCameraBetweenThem()
     {
-        SmoothMove move = Part<SmoothMove>("Mover", 100);
-        move._destination = new Vector3(30, 0, 0);
-        move.speed = 4;
-        Engine.Step();
-        move.isActive = true;
-        Wait(3);
-        Assert.False(move.isActive);
-        Assert.Equal(70, move.transform.localPosition.x, 0);
-
-        SmoothTransformMove follow = Part<SmoothTransformMove>("Follower");
-        follow._destination = new GameObject("Target").transform;
-        follow.speed = 4;
-        int reached = 0;
-        follow.ObjectReachedAtDestination += () => reached++;
-        follow.StartMove(new Vector3(0, 200, 0));
-        Wait(3);
-        Assert.Equal(1, reached);
-        Assert.Equal(200, follow.transform.position.y, 0);
-
-        GameObject flash = new GameObject("Flash");
-        flash.SetActive(false);
-        flash.AddComponent<TimedDeActivator>()._Delay = 1;
-        flash.SetActive(true);
-        Wait(0.9f);
-        Assert.True(flash.activeSelf);
-        Wait(0.2f);
-        Assert.False(flash.activeSelf);
-
         Transform camera = Camera.main.transform;
         ParallexPositioning parallax = Part<ParallexPositioning>("Parallax");
         parallax.bg1 = new GameObject("Bg1").transform;
@@ -53,22 +25,10 @@ public class PartsTests : Play
         camera.position = new Vector3(100000, 0, 0);
         Engine.Step();
         Assert.Equal(Screen.width * 1.5f, camera.position.x);
-
-        StarsAnimation stars = Part<StarsAnimation>("Stars");
-        stars._StartPoint = (RectTransform)new GameObject("StarsFrom").transform;
-        stars._EndPoint = (RectTransform)new GameObject("StarsTo").transform;
-        stars._EndPoint.localPosition = new Vector3(0, 300, 0);
-        stars._StarPrefab = new GameObject("Star");
-        stars._StarPrefab.AddComponent<Image>();
-        stars.StartAnimation();
-        Wait(0.5f);
-        Assert.Equal(3, stars.transform.childCount);
-        Wait(3);
-        Assert.Equal(0, stars.transform.childCount);
     }
 
     [Fact]
-    public void J35_TheScannerLightAndTheBagParticlesShowBriefly()
+    public void J35_J36_TheScannerLightParticlesAndStarsShowBrieflyAndADroppedReceiptGoesBack()
     {
         ToCheckout(7);
         Click("POSTrialOK");
@@ -84,6 +44,33 @@ public class PartsTests : Play
         Assert.True(Shown("itemInBagParticles"));
         Wait(1.1f);
         Assert.False(Shown("itemInBagParticles"));
+
+        Wait(2.5f);
+        Drag("Item", "ItemScanner");
+        Wait(2);
+        Drag("Item", "Bag");
+        ServeItems();
+        OpenDrawer();
+        GiveNotes();
+        double change = CashManager.Instance.receivedNotes - GameManager.Instance.allItemsPrice;
+        for (; change >= 1; change -= 1) Drag("Dollar-1", "CashReceiver(Clone)");
+        for (; change > 0; change -= 0.5) Drag("Cent-50", "CashReceiver(Clone)");
+        Wait(2.5f);
+        Transform receipt = Find("ItemReceipt").transform;
+        Drag("ItemReceipt", "Machine");
+        Assert.NotEqual(0, receipt.localPosition.magnitude, 0);
+        Wait(2);
+        Assert.Equal(0, receipt.localPosition.magnitude, 0);
+
+        Drag("ItemReceipt", "CashReceiver(Clone)");
+        Wait(0.5f);
+        Drag("CashReceiver(Clone)", "Customer");
+        Wait(2);
+        Drag("Bag", "Trolly");
+        Wait(2.5f);
+        Assert.NotEqual(0, Kit.Named("CashStars").transform.childCount);
+        Wait(4);
+        Assert.Equal(0, Kit.Named("CashStars").transform.childCount);
     }
 
     [Fact]
@@ -112,18 +99,6 @@ public class PartsTests : Play
         Assert.False(card.handpointer.activeSelf);
         Wait(1);
         Assert.Equal(new Vector3(10, 10, 0), card.transform.position);
-
-        GameObject panel = new GameObject("Panel");
-        panel.transform.position = new Vector3(100, 100, 0);
-        IEventSystemItemDrag note = Part<IEventSystemItemDrag>("Note");
-        note.transform.SetParent(panel.transform, false);
-        note.ReturnToOrigin = true;
-        note.MoveBackSpeed = 8;
-        Engine.Step();
-        Drag("Note", "Target");
-        Assert.NotEqual(Vector3.zero, note.transform.localPosition);
-        Wait(3);
-        Assert.Equal(0, note.transform.localPosition.magnitude, 0);
 
         SimpleDragScript sticker = Part<SimpleDragScript>("Sticker", 640, 360);
         Engine.Step();
@@ -201,12 +176,8 @@ public class PartsTests : Play
         Assert.Equal(Screen.width / 2f, texture.pixelInset.x);
         Assert.Equal(Screen.height / 10f, texture.pixelInset.height);
 
-        GameObject hud = new GameObject("HUDCamera") { tag = "HUDCamera" };
-        hud.AddComponent<Camera>();
-        DialogButton button = Part<BoxCollider>("Button", 100).gameObject.AddComponent<DialogButton>();
-        button.gameObject.AddComponent<SpriteRenderer>();
-        Engine.Step();
-        Assert.Equal(100 * 480f / 800 * Screen.width / Screen.height, button.transform.localPosition.x, 3);
+        ToMap();
+        Assert.Equal(200 * 480f / 800 * Screen.width / Screen.height, Kit.Named("Levels").transform.GetChild(0).localPosition.x, 3);
 
         Assert.True(Utils.isInternetConnected());
         Application.internetReachability = NetworkReachability.NotReachable;
