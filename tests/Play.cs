@@ -80,22 +80,10 @@ public abstract class Play : System.IDisposable
         Wait(1);
         Click("TapCustomer");
         Wait(1);
-        foreach (string k in new[] { "CashReceived", "1", "0", "Total" }) Click(k);
-        Wait(1);
-        Click("DrawerButton1");
-        Wait(2);
-        Drag("Denom1", "Dollar-10");
-        Wait(2);
-        Drag("Dollar-1", "CashReceiver(Clone)");
-        Drag("Dollar-1", "CashReceiver(Clone)");
-        Drag("Cent-50", "CashReceiver(Clone)");
-        Wait(4);
-        Drag("ItemReceipt", "CashReceiver(Clone)");
-        Wait(1);
-        Drag("CashReceiver(Clone)", "Customer");
-        Wait(3);
-        Drag("Bag", "Trolly");
-        Wait(5);
+        OpenDrawer();
+        GiveNotes();
+        GiveChange();
+        ToTrolley();
         Assert.True(Shown("LevelCompleted"));
     }
 
