@@ -265,12 +265,17 @@ public class CheckoutTests : Play
     }
 
     [Fact]
-    public void J26_TheLevelEndsAgainstItsTarget()
+    public void J26_TheLevelEndsAgainstItsTargetAndPlayGoesOnInOneRun()
     {
         PlayLevel1();
         Assert.Equal(2, GameManager.Instance.GetUnlockedLevels());
+        Click("Home");
+        Wait(1);
+        Click("NoThanks");
+        // Nothing of the checkout stays on the map.
+        Assert.DoesNotContain("Level completed", Player.Show());
 
-        ToCheckout(2);
+        FromMap(2);
         Click("Start");
         for (int c = 0; c < 3; c++) ServeCustomer();
         Assert.True(Shown("LevelCompleted"));
@@ -279,8 +284,9 @@ public class CheckoutTests : Play
         Assert.Equal(3, GameManager.Instance.GetUnlockedLevels());
         Click("Home");
         Assert.True(Shown("ItemsStore"));
+        Assert.Contains("scene loaded: LevelSelection", Click("StoreHome") + Wait(1));
 
-        ToCheckout(2);
+        FromMap(2);
         Click("Start");
         for (int c = 0; c < 2; c++) ServeCustomer();
         GameManager.Instance.levelObj.targetScore = 100;
@@ -289,11 +295,20 @@ public class CheckoutTests : Play
         Assert.Equal("100", Text("TargetCash"));
         Assert.Equal("66", Text("CashEarned"));
         Assert.Contains("scene loaded: GamePlay", Click("Retry") + Wait(1));
+        Assert.DoesNotContain("Target not reached", Player.Show());
         Wait(1);
         Click("Start");
         Wait(3);
         Click("PauseButton");
         Assert.Contains("scene loaded: LevelSelection", Click("Home") + Wait(1));
+        // The left customer's patience runs out on no screen.
+        Wait(120);
+        Assert.DoesNotContain("Target not reached", Player.Show());
+
+        FromMap(2);
+        Click("Start");
+        for (int c = 0; c < 3; c++) ServeCustomer();
+        Assert.True(Shown("LevelCompleted"));
     }
 
     [Fact]

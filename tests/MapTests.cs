@@ -187,7 +187,9 @@ public class RateUsTests : Play
         Click("NoThanks");
         Assert.False(Shown("RateUsDialog"));
 
-        PlayLevel1();
+        // In the same run: level 1 again from the map.
+        FromMap(1);
+        ServeLevel1();
         Click("Home");
         Wait(1);
         Assert.Contains("url opened", Click("RateUs"));

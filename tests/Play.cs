@@ -39,7 +39,21 @@ public abstract class Play : System.IDisposable
     protected static void ToCheckout(int level, params (string key, int value)[] keys)
     {
         Relaunch(keys.Concat(new[] { ("LockedLevels", level), ("CurrentLevel", level), ("ShouldShowOffer", 0) }).ToArray());
-        ToMachineSelection();
+        ToMap();
+        FromMap(level);
+    }
+
+    /// <summary>On the map, in the same run: touch the level, no video, close an offer, Next, its restock screen.</summary>
+    protected static void FromMap(int level)
+    {
+        Click(GameManager.Instance.GetCurrentLevel() == level ? "SelectLevel" : level.ToString());
+        Wait(0.5f);
+        // The trolley walks to a touched level first.
+        for (int i = 0; i < 40 && !Shown("RewardedVideoDialog") && !Shown("MachineSelection"); i++) Wait(0.25f);
+        if (Shown("RewardedVideoDialog")) Click("No");
+        Wait(1);
+        if (Shown("OfferDialog")) Click("HideOffer");
+        Assert.True(Shown("MachineSelection"));
         Click("Next");
         Wait(1);
         if (level >= 3 && level <= 7) Restock(level);
@@ -66,6 +80,12 @@ public abstract class Play : System.IDisposable
     protected static void PlayLevel1()
     {
         ToCheckout(1);
+        ServeLevel1();
+    }
+
+    /// <summary>Level 1's tutorial customer, from its objective dialog to the level's end.</summary>
+    protected static void ServeLevel1()
+    {
         Click("Start");
         Wait(3);
         foreach (string k in new[] { "7", "Point", "5", "Plus" }) Click(k);

@@ -86,6 +86,9 @@ public class StoreTests : Play
         Click("Continue");
         Wait(1);
         Assert.True(Shown("LevelObjectiveAfterTutorial"));
+        Click("Start");
+        for (int c = 0; c < 3; c++) ServeCustomer();
+        Assert.True(Shown("LevelCompleted"));
 
         ToCheckout(3);
         Assert.False(Shown("ItemsStore"));
@@ -104,6 +107,12 @@ public class StoreTests : Play
         Click("ShowCoinStore");
         Assert.True(Shown("CoinsStore"));
         Assert.Contains("scene loaded: LevelSelection", Click("HideCoinStore") + Wait(1));
+        // The map shows nothing of the store, and a level plays on in the same run.
+        Assert.DoesNotContain("Not enough", Player.Show());
+        FromMap(2);
+        Click("Start");
+        for (int c = 0; c < 3; c++) ServeCustomer();
+        Assert.True(Shown("LevelCompleted"));
     }
 
     [Fact]

@@ -43,8 +43,10 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object obj)
         {
+            // Only a root object is kept; for a child the engine only warns.
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (go) go.transform.root.gameObject.keep = true;
+            if (go && go.transform.parent == null) go.keep = true;
+            else Application.Log("DontDestroyOnLoad only works for root GameObjects", LogType.Warning);
         }
 
         /// <summary>A copy at the scene's root, at the given place.</summary>
