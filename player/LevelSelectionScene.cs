@@ -81,8 +81,7 @@ namespace GamePlayer
             ls._SelectLevelButton = gls._SelectLevelButton = Btn("SelectLevel", map, () => gls.SelectLevelButtonAction());
             gls._rateUsDialog = Dialog("RateUsDialog", canvas);
             Btn("NoThanks", gls._rateUsDialog, b => gls.RateUsDialogHandler(b));
-            Button rate = Btn("RateUs", gls._rateUsDialog, b => gls.RateUsDialogHandler(b));
-            rate.onClick.AddListener(() => ls._lanletraPlugin.RateUs());
+            Btn("RateUs", gls._rateUsDialog, b => gls.RateUsDialogHandler(b));
 
             GameObject bonus = Obj("DailyBonusHandler");
             DailyBonusHandler dbh = bonus.AddComponent<DailyBonusHandler>();

@@ -164,6 +164,7 @@ public class GameLevelSelection : MonoBehaviour {
                 break;
 
             case "RateUs":
+                _LevelSelectionOld._lanletraPlugin.RateUs();
                 _rateUsDialog.SetActive(false);
                 SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.RateUs_SFX);
                 break;

@@ -49,7 +49,8 @@ public class LevelSelection : MonoBehaviour {
 
     /// <summary>
     /// Subscribes to a static event, so the handler stays attached until it is removed;
-    /// NavigateLevel and OnRewardedVideoClosed both remove it.
+    /// NavigateLevel, OnRewardedVideoClosed and OnDisable remove it, and going back from machine
+    /// selection adds it again.
     /// </summary>
     private void Awake()
     {
@@ -194,7 +195,8 @@ public class LevelSelection : MonoBehaviour {
         {
             SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.HOME_SFX);
             // Escape leaves for the main menu from level selection. From machine selection it
-            // returns to level selection and reloads the ads that NavigateLevel used.
+            // returns to level selection, reloads the ads that NavigateLevel used and listens for
+            // the video again.
             if (!isMachineSelection)
             {
                 canTouchLevel = true;
@@ -206,6 +208,7 @@ public class LevelSelection : MonoBehaviour {
                 _lanletraPlugin.LoadAdmobInterstitialLevelSelection();
                 _lanletraPlugin.HideNativeAd();
                 _lanletraPlugin.LoadRewardedVideoLS();
+                LanletraPlugin.onRewardedVideoAdClosedEvent += OnRewardedVideoClosed;
                 canTouchLevel = true;
                 cameraMove.EnableScrolling();
                 isMachineSelection = false;
@@ -536,6 +539,7 @@ public class LevelSelection : MonoBehaviour {
             else
             {
                 MoveTrolly(int.Parse(sender.transform.GetChild(0).name));
+                presentLvl = level;
                 // Read by TrollyReached. It tells a move from a click apart from the initial
                 // placement move, which only re-enables input.
                 shoulsNavigateLevel = true;
@@ -691,6 +695,7 @@ public class LevelSelection : MonoBehaviour {
 
     void OnDisable()
     {
+        LanletraPlugin.onRewardedVideoAdClosedEvent -= OnRewardedVideoClosed;
     }
 
     private void ShowMachineSelection()

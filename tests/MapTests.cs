@@ -55,30 +55,50 @@ public class MapTests : Play
         Wait(2);
         Assert.Equal(Kit.Named("Spot2").transform.position.x, Kit.Named("Trolly").transform.position.x, 0);
         Assert.True(Shown("RewardedVideoDialog"));
+
+        // Back on the map, the level the trolley went to is touched again.
+        Click("No");
+        Wait(1);
+        Key();
+        Click("2");
+        Wait(0.5f);
+        Assert.True(Shown("RewardedVideoDialog"));
     }
 
     [Fact]
     public void J8_TheVideoOfferGivesOneGoldOnceAVideoClosesOrSaysThereIsNone()
     {
+        Relaunch(("LockedLevels", 3), ("CurrentLevel", 3));
+        ToMap();
+        Key();
+        Wait(1);
         ToMap();
         Click("SelectLevel");
         Wait(0.5f);
         Click("Yes");
         Assert.Equal(1, StocksManager.Instance.GetGold());
         Assert.True(Shown("MachineSelection"));
-        Assert.Equal(0, PlayerPrefs.GetInt("MustShowVideoDialog1"));
+        Assert.Equal(0, PlayerPrefs.GetInt("MustShowVideoDialog3"));
+
+        // Back from machine selection, the next level's video pays too.
+        Key();
+        Click("2");
+        Wait(2);
+        Click("Yes");
+        Assert.Equal(2, StocksManager.Instance.GetGold());
+        Assert.True(Shown("MachineSelection"));
 
         Player.Launch();
         OZAnalytics.Current.videoFills = false;
         ToMap();
-        PlayerPrefs.SetInt("MustShowVideoDialog1", 1);
+        PlayerPrefs.SetInt("MustShowVideoDialog3", 1);
         Click("SelectLevel");
         Wait(0.5f);
         Click("Yes");
         Assert.True(Shown("NoVideoText"));
         Wait(2.5f);
         Assert.True(Shown("MachineSelection"));
-        Assert.Equal(1, StocksManager.Instance.GetGold());
+        Assert.Equal(2, StocksManager.Instance.GetGold());
     }
 
     [Fact]
