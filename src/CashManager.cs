@@ -271,6 +271,7 @@ public class CashManager : MonoBehaviour {
     //Close cash drawer
     public void HideDrawer()
     {
+        drawer.GetComponent<DrawerHandler>().drawerIsPlaced = false;
         DrawerHandler.Instance.DeactivateCash();
         drawer.GetComponent<Animator>().Play("anim_hide_drawer");
         ShowCashReceipt();
@@ -278,6 +279,7 @@ public class CashManager : MonoBehaviour {
 
     public void RemoveDrawer()
     {
+        drawer.GetComponent<DrawerHandler>().drawerIsPlaced = false;
         drawer.GetComponent<Animator>().Play("anim_hide_drawer");
     }
     /// <summary>
@@ -573,7 +575,7 @@ public class CashManager : MonoBehaviour {
     {
         int currentStatus = GameManager.Instance.GetTurorialStatus();
 
-        if (GameManager.Instance.GetCurrentLevel() == 1)
+        if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
         {
             switch (enteredKey)
             {

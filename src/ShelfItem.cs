@@ -74,6 +74,7 @@ public class ShelfItem : StockItem {
 	public override void IncreaseItem (int _NoOfItemsToDecrease)
 	{
 		base.IncreaseItem (_NoOfItemsToDecrease);
+		UpdateGraphics ();
 	}
 
 
@@ -81,6 +82,8 @@ public class ShelfItem : StockItem {
 		
 		base.Restock ();
 		UpdateGraphics ();
+		// A restocked shelf shows its normal skip price again.
+		coinsText.text = "" + CoinsPerLevel [GameManager.Instance.GetCurrentLevel() - 1];
 		PlayItemAnimation ();
 
 		//Restock Item
@@ -140,10 +143,11 @@ public class ShelfItem : StockItem {
 
 	public void SkipTimerWithCoins(){
 		
-		// Charges the current level's coin price only if the player can afford it. Otherwise the
-		// store opens.
-		if(StocksManager.Instance.CheckGoldAvailability(CoinsPerLevel[GameManager.Instance.GetCurrentLevel() - 1])){
-			StocksManager.Instance.UpdateGold (CoinsPerLevel[GameManager.Instance.GetCurrentLevel() - 1], false);
+		// Charges the price the shelf shows (the video price after a video) only if the player can
+		// afford it. Otherwise the store opens.
+		int coins = int.Parse(coinsText.text);
+		if(StocksManager.Instance.CheckGoldAvailability(coins)){
+			StocksManager.Instance.UpdateGold (coins, false);
 			GamePlayHeader.Instance.UpdateCashOnHeader ();
 			_gTimer.gameObject.SetActive (false);
 			_gTimer.ResetTimer ();

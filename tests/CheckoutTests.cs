@@ -158,6 +158,7 @@ public class CheckoutTests : Play
         Assert.Equal(-6, ItemController.Instance.itemPrice);
         Assert.True(Shown("WrongItemCloud"));
         Assert.Equal(cheese + 1, Stock("cheese"));
+        Assert.Equal((cheese + 1).ToString(), Kit.Named("Shelf-cheese").transform.Find("Count").GetComponent<Text>().text);
         Drag("Item", "ItemScanner");
         Assert.Equal(4, GameManager.Instance.allItemsPrice);
         Assert.False(Shown("WrongItemCloud"));

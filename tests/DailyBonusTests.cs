@@ -15,6 +15,12 @@ public class DailyBonusTests : Play
         Relaunch(("LockedLevels", 3), ("CurrentLevel", 3));
         ToMap();
         Assert.True(Shown("DailyBonus"));
+        // Level 1 chosen first, then back: the bonus plays under its own rules all the same.
+        Click("1");
+        Wait(2);
+        Click("No");
+        Wait(1);
+        Key();
         Assert.Contains("scene loaded: GamePlay", Click("DailyBonus") + Wait(1));
         Assert.Equal(1, DailyBonusHandler.Instance.GetDailyBonusStatus());
         Wait(1);
@@ -26,6 +32,8 @@ public class DailyBonusTests : Play
         Click("Start");
         Wait(3);
         Assert.True(Shown("ItemScanner"));
+        ServeCustomer();
+        Assert.Equal("1", Kit.Named("CurrentCustomer").GetComponent<UnityEngine.UI.Text>().text);
         Click("PauseButton");
         Click("Home");
         Wait(1);

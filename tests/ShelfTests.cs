@@ -10,7 +10,7 @@ public class ShelfTests : Play
     [Fact]
     public void J32_AnEmptyShelfIsRestockedByTheTimerByGoldOrSoonerAfterAVideo()
     {
-        ToCheckout(8, ("RestockItemTutorialStatus", 1), ("RestockItemStatus", 1), ("cheese-rack", 1), ("TotalGold", 5));
+        ToCheckout(8, ("RestockItemTutorialStatus", 1), ("RestockItemStatus", 1), ("cheese-rack", 1), ("TotalGold", 7));
         Shelf("milk")._InStockUnits = 1;
         Click("Start");
         Wait(2.5f);
@@ -30,7 +30,17 @@ public class ShelfTests : Play
         Click("Restock");
         Click("SkipWithGold");
         Assert.Equal(3, Shelf("milk")._InStockUnits);
+        Assert.Equal(2, StocksManager.Instance.GetGold());
+
+        // After a video the skip costs the video price that the shelf shows, until it is restocked.
+        for (int i = 0; i < 3; i++) CustomerController.Instance._StockManagerObj.DecreaseStockItem("milk");
+        Click("Restock");
+        Click("WatchVideo");
+        Assert.Equal("2", Shelf("milk").coinsText.text);
+        Click("SkipWithGold");
+        Assert.Equal(3, Shelf("milk")._InStockUnits);
         Assert.Equal(0, StocksManager.Instance.GetGold());
+        Assert.Equal("5", Shelf("milk").coinsText.text);
 
         for (int i = 0; i < 3; i++) CustomerController.Instance._StockManagerObj.DecreaseStockItem("milk");
         Click("Restock");

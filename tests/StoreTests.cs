@@ -58,13 +58,17 @@ public class PowerUpTests : Play
         GiveChange();
         ToTrolley();
 
-        ServeItems();
-        OpenDrawer();
+        // Bought while the next customer's item is on the belt: nothing to collect yet.
+        Wait(2.5f);
         Click("AutoCollect");
         Assert.True(Shown("BuyAutoCollect"));
         Click("BuyACollect");
         Assert.Equal(1, StocksManager.Instance.GetGold());
         Assert.Equal(5, StocksManager.Instance.GetAutoCollectCount());
+        Click("AutoCollect");
+        Assert.Equal(5, StocksManager.Instance.GetAutoCollectCount());
+        ServeItems();
+        OpenDrawer();
         Click("AutoCollect");
         Assert.Equal(4, StocksManager.Instance.GetAutoCollectCount());
         Wait(2);
