@@ -75,8 +75,10 @@ namespace GamePlayer
                 bool cancel = n >= 2 && c == 2;
                 bool card = bonus ? c == 3 : n >= 4 && c == 3;
                 // A card customer's total has two whole digits, as the card tutorial reads it.
+                // Level 8's customers first take an apple: the first four empty the apple shelf that
+                // the restock tutorial has the fifth wait for.
                 customers.Add(card ? NewCustomer(c, n, true, NewItem(1, 4), NewItem(2, 1))
-                    : NewCustomer(c, n, false, NewItem(1, g), NewItem(2, (g + 1) % 8, cancel)));
+                    : NewCustomer(c, n, false, NewItem(1, n == 8 ? 0 : g), NewItem(2, (g + 1) % 8, cancel)));
             }
             // Up to level 7 a customer pays their earnings; from level 8 each bagged item scores.
             int earn = n > 7 && !bonus ? customers.Sum(c => c.attachedItems.Count(i => !i.shouldCancle)) * 5 : customers.Sum(c => c.cashEarns);

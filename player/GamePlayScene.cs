@@ -46,6 +46,8 @@ namespace GamePlayer
             p._NextButton = Btn("Next", canvas, () => p.LoadGamePlay()).gameObject;
             p.handpointer = Obj("HandPointer", canvas);
             p.handpointer.AddComponent<Animator>();
+            // A dragged item follows the touch and slides back to its place unless a slot takes it.
+            foreach (Transform item in p._ItemPanel.transform) item.gameObject.AddComponent<NewDragDrop>().handpointer = p.handpointer;
         }
 
         static Button Key(string name, GameObject pad, Action<Button> handler) { return Btn(name, pad, handler); }
@@ -326,6 +328,7 @@ namespace GamePlayer
             Txt("RestockTap", rt.TextBg, "Tap Restock to fill the shelf");
             Txt("RestockWait", rt.TextBg, "A shelf ran out: this customer waits for it!");
             rt.TimerHandPointer = Obj("TimerHandPointer", rt.restockTutorialBg);
+            foreach (StockItem shelf in stock.stockItems) ((ShelfItem)shelf).skipTimerDialog.GetComponent<HideOnTimerFinnished>()._RestockTutorialBg = rt.restockTutorialBg;
             ShelfItem tutorialShelf = (ShelfItem)stock.stockItems[0];
             rt.canRestockBtn = Btn("TutorialRestock", rt.restockTutorialBg, () => tutorialShelf.Restock());
             rt.canRestockBtn.gameObject.AddComponent<Animation>();
@@ -408,7 +411,8 @@ namespace GamePlayer
             g.AddComponent<Animation>();
             ShelfItem s = g.AddComponent<ShelfItem>();
             s.itemName = good;
-            s.StockPerLevel = Enumerable.Range(1, 30).Select(l => l < 8 ? 99 : 3).ToArray();
+            // Level 15's shelves hold two: its third customer's milk is out of stock unless restocked.
+            s.StockPerLevel = Enumerable.Range(1, 30).Select(l => l < 8 ? 99 : l == 15 ? 2 : 3).ToArray();
             s.TimePerLevel = Enumerable.Repeat(60f, 30).ToArray();
             s.TimeAfterWatchingVideo = Enumerable.Repeat(20f, 30).ToArray();
             s.CoinsPerLevel = Enumerable.Repeat(5, 30).ToArray();
@@ -432,6 +436,12 @@ namespace GamePlayer
             skip.videoButton = Btn("WatchVideo", s.skipTimerDialog, () => video.ShowRewardedAd()).gameObject;
             Btn("SkipWithGold", s.skipTimerDialog, () => s.SkipTimerWithCoins());
             Btn("CloseSkipTimer", s.skipTimerDialog, () => s.skipTimerDialog.SetActive(false));
+            // The dialog closes by itself after a few seconds, or at once when the shelf is nearly refilled.
+            HideOnTimerFinnished hide = s.skipTimerDialog.AddComponent<HideOnTimerFinnished>();
+            hide.skipTimerDialog = s.skipTimerDialog;
+            hide._stockingTimer = s._gTimer;
+            hide._gTimer = Obj("SkipTimer", s.skipTimerDialog).AddComponent<GTimer>();
+            hide._gTimer.time = 5;
             return s;
         }
     }

@@ -16,8 +16,8 @@ namespace GamePlayer
     {
         static int urls, asked, adCalls, errors, loads;
 
-        /// <summary>Starts the game at the main menu, as a launch does; the saved store is read again.</summary>
-        public static void Launch()
+        /// <summary>Starts the game at the main menu (or the named scene), as a launch does; the saved store is read again.</summary>
+        public static void Launch(string scene = "MainMenu")
         {
             Engine.Reset();
             NewProcess();
@@ -28,7 +28,7 @@ namespace GamePlayer
             Kit.dialogs.Clear();
             Clips.Install();
             Engine.SceneBuilder = Scenes.Build;
-            Engine.LoadScene("MainMenu");
+            Engine.LoadScene(scene);
             loads = Engine.loads;
             urls = asked = adCalls = errors = 0;
             Engine.Step();
@@ -137,12 +137,18 @@ namespace GamePlayer
             return Events();
         }
 
-        /// <summary>The active dialogs, then every active text with its value.</summary>
+        /// <summary>The active dialogs, buttons and sounds, then every active text with its value.</summary>
         public static string Show()
         {
             StringBuilder s = new StringBuilder("scene " + Engine.loadedScene + "\n");
             var open = Kit.dialogs.Where(d => d && d.activeInHierarchy).Select(d => d.name).ToList();
             s.Append("dialogs: " + (open.Count == 0 ? "none" : string.Join(", ", open)) + "\n");
+            // A level or machine whose lock overlay is on is locked.
+            var buttons = Engine.Live().Where(o => o.activeInHierarchy && (o.GetComponent<Button>() != null || o.GetComponent<DialogButton>() != null))
+                .Select(o => o.name + (o.transform.Cast<Transform>().Any(c => c.name == "Lock" && c.gameObject.activeSelf) ? " (locked)" : "")).ToList();
+            s.Append("buttons: " + (buttons.Count == 0 ? "none" : string.Join(", ", buttons)) + "\n");
+            var sounds = SoundsManager.Instance ? SoundsManager.Instance.transform.Cast<Transform>().Where(c => c.gameObject.activeInHierarchy).Select(c => c.name).ToList() : new List<string>();
+            s.Append("sounds: " + (sounds.Count == 0 ? "none" : string.Join(", ", sounds)) + "\n");
             foreach (GameObject g in Engine.Live().Where(o => o.activeInHierarchy))
             {
                 Text t = g.GetComponent<Text>();

@@ -1,6 +1,7 @@
-// The start: `dotnet run --project player` opens the game at the main menu and reads one command
-// a line from standard input.
+// The start: `dotnet run --project player` opens the game at the main menu (or at the scene named
+// by its argument, as DemoScene) and reads one command a line from standard input.
 using System;
+using UnityEngine;
 
 namespace GamePlayer
 {
@@ -8,8 +9,8 @@ namespace GamePlayer
     {
         public static int Main(string[] args)
         {
-            Player.Launch();
-            Console.WriteLine("scene MainMenu (commands: click NAME, drag NAME TARGET, key escape, wait SECONDS, show, quit)");
+            Player.Launch(args.Length > 0 ? args[0] : "MainMenu");
+            Console.WriteLine("scene " + Engine.loadedScene + " (commands: click NAME, drag NAME TARGET, key escape, wait SECONDS, show, quit)");
             string line;
             while ((line = Console.ReadLine()) != null)
             {

@@ -22,6 +22,7 @@ namespace GamePlayer
                 case "LevelSelection": LevelSelection(); break;
                 case "StockItems": StockItems(); break;
                 case "GamePlay": GamePlay(); break;
+                case "DemoScene": DemoScene(); break;
                 default: throw new ArgumentException("no scene " + scene);
             }
             FillUnset();
@@ -50,8 +51,8 @@ namespace GamePlayer
             return l;
         }
 
-        /// <summary>The objects that stay across scenes, made once at launch: the ad plugin, the sounds, the billing store.</summary>
-        static void Persistent()
+        /// <summary>The ad plugin's object, tagged so the scenes find it, with the ad units ticked.</summary>
+        static LanletraPlugin Plugin()
         {
             GameObject p = Obj("LanletraPlugin");
             p.tag = "LanletraPlugin";
@@ -62,12 +63,22 @@ namespace GamePlayer
             plugin.nativeAdSize = new Vector2(320, 50);
             plugin.bannerGravity = LanletraPlugin.GRAVITY.GRAVITY_BOTTOM;
             plugin.nativeGravity = LanletraPlugin.GRAVITY.GRAVITY_TOP;
+            return plugin;
+        }
 
+        /// <summary>The objects that stay across scenes, made once at launch: the ad plugin, the sounds, the billing store.</summary>
+        static void Persistent()
+        {
+            GameObject p = Plugin().gameObject;
             GameObject sounds = Obj("SoundsManager");
             SoundsManager s = sounds.AddComponent<SoundsManager>();
+            // A sound plays while its object is on: an effect turns itself off when its clip ends
+            // (the clips are missing: one second each), the three music tracks stay on.
             foreach (var f in typeof(SoundsManager).GetFields().Where(f => f.FieldType == typeof(GameObject)))
             {
-                f.SetValue(s, Obj(f.Name, sounds, false));
+                GameObject sound = Obj(f.Name, sounds, false);
+                if (!f.Name.EndsWith("BGM")) sound.AddComponent<TimedDeActivator>()._Delay = 1;
+                f.SetValue(s, sound);
             }
             p.AddComponent<InAppStore>();
             // On the object that stays, so a quit from any scene ends bonus play.
@@ -99,6 +110,22 @@ namespace GamePlayer
             Btn("Yes", menu.exitDialog, handler);
             Btn("No", menu.exitDialog, handler);
             menu._sceneLoaderObj = Loader(canvas);
+        }
+
+        /// <summary>The ad plugin's own test screen, with its own plugin and a button for each call.</summary>
+        static void DemoScene()
+        {
+            GameObject canvas = Obj("Canvas");
+            DemoScene demo = Obj("DemoScene", canvas).AddComponent<DemoScene>();
+            demo.ozplugin = Plugin();
+            demo.toastLabel = Txt("Toast", canvas);
+            Btn("LogEvent", canvas, () => demo.logEventBtnClick());
+            Btn("ShowBanner", canvas, () => demo.showBanner());
+            Btn("HideBanner", canvas, () => demo.hideBanner());
+            Btn("RewardedVideo", canvas, () => demo.rewardedVideoButton());
+            Btn("ShowInterstitial", canvas, () => demo.showInterstetial());
+            Btn("ShowNative", canvas, () => demo.showNative());
+            Btn("HideNative", canvas, () => demo.hideNative());
         }
     }
 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
+using GamePlayer;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class AdsTests : Play
@@ -8,6 +8,9 @@ public class AdsTests : Play
     [Fact]
     public void J34_DemoSceneCallsReachThePluginAndItsCallbacksRaiseTheEvents()
     {
+        // The player started as `-- DemoScene`: the plugin's own screen with its own plugin.
+        Player.Launch("DemoScene");
+        Assert.Equal("DemoScene", Engine.loadedScene);
         var raised = new List<string>();
         LanletraPlugin.onBannerAdOpenedEvent += () => raised.Add("banner opened");
         LanletraPlugin.onBannerAdClosedEvent += () => raised.Add("banner closed");
@@ -17,28 +20,21 @@ public class AdsTests : Play
         LanletraPlugin.NativeonAdOpenedEvent += () => raised.Add("native opened");
 
         LanletraPlugin plugin = GameObject.FindGameObjectWithTag("LanletraPlugin").GetComponent<LanletraPlugin>();
-        DemoScene demo = new GameObject("DemoScene").AddComponent<DemoScene>();
-        demo.ozplugin = plugin;
-        demo.toastLabel = new GameObject("Toast").AddComponent<Text>();
         OZAnalytics ads = OZAnalytics.Current;
         Assert.Equal("LanletraPlugin", ads.listener);
 
-        demo.showBanner();
-        Engine.Step();
-        demo.hideBanner();
-        Engine.Step();
-        demo.showInterstetial();
-        Engine.Step();
-        demo.showNative();
-        Engine.Step();
-        demo.hideNative();
+        Assert.Contains("ad: ShowAdmobBannerAd", Click("ShowBanner"));
+        Click("HideBanner");
+        Click("ShowInterstitial");
+        Click("ShowNative");
+        Click("HideNative");
         Engine.Step();
         Assert.Equal(new[] { "banner opened", "banner closed", "interstitial closed", "native opened" }, raised);
 
         plugin.LoadRewardedVideoLS();
         Engine.Step();
         Assert.True(plugin.isRewardedVideoAvailable());
-        demo.rewardedVideoButton();
+        Click("RewardedVideo");
         Engine.Step();
         Assert.Equal(new[] { "rewarded", "video closed" }, raised.GetRange(4, 2));
         Assert.False(plugin.isRewardedVideoAvailable());
@@ -46,10 +42,10 @@ public class AdsTests : Play
         ads.videoFills = false;
         plugin.LoadRewardedVideoLS();
         Engine.Step();
-        demo.rewardedVideoButton();
-        Assert.Equal("Video not available", demo.toastLabel.text);
+        Click("RewardedVideo");
+        Assert.Contains("Toast: Video not available", Player.Show());
         Wait(2.1f);
-        Assert.Equal("", demo.toastLabel.text);
+        Assert.DoesNotContain("Toast", Player.Show());
         Assert.Equal(1, ads.Count("showRewardVideoAd"));
     }
 }

@@ -36,9 +36,11 @@ public class CheckoutTests : Play
         Assert.Contains("anim_stockItem_scale1", Kit.Named("StockItem1").GetComponent<Animation>().played);
         Assert.True(Shown("HandPointer"));
         for (int i = 1; i <= 4; i++) Drag("StockItem" + i, "Slot" + (5 + i));
+        Vector3 start = Kit.Named("StockItem5").transform.position;
         Drag("StockItem5", "Slot1");
         Wait(2);
         Assert.False(Shown("Next"));
+        Assert.Equal(start, Kit.Named("StockItem5").transform.position);
         Drag("StockItem5", "Slot10");
         Wait(2);
         Assert.Contains("scene loaded: GamePlay", Click("Next") + Wait(1));
@@ -76,15 +78,18 @@ public class CheckoutTests : Play
     [Fact]
     public void J18_ItemsComeOneAtATimeAnOutOfStockOneIsSkipped()
     {
-        ToCheckout(2);
-        Kit.Named("Shelf-cheese").GetComponent<ShelfItem>()._InStockUnits = 0;
+        // Level 15's shelves hold two milks; its third customer asks for the third.
+        ToCheckout(15, ("Potato-rack", 1), ("Bringial-rack", 1));
         Click("Start");
         Wait(2.5f);
-        Assert.Equal("fish", ItemController.Instance.itemName);
-        Assert.Equal(98, Stock("fish"));
-        Assert.Equal("98", Kit.Named("Shelf-fish").transform.Find("Count").GetComponent<Text>().text);
-        KeyAndBag();
-        Assert.False(Shown("Item"));
+        Assert.Equal("apple", ItemController.Instance.itemName);
+        Assert.Equal(1, Stock("apple"));
+        Assert.Equal("1", Kit.Named("Shelf-apple").transform.Find("Count").GetComponent<Text>().text);
+        ServeCustomer();
+        ServeCustomer();
+        Assert.Equal(0, Stock("milk"));
+        ServeItems();
+        Assert.Equal(12, GameManager.Instance.allItemsPrice);
         Assert.True(Shown("TapCustomer"));
     }
 
@@ -144,7 +149,7 @@ public class CheckoutTests : Play
         ServeCustomer();
         Assert.Equal("1", Text("CurrentCustomer"));
         Wait(2.5f);
-        Assert.Equal(4, ItemController.Instance.itemPrice);
+        Assert.Equal(2, ItemController.Instance.itemPrice);
         Drag("Item", "ItemScanner");
         Wait(2);
         Drag("Item", "Bag");
@@ -160,7 +165,7 @@ public class CheckoutTests : Play
         Assert.Equal(cheese + 1, Stock("cheese"));
         Assert.Equal((cheese + 1).ToString(), Kit.Named("Shelf-cheese").transform.Find("Count").GetComponent<Text>().text);
         Drag("Item", "ItemScanner");
-        Assert.Equal(4, GameManager.Instance.allItemsPrice);
+        Assert.Equal(2, GameManager.Instance.allItemsPrice);
         Assert.False(Shown("WrongItemCloud"));
     }
 

@@ -16,6 +16,7 @@ public class MapTests : Play
         ToMap();
         Assert.False(Locked(12));
         Assert.True(Locked(13));
+        Assert.Contains("buttons: 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13 (locked), ", Player.Show());
         Transform machines = Kit.Named("Machines").transform;
         Assert.False(machines.GetChild(1).GetChild(0).gameObject.activeSelf);
         Assert.True(machines.GetChild(2).GetChild(0).gameObject.activeSelf);
