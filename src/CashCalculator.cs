@@ -28,6 +28,9 @@ public class CashCalculator : MonoBehaviour {
 		case "Clear":
 			rvText.text = string.Empty;
 			ivText.text = string.Empty;
+			realValues.Clear ();
+			imaginaryValues.Clear ();
+			isPointPressed = false;
 			break;
 
 		case "Enter":
@@ -65,10 +68,12 @@ public class CashCalculator : MonoBehaviour {
 	{
 		int realValue = 0;
 		double imgValue =0;
+		// Each Enter starts its factors afresh: the first digit is weighted by how many there are,
+		// so 4 then 7 gives 47 and a single 4 gives 4.
+		realVlaueMulFact = (int)Mathf.Pow (10, realValues.Count - 1);
+		imgnVlaueDivFact = 10;
 		for (int i = 0; i < realValues.Count; i++) {
 			string x = realValues [i].ToString ();
-			// The first digit is weighted 10 and the next 1, so 4 then 7 gives 47; a single digit
-			// 4 counts as 40.
 			int num = (int.Parse (x) * realVlaueMulFact);
 			realValue += num; 
 			realVlaueMulFact = realVlaueMulFact / 10;
@@ -82,7 +87,6 @@ public class CashCalculator : MonoBehaviour {
 			}
 		}
 		allItemsPrice = realValue + imgValue;
-		// The factors are never reset, so a second Enter uses the factors left by the first.
 		gameObject.SetActive (false);
 	}
 }

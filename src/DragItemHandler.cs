@@ -26,6 +26,8 @@ public class DragItemHandler : MonoBehaviour, IBeginDragHandler, IDragHandler, I
             itemBeingDragged = gameObject;
             startPosition = transform.position;
             startParent = transform.parent;
+            // The same object comes back as the next item: this drag has not touched the bag yet.
+            isItemCollided = false;
             bag.SetActive(true);
             bag.GetComponent<Animator>().Play("anim_show_bag");
         }

@@ -31,7 +31,10 @@ public class NewDragDrop : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndD
         {
             handpointer.SetActive(false);
             itemBeingDragged = gameObject;
-            startPosition = transform.position;
+            // Picked up again while sliding back: the slide stops and the start stays the first one.
+            if (GetComponent<iTween>() == null)
+                startPosition = transform.position;
+            iTween.Stop(gameObject);
             startParent = transform.parent;
         }
 

@@ -41,6 +41,7 @@
 		// The offset is added on press. On release it is removed unless the item returns to
 		// origin.
 		transform.position = transform.position + _Offset;
+		lastPosition = transform.position;
 		_drag = true;	
         moveBackToOrigin = false;
 		_pointerId = eventData.pointerId;
@@ -81,8 +82,8 @@
 			}
 		}
 
-		// Undoes the move if any corner left screenRect. lastPosition starts at Vector3.zero, so
-		// an out-of-bounds first drag frame snaps there.
+		// Undoes the move if any corner left screenRect, back to the last position inside it (at
+		// first, where the item was pressed).
 		if (cornerOutsideScreen) {
 			transform.position = lastPosition;
 		}

@@ -18,7 +18,7 @@ public class UIButtonHelper : MonoBehaviour {
 
 	//	Loading MORE APPS
 	public void More_Apps(string More_Apps){	
-		Application.OpenURL ("URL HERE");
+		Application.OpenURL (More_Apps);
 	}
 
 	//	To Rate Us 

@@ -99,9 +99,22 @@ public class PartsTests : Play
         Assert.False(card.handpointer.activeSelf);
         Wait(1);
         Assert.Equal(new Vector3(10, 10, 0), card.transform.position);
+        // Picked up again half-way back, it still goes back to where it first was.
+        Drag("Card", "Target");
+        Wait(0.4f);
+        Drag("Card", "Target");
+        Wait(1);
+        Assert.Equal(new Vector3(10, 10, 0), card.transform.position);
 
         SimpleDragScript sticker = Part<SimpleDragScript>("Sticker", 640, 360);
         Engine.Step();
+        // A first drag frame off the screen keeps it where it was pressed.
+        var e = new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(640, 360) };
+        sticker.OnPointerDown(e);
+        e.position = new Vector2(-5000, 360);
+        sticker.OnDrag(e);
+        Assert.Equal(new Vector3(640, 360, 0), sticker.transform.position);
+        sticker.OnPointerUp(e);
         Drag("Sticker", "Target");
         Assert.Equal(new Vector3(300, 200, 0), sticker.transform.position);
 
@@ -113,6 +126,17 @@ public class PartsTests : Play
         Drag("Loose", "Target");
         Assert.Equal(new Vector3(20, 20, 0), item.transform.position);
         Assert.Equal(new[] { "anim_show_bag", "anim_hide_bag" }, item.bag.GetComponent<Animator>().played);
+        // Into the bag, then the same object comes back as the next item: let go elsewhere, it goes back.
+        item.gameObject.AddComponent<BoxCollider2D>();
+        item.bag.AddComponent<BoxCollider2D>();
+        Drag("Loose", "Bag");
+        Assert.False(item.gameObject.activeSelf);
+        item.CancelInvoke();
+        item.gameObject.SetActive(true);
+        DragItemHandler.dragStatueEnum = DragItemHandler.DragStatue.Dragible;
+        Vector3 start = item.transform.position;
+        Drag("Loose", "Target");
+        Assert.Equal(start, item.transform.position);
     }
 
     [Fact]
@@ -152,6 +176,8 @@ public class PartsTests : Play
         help.Rate_Us(rate, over);
         Assert.Equal("rated", PlayerPrefs.GetString("rateUs"));
         Assert.Single(Application.openedURLs);
+        help.More_Apps("https://example.com/more-apps");
+        Assert.Equal("https://example.com/more-apps", Application.openedURLs[1]);
         Assert.True(over.activeSelf);
         Assert.False(rate.activeSelf);
         help.SetActive_True(rate);
@@ -191,16 +217,20 @@ public class PartsTests : Play
         calc.rvText = new GameObject("Rv").AddComponent<Text>();
         calc.ivText = new GameObject("Iv").AddComponent<Text>();
         Engine.Step();
-        foreach (string key in new[] { "4", "7", "9", "Point", "5", "0", "1" })
-        {
-            Button b = new GameObject(key).AddComponent<Button>();
-            calc.CalculationMenu(b);
-        }
+        void Keys(params string[] keys) { foreach (string key in keys) calc.CalculationMenu(new GameObject(key).AddComponent<Button>()); }
+        Keys("4", "7", "9", "Point", "5", "0", "1");
         Assert.Equal("47", calc.rvText.text);
         Assert.Equal("50", calc.ivText.text);
-        calc.CalculationMenu(new GameObject("Enter").AddComponent<Button>());
+        Keys("Enter");
         Assert.Equal(47.5, Kit.Get<double>(calc, "allItemsPrice"));
         Assert.False(calc.gameObject.activeSelf);
+
+        // Clear starts a new entry, and each Enter reads it afresh.
+        calc.gameObject.SetActive(true);
+        Keys("Clear", "1", "2", "Point", "2", "5", "Enter");
+        Assert.Equal(12.25, Kit.Get<double>(calc, "allItemsPrice"), 6);
+        Keys("Clear", "4", "Enter");
+        Assert.Equal(4, Kit.Get<double>(calc, "allItemsPrice"));
     }
 
     [Fact]
