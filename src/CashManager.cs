@@ -120,7 +120,7 @@ public class CashManager : MonoBehaviour {
     int realVlaueMulFact = 10;
     /// <summary>
     /// Divisor for the next decimal digit: 10 for the first, 100 for the second and so on.
-    /// ClearData resets it to 10, so a new entry needs ClearData before SaveItemData runs.
+    /// SaveItemData and ClearData reset it to 10.
     /// </summary>
     double imgnVlaueDivFact = 10;
 
@@ -147,13 +147,15 @@ public class CashManager : MonoBehaviour {
 
     /// <summary>
     /// Turns the keyed digit lists into currentTotal. For example, keys 1, 2, 5, Point, 5, 0 give
-    /// 125 + 0.5 + 0.00 = 125.5. oldRealDigit and imgnVlaueDivFact carry over between calls, so
-    /// ClearData must run between two entries or the new digits are appended to the old value.
+    /// 125 + 0.5 + 0.00 = 125.5. oldRealDigit and imgnVlaueDivFact start afresh at each call, so
+    /// an entry keyed on after a wrong one is read whole: 1, then 2, reads 12.
     /// </summary>
     private void SaveItemData()
     {
         int realNumber = 0;
         double immaginaryNumber = 0;
+        oldRealDigit = 0;
+        imgnVlaueDivFact = 10;
         
         for (int i = 0; i < realValues.Count; i++)
         {

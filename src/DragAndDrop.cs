@@ -229,11 +229,13 @@ public class DragAndDrop : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginD
             }
 
 
-            // Loading the bag into the trolley ends the customer: patience stops, the trolley
-            // sprite changes and the customer leaves after 2 seconds.
+            // Loading the bag into the trolley ends the customer: patience stops, auto-complete
+            // waits for the next customer's item, the trolley sprite changes and the customer
+            // leaves after 2 seconds.
             if (other.gameObject.name == "Trolly" && transform.name == "Bag")
             {
                 CustomerController.Instance.CancelPatenceBarInvoke();
+                GamePlayHeader.Instance.shouldAllowAutoComplete = false;
                 SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.BagInTrolly_SFX);
                 GamePlay.Instance.HidePointer();
                 isItemDragible = false;
@@ -450,7 +452,6 @@ public class DragAndDrop : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginD
 
         if (isItemingoodState)
         {
-            ItemController.Instance.shouldUpdateCash = false;
             ItemController.Instance.isItemScanned = true;
             CashManager.Instance.ShowDataWindow(c.item);
             ItemScanner.Instance.ShowScannerLight();

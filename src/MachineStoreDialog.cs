@@ -34,6 +34,8 @@ public class MachineStoreDialog : MonoBehaviour
             LevelSelection.Instance.isOnMachineSelection = false;
 
             PlayerPrefs.SetInt("POSTutorial", 1);
+            // Saved under the item's name, as the store saves a bought machine.
+            PlayerPrefs.SetInt("point-of-sale-machine", 1);
             PlayerPrefs.Save();
         }
         else

@@ -366,6 +366,17 @@ public class CheckoutTests : Play
         Click("Plus");
         Assert.Equal("Total = 6", Text("TotalText"));
         Assert.Equal(6, GameManager.Instance.allItemsPrice);
+        // A wrong entry keyed on: 1 is wrong for the $12 item, 1 then 2 is right.
+        Wait(2);
+        Drag("Item", "Bag");
+        Wait(2.5f);
+        Assert.Equal(12, ItemController.Instance.itemPrice);
+        Click("1");
+        Click("Plus");
+        Assert.Equal("Incorrect price!", Text("IncorrectPrice"));
+        Click("2");
+        Click("Plus");
+        Assert.Equal("Total = 18", Text("TotalText"));
         Click("Minus");
         Click("Total");
         Assert.Equal(CashManager.CashManagerStates.None, CashManager.CashManagerStatesEnum);

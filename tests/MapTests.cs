@@ -150,7 +150,7 @@ public class MapTests : Play
     [Fact]
     public void J11_ThePOSMachineCosts3000CashAnd50GoldElseTheCoinStoreOpens()
     {
-        Relaunch(("LockedLevels", 7), ("CurrentLevel", 7), ("TotalCash", 2999), ("TotalGold", 50));
+        Relaunch(("LockedLevels", 7), ("CurrentLevel", 7), ("TotalCash", 2999), ("TotalGold", 50), ("milk-bottle-rack", 1));
         ToMachineSelection();
         Click("HidePOSBuyDialogue");
         Click("NewStar");
@@ -169,6 +169,13 @@ public class MapTests : Play
         Assert.Equal(80, StocksManager.Instance.GetGold());
         Assert.Equal(2, GameManager.Instance.GetUnlockedMachines());
         Assert.Equal(1, PlayerPrefs.GetInt("POSTutorial"));
+
+        // Level 6, whose item the machine is, no longer offers it.
+        Click("Home");
+        Key();
+        FromMap(6);
+        Assert.True(Shown("ItemPurchasedText"));
+        Assert.False(Shown("UnlockText"));
     }
 
     [Fact]

@@ -41,6 +41,25 @@ public class PowerUpTests : Play
         Assert.Equal(2, StocksManager.Instance.GetAutoCompleteCount());
         ToTrolley();
         Assert.Equal("2", Text("CurrentCustomer"));
+        // The last customer served by hand, then AutoComplete as the bag goes into the trolley:
+        // nothing is left to finish and no charge is spent.
+        ServeItems();
+        PayByCard();
+        Wait(2);
+        Drag("Bag", "Trolly");
+        Click("AutoComplete");
+        Assert.Equal(2, StocksManager.Instance.GetAutoCompleteCount());
+
+        // On a POS level a scanned item is paid for too when auto-complete finishes the customer.
+        ToCheckout(8, ("cheese-rack", 1));
+        int cash = StocksManager.Instance.GetCash();
+        Click("Start");
+        Wait(2.5f);
+        Drag("Item", "ItemScanner");
+        Wait(2);
+        Click("AutoComplete");
+        ToTrolley();
+        Assert.Equal((cash + 10).ToString(), Text("Cash"));
     }
 
     [Fact]
