@@ -282,9 +282,7 @@ public class CheckoutTests : Play
         Assert.DoesNotContain("Level completed", Player.Show());
 
         FromMap(2);
-        Click("Start");
-        for (int c = 0; c < 3; c++) ServeCustomer();
-        Assert.True(Shown("LevelCompleted"));
+        PlayThrough();
         Assert.Equal("66", Text("EarnedCash"));
         Assert.Equal("200", Text("BonusCash"));
         Assert.Equal(3, GameManager.Instance.GetUnlockedLevels());
@@ -312,9 +310,7 @@ public class CheckoutTests : Play
         Assert.DoesNotContain("Target not reached", Player.Show());
 
         FromMap(2);
-        Click("Start");
-        for (int c = 0; c < 3; c++) ServeCustomer();
-        Assert.True(Shown("LevelCompleted"));
+        PlayThrough();
     }
 
     [Fact]
@@ -323,9 +319,7 @@ public class CheckoutTests : Play
         ToCheckout(7);
         Click("POSTrialOK");
         Wait(1);
-        Click("Start");
-        for (int c = 0; c < 3; c++) ServeCustomer();
-        Assert.True(Shown("LevelCompleted"));
+        PlayThrough();
         Assert.Equal(1, PlayerPrefs.GetInt("POSTutorial"));
         Assert.True(GameConstants.shouldShowrateUsDialog);
     }

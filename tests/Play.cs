@@ -210,6 +210,14 @@ public abstract class Play : System.IDisposable
         Drag("CashReceiver(Clone)", "Customer");
     }
 
+    /// <summary>Start, then the level's three customers served to its end.</summary>
+    protected static void PlayThrough()
+    {
+        Click("Start");
+        for (int c = 0; c < 3; c++) ServeCustomer();
+        Assert.True(Shown("LevelCompleted"));
+    }
+
     /// <summary>The bag into the trolley; the customer leaves and the next one comes.</summary>
     protected static void ToTrolley()
     {

@@ -109,9 +109,7 @@ public class StoreTests : Play
         Click("Continue");
         Wait(1);
         Assert.True(Shown("LevelObjectiveAfterTutorial"));
-        Click("Start");
-        for (int c = 0; c < 3; c++) ServeCustomer();
-        Assert.True(Shown("LevelCompleted"));
+        PlayThrough();
 
         ToCheckout(3);
         Assert.False(Shown("ItemsStore"));
@@ -133,9 +131,7 @@ public class StoreTests : Play
         // The map shows nothing of the store, and a level plays on in the same run.
         Assert.DoesNotContain("Not enough", Player.Show());
         FromMap(2);
-        Click("Start");
-        for (int c = 0; c < 3; c++) ServeCustomer();
-        Assert.True(Shown("LevelCompleted"));
+        PlayThrough();
     }
 
     [Fact]
