@@ -10,6 +10,7 @@ public class CheckoutTests : Play
     static string Sprite(string name) { return Kit.Named(name).GetComponent<Image>().overrideSprite.name; }
     static string Window(string name) { return Kit.Named(name).transform.GetChild(0).GetComponent<Text>().text; }
     static int Stock(string good) { return Kit.Named("Shelf-" + good).GetComponent<ShelfItem>()._InStockUnits; }
+    static string CountShown(string good) { return Kit.Named("Shelf-" + good).transform.Find("Count").GetComponent<Text>().text; }
 
     /// <summary>Keys the item's price and Plus, then drags it into the bag.</summary>
     static void KeyAndBag()
@@ -84,7 +85,7 @@ public class CheckoutTests : Play
         Wait(2.5f);
         Assert.Equal("apple", ItemController.Instance.itemName);
         Assert.Equal(1, Stock("apple"));
-        Assert.Equal("1", Kit.Named("Shelf-apple").transform.Find("Count").GetComponent<Text>().text);
+        Assert.Equal("1", CountShown("apple"));
         ServeCustomer();
         ServeCustomer();
         Assert.Equal(0, Stock("milk"));
@@ -163,7 +164,7 @@ public class CheckoutTests : Play
         Assert.Equal(-6, ItemController.Instance.itemPrice);
         Assert.True(Shown("WrongItemCloud"));
         Assert.Equal(cheese + 1, Stock("cheese"));
-        Assert.Equal((cheese + 1).ToString(), Kit.Named("Shelf-cheese").transform.Find("Count").GetComponent<Text>().text);
+        Assert.Equal((cheese + 1).ToString(), CountShown("cheese"));
         Drag("Item", "ItemScanner");
         Assert.Equal(2, GameManager.Instance.allItemsPrice);
         Assert.False(Shown("WrongItemCloud"));
