@@ -82,13 +82,16 @@ namespace GamePlayer
             }
             // Up to level 7 a customer pays their earnings; from level 8 each bagged item scores.
             int earn = n > 7 && !bonus ? customers.Sum(c => c.attachedItems.Count(i => !i.shouldCancle)) * 5 : customers.Sum(c => c.cashEarns);
+            // The target leaves five to spare, but level 15's counts every item asked: its third
+            // customer's milk, out of stock unless the shelf is refilled in time, fails the level.
+            int target = n == 1 ? 0 : n == 15 ? earn : earn - 5;
             return new Level
             {
                 levelId = n,
-                levelObjective = bonus ? "Daily bonus: serve every customer before their patience runs out" : "Level " + n + ": earn $" + (n == 1 ? 0 : earn - 5),
+                levelObjective = bonus ? "Daily bonus: serve every customer before their patience runs out" : "Level " + n + ": earn $" + target,
                 cashBonus = bonus ? 1000 : 100 * n,
                 goldBonus = bonus ? 10 : n,
-                targetScore = n == 1 ? 0 : earn - 5,
+                targetScore = target,
                 scorePerItem = 5,
                 goldCoinsForRestock = 2,
                 totalCustomers = customers.ToArray()

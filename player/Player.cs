@@ -157,7 +157,7 @@ namespace GamePlayer
             return s.ToString().TrimEnd();
         }
 
-        /// <summary>What happened since the last command: a scene loaded, a quit, a URL opened, billing asked, an ad shown.</summary>
+        /// <summary>What happened since the last command: a scene loaded, a quit, a URL opened, billing asked, an ad shown or hidden.</summary>
         public static string Events()
         {
             List<string> e = new List<string>();
@@ -168,7 +168,7 @@ namespace GamePlayer
             for (; asked < StoreInventory.asked.Count; asked++) e.Add("billing asked: " + StoreInventory.asked[asked]);
             var calls = OZAnalytics.Current.calls;
             for (; adCalls < calls.Count; adCalls++)
-                if (calls[adCalls].StartsWith("Show", StringComparison.OrdinalIgnoreCase) || calls[adCalls].StartsWith("showReward"))
+                if (calls[adCalls].StartsWith("Show", StringComparison.OrdinalIgnoreCase) || calls[adCalls].StartsWith("showReward") || calls[adCalls].StartsWith("Hide"))
                     e.Add("ad: " + calls[adCalls]);
             return string.Join("\n", e);
         }

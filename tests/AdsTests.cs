@@ -24,24 +24,17 @@ public class AdsTests : Play
         Assert.Equal("LanletraPlugin", ads.listener);
 
         Assert.Contains("ad: ShowAdmobBannerAd", Click("ShowBanner"));
-        Click("HideBanner");
+        Assert.Contains("ad: HideAdmobBannerAd", Click("HideBanner"));
         Click("ShowInterstitial");
         Click("ShowNative");
-        Click("HideNative");
+        Assert.Contains("ad: HideNativeAd", Click("HideNative"));
         Engine.Step();
         Assert.Equal(new[] { "banner opened", "banner closed", "interstitial closed", "native opened" }, raised);
 
-        plugin.LoadRewardedVideoLS();
-        Engine.Step();
-        Assert.True(plugin.isRewardedVideoAvailable());
-        Click("RewardedVideo");
+        // The video the plugin's init loaded plays once; then there is none.
+        Assert.Contains("ad: showRewardVideoAd", Click("RewardedVideo"));
         Engine.Step();
         Assert.Equal(new[] { "rewarded", "video closed" }, raised.GetRange(4, 2));
-        Assert.False(plugin.isRewardedVideoAvailable());
-
-        ads.videoFills = false;
-        plugin.LoadRewardedVideoLS();
-        Engine.Step();
         Click("RewardedVideo");
         Assert.Contains("Toast: Video not available", Player.Show());
         Wait(2.1f);

@@ -289,16 +289,19 @@ public class CheckoutTests : Play
         Assert.Equal(3, GameManager.Instance.GetUnlockedLevels());
         Click("Home");
         Assert.True(Shown("ItemsStore"));
+        // Progress as saved up to level 15: its racks bought, the restock tutorial done.
+        foreach (string key in new[] { "Potato-rack", "Bringial-rack", "RestockItemTutorialStatus", "RestockItemStatus" }) PlayerPrefs.SetInt(key, 1);
+        PlayerPrefs.SetInt("LockedLevels", 15);
+        PlayerPrefs.SetInt("CurrentLevel", 15);
         Assert.Contains("scene loaded: LevelSelection", Click("StoreHome") + Wait(1));
 
-        FromMap(2);
+        // Level 15's third customer asks for a milk its shelf no longer holds: the level ends below its target.
+        FromMap(15);
         Click("Start");
-        for (int c = 0; c < 2; c++) ServeCustomer();
-        GameManager.Instance.levelObj.targetScore = 100;
-        ServeCustomer();
+        for (int c = 0; c < 3; c++) ServeCustomer();
         Assert.True(Shown("LevelFailedTarget"));
-        Assert.Equal("100", Text("TargetCash"));
-        Assert.Equal("66", Text("CashEarned"));
+        Assert.Equal("25", Text("TargetCash"));
+        Assert.Equal("20", Text("CashEarned"));
         Assert.Contains("scene loaded: GamePlay", Click("Retry") + Wait(1));
         Assert.DoesNotContain("Target not reached", Player.Show());
         Wait(1);
@@ -310,8 +313,15 @@ public class CheckoutTests : Play
         Wait(120);
         Assert.DoesNotContain("Target not reached", Player.Show());
 
-        FromMap(2);
-        PlayThrough();
+        // The milk shelf refilled with gold before the third customer: the target is reached.
+        FromMap(15);
+        Click("Start");
+        for (int c = 0; c < 2; c++) ServeCustomer();
+        Click("Restock");
+        Click("SkipWithGold");
+        ServeCustomer();
+        Assert.True(Shown("LevelCompleted"));
+        Assert.Equal("25", Text("EarnedCash"));
     }
 
     [Fact]

@@ -89,12 +89,12 @@ public class MapTests : Play
         Assert.Equal(2, StocksManager.Instance.GetGold());
         Assert.True(Shown("MachineSelection"));
 
-        Player.Launch();
+        // The videos taken away: back on the map none loads, and Yes says so.
         OZAnalytics.Current.videoFills = false;
-        ToMap();
+        Key();
         PlayerPrefs.SetInt("MustShowVideoDialog3", 1);
-        Click("SelectLevel");
-        Wait(0.5f);
+        Click("3");
+        Wait(2);
         Click("Yes");
         Assert.True(Shown("NoVideoText"));
         Wait(2.5f);

@@ -2,8 +2,8 @@
 // com.lanletra.ozianalyticsplugin.OZAnalytics (an outside service: a plain stand-in). Written from
 // the calls the scripts make. It keeps every call, remembers the listener object named by
 // SetUnityCallbackListener and calls it back by message on the next frame, as the plugin does: loads answer with
-// their loaded callbacks, shows with opened (and rewarded) and closed, and the native ad's getters
-// answer its test ad.
+// their loaded callbacks (the rewarded video's init loads one too), shows with opened (and
+// rewarded) and closed, and the native ad's getters answer its test ad.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -60,6 +60,7 @@ public class OZAnalytics : AndroidJavaObject
                 Send("onInterstitialAdOpened");
                 Send("onInterstitialAdClosed");
                 break;
+            case "InitializeFirebaseRewardedVideoAds":
             case "loadRewardedVideoAd":
                 videoLoaded = videoFills;
                 if (videoLoaded) Send("onRewardedVideoAdLoaded"); else Send("onRewardedVideoAdFailedToLoad", "3");
