@@ -19,7 +19,6 @@ public class AdsTests : Play
         LanletraPlugin.onRewardedVideoAdClosedEvent += () => raised.Add("video closed");
         LanletraPlugin.NativeonAdOpenedEvent += () => raised.Add("native opened");
 
-        LanletraPlugin plugin = GameObject.FindGameObjectWithTag("LanletraPlugin").GetComponent<LanletraPlugin>();
         OZAnalytics ads = OZAnalytics.Current;
         Assert.Equal("LanletraPlugin", ads.listener);
 

@@ -290,9 +290,8 @@ public class CheckoutTests : Play
         Click("Home");
         Assert.True(Shown("ItemsStore"));
         // Progress as saved up to level 15: its racks bought, the restock tutorial done.
-        foreach (string key in new[] { "Potato-rack", "Bringial-rack", "RestockItemTutorialStatus", "RestockItemStatus" }) PlayerPrefs.SetInt(key, 1);
-        PlayerPrefs.SetInt("LockedLevels", 15);
-        PlayerPrefs.SetInt("CurrentLevel", 15);
+        foreach (var (key, value) in new[] { ("Potato-rack", 1), ("Bringial-rack", 1), ("RestockItemTutorialStatus", 1), ("RestockItemStatus", 1), ("LockedLevels", 15), ("CurrentLevel", 15) })
+            PlayerPrefs.SetInt(key, value);
         Assert.Contains("scene loaded: LevelSelection", Click("StoreHome") + Wait(1));
 
         // Level 15's third customer asks for a milk its shelf no longer holds: the level ends below its target.
