@@ -34,7 +34,7 @@ public class AdMob
 public void InitializeFirebaseBannerAd(string bannerId, string appID, string gravity)
     {
         // Only Android has the Java plugin; other platforms skip the call entirely.
-        if (Application.platform == RuntimePlatform.Android)
+        if (Application.platform == RuntimePlatform.Android && LanletraPlugin.pluginObject != null)
         {
             LanletraPlugin.pluginObject.Call("InitializeFirebaseBannerAd", bannerId, appID, gravity.ToString());
         }
@@ -43,15 +43,17 @@ public void InitializeFirebaseBannerAd(string bannerId, string appID, string gra
 
 public void InitializeFirebaseInterstitialAd(string interstitialId, string appID)
     {
-        if (Application.platform == RuntimePlatform.Android)
+        if (Application.platform == RuntimePlatform.Android && LanletraPlugin.pluginObject != null)
         {
             LanletraPlugin.pluginObject.Call("InitializeFirebaseInterstitialAd", interstitialId, appID);
         }
     }
     public void InitializeWithParams(Dictionary<string, int> parameters)
     {
-        // Builds a java.util.HashMap through raw JNI; this needs a JVM, so it only works on
-        // Android.
+        // Builds a java.util.HashMap through raw JNI; this needs a JVM, so off Android or before the
+        // plugin object exists nothing is sent.
+        if (Application.platform != RuntimePlatform.Android || LanletraPlugin.pluginObject == null)
+            return;
         using (AndroidJavaObject mapObject = new AndroidJavaObject("java.util.HashMap"))
         {
             IntPtr method_Put = AndroidJNIHelper.GetMethodID(mapObject.GetRawClass(), "put",

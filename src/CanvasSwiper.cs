@@ -36,8 +36,8 @@ public class CanvasSwiper : MonoBehaviour {
         // happen.
         if (_swiptIndex < _SwipeDistancePerIndex.Length - 1)
         {
-            // The step uses the distance at the index before it advances, while a right swipe uses
-            // the index before it goes back; uneven distances therefore do not cancel out exactly.
+            // The step uses the distance at the index before it advances, and a right swipe takes
+            // back the same distance, at the index it goes back to.
             _smoothMove._destination -= new Vector3(_SwipeDistancePerIndex[_swiptIndex], 0, 0);
         }
         _swiptIndex++;
@@ -51,7 +51,7 @@ public class CanvasSwiper : MonoBehaviour {
     {
         if(_swiptIndex >0)
         {
-            _smoothMove._destination += new Vector3(_SwipeDistancePerIndex[_swiptIndex], 0, 0);
+            _smoothMove._destination += new Vector3(_SwipeDistancePerIndex[_swiptIndex - 1], 0, 0);
         }
          
         _swiptIndex--;

@@ -141,8 +141,9 @@ public class CardMachine : MonoBehaviour {
 
 	void EnteredAmountValidation(double amount)
 	{
-		// Exact double equality, so the typed amount must match the price as a parsed double.
-		if (amount == GameManager.Instance.allItemsPrice) {
+		// Compared in whole cents: summed tenths and hundredths may differ from the price in the
+		// last bits.
+		if (System.Math.Round(amount, 2) == System.Math.Round(GameManager.Instance.allItemsPrice, 2)) {
 			incorrectAmountText.text = string.Empty;
 			ClearData ();
 			gameObject.SetActive (false);

@@ -192,7 +192,9 @@ public class CashManager : MonoBehaviour {
     {
         bool isValidEntry = false;
 
-        if (cashEntered == cashRequired)
+        // Compared in whole cents: summed tenths and hundredths may differ from the price in the
+        // last bits.
+        if (System.Math.Round(cashEntered, 2) == System.Math.Round(cashRequired, 2))
         {
             isValidEntry = true;
         }
@@ -418,6 +420,8 @@ public class CashManager : MonoBehaviour {
         {
             if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
                 cashReceiptObj.GetComponent<Animation>().Play("anim_show_receipt1");
+            else
+                cashReceiptObj.GetComponent<Animation>().Play("anim_show_receipt2");
         }
         else
         {
@@ -597,7 +601,7 @@ public class CashManager : MonoBehaviour {
                                 SaveItemData();
                                 // Card payment: the keyed amount must equal the item total, and
                                 // then the receipt prints at once with no drawer step.
-                                if (currentTotal == GameManager.Instance.allItemsPrice)
+                                if (ValidateEntry(currentTotal, GameManager.Instance.allItemsPrice))
                                 {
                                     ShowCashReceipt();
                                     totalPriceText.text = "Total = 0";
@@ -836,7 +840,7 @@ public class CashManager : MonoBehaviour {
                         if (isPaidByCard)
                         {
                             SaveItemData();
-                            if (currentTotal == GameManager.Instance.allItemsPrice)
+                            if (ValidateEntry(currentTotal, GameManager.Instance.allItemsPrice))
                             {
                                 ShowCashReceipt();
                                 totalPriceText.text = "Total = 0";
@@ -1152,6 +1156,8 @@ public class CashManager : MonoBehaviour {
                     int siblingValue = int.Parse(cashNum) - 1;
                     child.transform.SetParent(_customerCash.transform);
                     child.transform.SetSiblingIndex(siblingValue);
+                    // The child has left the container, so the next one now stands at index i.
+                    i--;
                 }
 
                 

@@ -31,10 +31,14 @@ public class CharacterMover : MonoBehaviour {
 
     void OnEnable()
     {
-        // Only subscribed in OnEnable and never removed, so each time the component is enabled
-        // again another handler is added.
+        // Subscribed in OnEnable and removed in OnDisable, so there is one handler at a time.
         _simpleMove.ObjectReachedAtDestination += ObjectReachedAtPoint;
 
+    }
+
+    void OnDisable()
+    {
+        _simpleMove.ObjectReachedAtDestination -= ObjectReachedAtPoint;
     }
 	void Start () {
 

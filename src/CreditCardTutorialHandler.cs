@@ -34,6 +34,8 @@ public class CreditCardTutorialHandler : MonoBehaviour
 	/// </summary>
 	public void SetTutorialPoints()
 	{
+		// Each tutorial starts from its first tap: the handler is kept across scenes.
+		currentIndex = 0;
 		string value = GameManager.Instance.allItemsPrice.ToString();
 		double cents = double.Parse(value)%1;
 		
@@ -59,8 +61,7 @@ public class CreditCardTutorialHandler : MonoBehaviour
 		currentPoint = tutorialPoints[currentIndex];
 		AnimateAtPointCreditCardTutorial(currentPoint);
 
-		// Advances only after the pointer is placed; nothing resets it or bounds it by the array
-		// length.
+		// Advances only after the pointer is placed; SetTutorialPoints starts it again at 0.
 		currentIndex++;
 	}
 	

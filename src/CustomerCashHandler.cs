@@ -31,8 +31,7 @@ public class CustomerCashHandler : MonoBehaviour
 	private int denomIndex;
 	private Vector3[] denominationGridStartPosition = new Vector3[10];
 	/// <summary>
-	/// This field stays all zeros; ShowNotes fills a local of the same name, so IsDragable reads
-	/// only the field.
+	/// The note counts ShowNotes laid out, read by IsDragable.
 	/// </summary>
 	private int[] denomCounts=new int[5];
 	private bool[] denominationGridFlag = new bool[10];
@@ -93,7 +92,7 @@ public class CustomerCashHandler : MonoBehaviour
 	public void ShowNotes()
 	{
 		int[] denoms=new int[]{1,10,20,50,100};
-		int[] denomCounts=new int[5];
+		denomCounts=new int[5];
 		GameManager.Instance.GetCustomer().cashDenominationArray.CopyTo(denomCounts,0);
 		
 		foreach(int val in GameManager.Instance.GetCustomer().cashDenominationArray)
@@ -358,8 +357,8 @@ public class CustomerCashHandler : MonoBehaviour
 		denomIndex = 0;
 		if(denominationGrid[denomIndex].gameObject.activeInHierarchy && denominationGridFlag[denomIndex])
 		{
-			// Uses child order under this transform, so slot order must match sibling order.
-			iTween.MoveTo ( transform.GetChild(denomIndex).gameObject , denominationGridStartPosition[denomIndex], 0);
+			// The saved positions are local ones, so the note is put back in its parent's space.
+			iTween.MoveTo (denominationGrid[denomIndex], iTween.Hash("position", denominationGridStartPosition[denomIndex], "islocal", true, "time", 0));
 			StartCoroutine(ResetCashDenominationToStartPosition(0.1f));
 			denomIndex++;
 		}
@@ -380,7 +379,7 @@ public class CustomerCashHandler : MonoBehaviour
 		{
 			if(denominationGrid[denomIndex].gameObject.activeInHierarchy && denominationGridFlag[denomIndex])
 			{
-				iTween.MoveTo ( transform.GetChild(denomIndex).gameObject , denominationGridStartPosition[denomIndex], 0);
+				iTween.MoveTo (denominationGrid[denomIndex], iTween.Hash("position", denominationGridStartPosition[denomIndex], "islocal", true, "time", 0));
 				StartCoroutine(ResetCashDenominationToStartPosition(0.1f));
 				denomIndex++;
 			}

@@ -19,9 +19,9 @@ public class FirebaseAnalytics : MonoBehaviour {
         // as its context.
         if (Application.platform == RuntimePlatform.Android) 
         {
-            AndroidJavaClass mainActivity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject mainContext = mainActivity.GetStatic<AndroidJavaObject> ("currentActivity");
-            LanletraPlugin.pluginObject.Call ("InitializeFirebaseAnalytics", mainContext);
+            using (AndroidJavaClass mainActivity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject mainContext = mainActivity.GetStatic<AndroidJavaObject> ("currentActivity"))
+                LanletraPlugin.pluginObject.Call ("InitializeFirebaseAnalytics", mainContext);
         }
     }
 

@@ -84,10 +84,13 @@ public class GameLevelSelection : MonoBehaviour {
         yield return new WaitForSeconds(0.1f);
 
         // Goes through SelectLevel, so the move happens only if next is no higher than the
-        // unlocked level.
+        // unlocked level; the button comes back now only if no walk started, else on arrival. The
+        // unlocked count is saved either way, so the walk is not tried again on the next visit.
         int next = _CurrentSelectedLevel + 1;
         SelectLevel(next);
-        _SelectLevelButton.gameObject.SetActive(true);
+        PlayerPrefs.SetInt("PreviousUnlockedLevel", _CurrentUnlockedLevel);
+        if (_Active)
+            _SelectLevelButton.gameObject.SetActive(true);
     }
     void Update () {
        

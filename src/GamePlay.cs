@@ -198,7 +198,7 @@ public class GamePlay : MonoBehaviour
         handPointer.transform.position = handPointerSrcPos;
         handPointer.SetActive(true);
         // iTween calls PointerReached on this object, which hides the hand and loops it after one
-        // second until StopPointer cancels it.
+        // second until StopPointer stops the move and cancels the repeat.
         iTween.MoveTo(handPointer, iTween.Hash("x", handPointerDestPos.x, "y", handPointerDestPos.y, "time", 2, "onComplete", "PointerReached", "oncompletetarget", gameObject));
     }
 
@@ -215,8 +215,8 @@ public class GamePlay : MonoBehaviour
 
     public void StopPointer()
     {
-        // Cancelling only removes a pending repeat. A move already in flight will still reach
-        // PointerReached and schedule one more repeat.
+        // A move still in flight is stopped too, so it never reaches PointerReached.
+        iTween.Stop(handPointer);
         CancelInvoke("RepeatePointer");
         handPointer.SetActive(false);
     }
@@ -226,8 +226,8 @@ public class GamePlay : MonoBehaviour
     {
         tapPointer.transform.position = pos;
         tapPointer.SetActive(true);
-        // Alternates the two tap sprites every 0.2 seconds indefinitely. HidePointer only hides
-        // the object and does not cancel the invokes.
+        // Alternates the two tap sprites every 0.2 seconds until HidePointer hides the object and
+        // cancels the invokes.
         Invoke("TapPointerPressed", 0.2f);
     }
 
@@ -249,6 +249,8 @@ public class GamePlay : MonoBehaviour
     {
         handPointer.SetActive(false);
         tapPointer.SetActive(false);
+        CancelInvoke("TapPointerPressed");
+        CancelInvoke("TapPointerUnPressed");
     }
 
     // Return Cash Pointer    
@@ -277,6 +279,7 @@ public class GamePlay : MonoBehaviour
 
     public void StopReturnCashPointer()
     {
+        iTween.Stop(returnCashPointer);
         CancelInvoke("RepeateReturnCashPointer");
         returnCashPointer.SetActive(false);
     }

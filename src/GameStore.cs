@@ -68,12 +68,12 @@ public class GameStore : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The header is always hidden and time always frozen, even when shouldActivate is false.
+	/// Opening hides the header and freezes time; closing shows the header and lets time run.
 	/// </summary>
 	public void ActivateCoinsStore(bool shouldActivate)
 	{
-		GamePlayHeader.Instance.gameObject.SetActive(false);
-		Time.timeScale = 0;
+		GamePlayHeader.Instance.gameObject.SetActive(!shouldActivate);
+		Time.timeScale = shouldActivate ? 0 : 1;
 		coinsStore.SetActive(shouldActivate);
 	}
 }

@@ -15,7 +15,7 @@ public class Gravity
 	public static int AXIS_X_SHIFT = 0;
 	public static int AXIS_Y_SHIFT = 4;
 	public static int TOP = 0x30;
-	public static int BOTTOM_LEFT = 0x50;
+	public static int BOTTOM_LEFT = 0x53;
 	public static int BOTTOM_RIGHT = 0x55;
 	public static int LEFT = 0x03;
 	public static int RIGHT = 0x05;

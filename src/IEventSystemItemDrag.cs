@@ -11,9 +11,9 @@ public class IEventSystemItemDrag : MonoBehaviour, IDragHandler, IPointerEnterHa
     private Vector3 _startPosition;
 
     /// <summary>
-    /// Start assigns this again once the Screen size is available.
+    /// Start assigns this once the Screen size is available.
     /// </summary>
-    private Rect screenRect = new Rect(0f, 0f, Screen.width, Screen.height);
+    private Rect screenRect;
     public bool ReturnToOrigin;
     public float MoveBackSpeed = 1.0f;
     public RectTransform _CustomStartPosition;
@@ -51,6 +51,9 @@ public class IEventSystemItemDrag : MonoBehaviour, IDragHandler, IPointerEnterHa
     }
     public void OnPointerDown(PointerEventData eventData)
     {
+        // A second finger does not take an item that is already held.
+        if (_pointerId != -1)
+            return;
         // Lifts the item by _Offset while it is held; a release without ReturnToOrigin subtracts
         // the same amount.
         transform.localPosition = transform.localPosition + _Offset;
@@ -126,6 +129,9 @@ public class IEventSystemItemDrag : MonoBehaviour, IDragHandler, IPointerEnterHa
     private bool moveBackToOrigin;
     public void OnPointerUp(PointerEventData eventData)
     {
+        // Only the finger that holds the item lets it go.
+        if (eventData.pointerId != _pointerId)
+            return;
 
         if (ReturnToOrigin)
         {

@@ -471,6 +471,8 @@ public class LevelSelection : MonoBehaviour {
     /// </summary>
     public void GotItButtonClickListener(int sender_level)
     {
+        // Level touches wait until this choice is done, as they do after a touched level.
+        canTouchLevel = false;
         int unLockedLevels = GameManager.Instance.GetUnlockedLevels();
         int level = sender_level;
         checkVideoDialog = sender_level;

@@ -70,6 +70,7 @@ public class NativeAds {
         if(Application.platform == RuntimePlatform.Android && LanletraPlugin.pluginObject != null)
         {
             LanletraPlugin.pluginObject.Call("ShowNativeAd", new object[] { });
+            isShowAds = true;
         }
     }
 
@@ -78,6 +79,7 @@ public class NativeAds {
         if (Application.platform == RuntimePlatform.Android && LanletraPlugin.pluginObject != null)
         {
             LanletraPlugin.pluginObject.Call("HideNativeAd", new object[] { });
+            isShowAds = false;
         }
     }
 
@@ -96,11 +98,14 @@ public class NativeAds {
         Texture2D tex = new Texture2D(32, 32);
 
         if (backgroundImageByteData != null && backgroundImageByteData.Length > 0) {
+            // The last ad's texture is released before the new one takes its place.
+            UnityEngine.Object.Destroy(backgroundImage.texture);
             tex.LoadImage(backgroundImageByteData);
 			backgroundImage.texture = tex;
             backgroundImage.SetNativeSize();
         }
         if (logoImageByteData != null && logoImageByteData.Length > 0) {
+			UnityEngine.Object.Destroy(logoImage.texture);
 			tex = new Texture2D(32, 32);
             tex.LoadImage(logoImageByteData);
 			logoImage.texture = tex;

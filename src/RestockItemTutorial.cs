@@ -103,7 +103,7 @@ public class RestockItemTutorial : MonoBehaviour {
 	//This is at the end of rest of the story line
 	public void ShowHandPointer(){
 		TextBg.SetActive (false);
-		TimerHandPointer.SetActive (false);
+		TimerHandPointer.SetActive (true);
 	}
 
 	//For Tutorial Last Step on Timer Image click

@@ -54,8 +54,8 @@ public class SoundsManager : MonoBehaviour {
 	public GameObject voPriceEntry;
 
 	/// <summary>
-	/// Never assigned in this class, so the parameterless DeactivateSoundEffect depends on it being
-	/// set elsewhere first.
+	/// Never assigned in this class, so the parameterless DeactivateSoundEffect stops nothing until
+	/// it is set.
 	/// </summary>
 	private GameObject selectedSound;
 	
@@ -267,8 +267,8 @@ public class SoundsManager : MonoBehaviour {
 	//Method to deactivate sound effects to resume or stop the music accordingly
 	public void DeactivateSoundEffect()
 	{
-		// Throws if selectedSound has not been assigned.
-		selectedSound.SetActive(false);
+		if (selectedSound != null)
+			selectedSound.SetActive(false);
 	}
 
 	//Deactivate the specific sound

@@ -32,8 +32,9 @@ public class StarsAnimation : MonoBehaviour {
 	IEnumerator InstantiateStarsAtRandomPositions(){
 		yield	return new WaitForSeconds (_delay);
 		RectTransform pos = _StartPoint;
-		pos.position = RandomPositionAccordingToDelta (pos.position);
-		GameObject  _star = (GameObject)Instantiate (_StarPrefab, pos.position, pos.rotation);
+		// Each star is placed around the start point, which itself stays where it is.
+		Vector3 starPosition = RandomPositionAccordingToDelta (pos.position);
+		GameObject  _star = (GameObject)Instantiate (_StarPrefab, starPosition, pos.rotation);
 		_star.transform.parent = transform;
 		ElasticMove (_star);
 	}

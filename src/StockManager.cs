@@ -19,7 +19,8 @@ public class StockManager : MonoBehaviour {
 	}
 
 	public void IncreaseStockItem(string m_itemName){
-		StockItem _item = GetItemByName (m_itemName);
+		// An empty item is refilled too, so it is looked up whatever its stock.
+		StockItem _item = stockItems.Find (item => item.itemName == m_itemName);
 		if (_item != null) {		
 			_item.IncreaseItem (1);
 		}

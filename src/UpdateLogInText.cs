@@ -60,8 +60,8 @@ public class UpdateLogInText : MonoBehaviour {
 
 	public void PauseLog(Text txt){
 
-		// This flips the flag rather than setting it. ResumeLog flips it too. The label shows the
-		// next action, "Pause" while logging.
+		// This flips the flag rather than setting it; ResumeLog turns logging on. The label shows
+		// the next action, "Pause" while logging.
 		logging = !logging;
 
 		if (logging) {
@@ -73,7 +73,7 @@ public class UpdateLogInText : MonoBehaviour {
 
 	public void ResumeLog(){
 
-		logging = !logging;
+		logging = true;
 	}
 	 
 	public void HideLogger(){

@@ -46,6 +46,8 @@ public abstract class Play : System.IDisposable
     /// <summary>On the map, in the same run: touch the level, no video, close an offer, Next, its restock screen.</summary>
     protected static void FromMap(int level)
     {
+        // The select button waits for the character's walk to a newly unlocked level.
+        for (int i = 0; i < 40 && GameManager.Instance.GetCurrentLevel() == level && !Shown("SelectLevel"); i++) Wait(0.25f);
         Click(GameManager.Instance.GetCurrentLevel() == level ? "SelectLevel" : level.ToString());
         Wait(0.5f);
         // The trolley walks to a touched level first.

@@ -1,7 +1,7 @@
 // Stand-in for iTween, the tweening library the scripts call. Written from the calls the scripts
-// make: MoveTo (to x/y, along a path, or to a point), ScaleTo and Stop. The object really moves or
-// scales over game time, frame by frame, and on arrival the "oncomplete" message goes to
-// "oncompletetarget" (the moved object when none is named).
+// make: MoveTo (to x/y, along a path, or to a point, in world or, with "islocal", local space),
+// ScaleTo and Stop. The object really moves or scales over game time, frame by frame, and on
+// arrival the "oncomplete" message goes to "oncompletetarget" (the moved object when none is named).
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,7 +11,7 @@ public class iTween : MonoBehaviour
     public enum EaseType { linear, easeOutElastic }
 
     Hashtable args;
-    bool scale;
+    bool scale, local;
     List<Vector3> points = new List<Vector3>();
     Vector3 from;
     float duration, elapsed;
@@ -35,7 +35,7 @@ public class iTween : MonoBehaviour
     /// <summary>Stops every tween on the object where it stands.</summary>
     public static void Stop(GameObject target)
     {
-        foreach (iTween t in target.GetComponents<iTween>()) Destroy(t);
+        foreach (iTween t in target.GetComponents<iTween>()) { t.enabled = false; Destroy(t); }
     }
 
     static void Launch(GameObject target, Hashtable args, bool scale)
@@ -45,7 +45,8 @@ public class iTween : MonoBehaviour
         iTween t = target.AddComponent<iTween>();
         t.args = args;
         t.scale = scale;
-        Vector3 start = scale ? target.transform.localScale : target.transform.position;
+        t.local = args.ContainsKey("islocal") && (bool)args["islocal"];
+        Vector3 start = scale ? target.transform.localScale : t.local ? target.transform.localPosition : target.transform.position;
         t.from = start;
         if (args.ContainsKey("path")) t.points.AddRange((Vector3[])args["path"]);
         else if (args.ContainsKey("position")) t.points.Add((Vector3)args["position"]);
@@ -71,7 +72,7 @@ public class iTween : MonoBehaviour
         leg = System.Math.Min((int)along, points.Count - 1);
         Vector3 a = leg == 0 ? from : points[leg - 1];
         Vector3 value = t >= 1 ? points[points.Count - 1] : Vector3.Lerp(a, points[leg], along - leg);
-        if (scale) transform.localScale = value; else transform.position = value;
+        if (scale) transform.localScale = value; else if (local) transform.localPosition = value; else transform.position = value;
         if (t < 1) return;
         Hashtable done = args;
         args = null;
