@@ -399,6 +399,8 @@ namespace GamePlayer
             StarsAnimation s = Obj(name, parent).AddComponent<StarsAnimation>();
             s._StartPoint = (RectTransform)Obj(name + "Start", parent).transform;
             s._EndPoint = (RectTransform)Obj(name + "End", parent, true, 0, 300).transform;
+            // The stars spawn around the start point.
+            s._StartPositionDelta = new Vector3(20, 20, 0);
             s._StarPrefab = Obj("Star", Prefabs());
             s._StarPrefab.AddComponent<Image>();
             return s;

@@ -66,11 +66,14 @@ public class PartsTests : Play
         Wait(0.5f);
         Drag("CashReceiver(Clone)", "Customer");
         Wait(2);
+        Vector3 start = Kit.Named("CashStarsStart").transform.position;
         Drag("Bag", "Trolly");
         Wait(2.5f);
         Assert.NotEqual(0, Kit.Named("CashStars").transform.childCount);
         Wait(4);
         Assert.Equal(0, Kit.Named("CashStars").transform.childCount);
+        // The stars spawn around their start point, which stays where it is.
+        Assert.Equal(start, Kit.Named("CashStarsStart").transform.position);
     }
 
     [Fact]

@@ -69,11 +69,14 @@ public class PowerUpTests : Play
         Click("Start");
         ServeItems();
         OpenDrawer();
+        Vector3 note = Kit.Named("Denom1").transform.localPosition;
         Click("AutoCollect");
         Assert.Equal(0, StocksManager.Instance.GetAutoCollectCount());
         Wait(2);
         Assert.True(CashManager.Instance.shouldBalanceReturn);
         Assert.False(Kit.Named("Denom1").GetComponent<Image>().enabled);
+        // Each note flew to the drawer and was put back in its own slot.
+        Assert.Equal(note, Kit.Named("Denom1").transform.localPosition);
         GiveChange();
         ToTrolley();
 
