@@ -34,7 +34,7 @@ public class CreditCardTutorialHandler : MonoBehaviour
 	/// </summary>
 	public void SetTutorialPoints()
 	{
-		// Each tutorial starts from its first tap: the handler is kept across scenes.
+		// Each tutorial starts from its first tap, however far an earlier one got.
 		currentIndex = 0;
 		string value = GameManager.Instance.allItemsPrice.ToString();
 		double cents = double.Parse(value)%1;
