@@ -100,7 +100,7 @@ public class AnimationsHandler : MonoBehaviour {
 	public void CustomerTutorialHelp()
 	{
 		// Hints appear only on level 1 while the daily bonus status is 0.
-		if (GameManager.Instance.GetCurrentLevel () == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus () == 0) {
+		if (GameManager.Instance.GetCurrentLevel () == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus () == (int)DailyBonusHandler.DailyBonusState.DeActivate) {
 			for (int i = 0; i < tutorialLocations.Length; i++) {
 				// Dialog ids 0, 1 and 2 trigger a hint; the id advances on every dialog, hinted or
 				// not.

@@ -260,7 +260,7 @@ public class CashManager : MonoBehaviour {
     /// </summary>
     public void ShowAutoCollectPowerUpTutoriL()
     {
-        if (GameManager.Instance.GetCurrentLevel() == CustomerController.Instance.levelWithAutoCollect && PlayerPrefs.GetInt("AutoCollectDlgAvailable", 0) == 0 && GameManager.Instance.currenrCustomerId >= 2 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (GameManager.Instance.GetCurrentLevel() == CustomerController.Instance.levelWithAutoCollect && PlayerPrefs.GetInt("AutoCollectDlgAvailable", 0) == 0 && GameManager.Instance.currenrCustomerId >= 2 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             
             GameDialogs.Instance.ShowAutoCollectAlert();
@@ -315,7 +315,7 @@ public class CashManager : MonoBehaviour {
         int currentStatus = GameManager.Instance.GetTurorialStatus();
         // Level 1 tutorial outside daily-bonus play: when the running sum has a .5 fraction and is
         // still short, the tutorial-cash flag is cleared again.
-        if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             GamePlay.Instance.HidePointer();
 
@@ -405,9 +405,9 @@ public class CashManager : MonoBehaviour {
     public void ShowCashReceipt()
     {
          Transform recceiptPosition = cashReceiptPos1;
-         if (GameManager.Instance.GetCurrentLevel() > 6 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+         if (GameManager.Instance.GetCurrentLevel() > 6 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
         {
-             if(GameManager.Instance.GetUnlockedMachines() >= 3 ||PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+             if(GameManager.Instance.GetUnlockedMachines() >= 3 ||PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
                 recceiptPosition = cashReceiptPos2;
         }
 
@@ -416,9 +416,9 @@ public class CashManager : MonoBehaviour {
         cashReceiptObj.name = "ItemReceipt";
         cashReceiptObj.transform.SetParent(recceiptPosition, false);
 
-        if (GameManager.Instance.GetCurrentLevel() > 6 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+        if (GameManager.Instance.GetCurrentLevel() > 6 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
         {
-            if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+            if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
                 cashReceiptObj.GetComponent<Animation>().Play("anim_show_receipt1");
             else
                 cashReceiptObj.GetComponent<Animation>().Play("anim_show_receipt2");
@@ -581,7 +581,7 @@ public class CashManager : MonoBehaviour {
     {
         int currentStatus = GameManager.Instance.GetTurorialStatus();
 
-        if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             switch (enteredKey)
             {
@@ -633,7 +633,7 @@ public class CashManager : MonoBehaviour {
                                     // with three machines unlocked past level 6. Otherwise it uses
                                     // the one-machine sprite. The path is built from the machine
                                     // count, so the sprite files must follow that naming.
-                                    if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 1 || (GameManager.Instance.GetUnlockedMachines() >= 3 && GameManager.Instance.GetCurrentLevel() > 6))
+                                    if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated || (GameManager.Instance.GetUnlockedMachines() >= 3 && GameManager.Instance.GetCurrentLevel() > 6))
                                     {
                                         unlockedMachines = 3;
                                         GamePlay.Instance._machineBarAnimation.SetActive(false);
@@ -866,9 +866,9 @@ public class CashManager : MonoBehaviour {
                                 CashManagerStatesEnum = CashManagerStates.OpenDrawer;
 
                                 int unlockedMachines = 1;
-                                if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 1 || GameManager.Instance.GetCurrentLevel() > 6)
+                                if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated || GameManager.Instance.GetCurrentLevel() > 6)
                                 {
-                                    if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+                                    if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
                                     {
                                         unlockedMachines = 3;
                                         GamePlay.Instance._machineBarAnimation.SetActive(false);

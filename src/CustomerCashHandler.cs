@@ -102,7 +102,7 @@ public class CustomerCashHandler : MonoBehaviour
 
 		// Past level 7 without a daily bonus, the notes are rebuilt to pay the price plus change.
 		// Example: notes total 200, price 47.3, ceiling gives 153 → one 100, one 50, three 1s.
-		if(GameManager.Instance.GetCurrentLevel()>7 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+		if(GameManager.Instance.GetCurrentLevel()>7 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 		{
 			Debug.Log("Choosing Notes ..........");
 			float actualDenomTotal = (denomCounts[0] * 1) + (denomCounts[1] * 10) + (denomCounts[2] * 20) + (denomCounts[3] * 50) + (denomCounts[4] * 100);
@@ -249,7 +249,7 @@ public class CustomerCashHandler : MonoBehaviour
 			int tutorialStatus = GameManager.Instance.GetTurorialStatus();
 			// Level 1 without a daily bonus shows the one-dollar hint instead of the general
 			// return help.
-			if(GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+			if(GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 			{
 				DrawerHandler.Instance.ActivateNote("Dollar1");
 				GamePlay.Instance.ShowHandIndicator("Dollar-1", "CashReceiver(Clone)");
@@ -336,7 +336,7 @@ public class CustomerCashHandler : MonoBehaviour
 			SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.HelpDialog_SFX);
 			GamePlay.Instance.ShowDialog(6);
 			int tutorialStatus = GameManager.Instance.GetTurorialStatus();
-			if(GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+			if(GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 			{
 				DrawerHandler.Instance.ActivateNote("Dollar1");
 				GamePlay.Instance.ShowHandIndicator("Dollar-1", "CashReceiver(Clone)");

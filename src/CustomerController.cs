@@ -87,7 +87,7 @@ public class CustomerController : MonoBehaviour
         PlayCustmerAnimation();
 
         // Outside bonus mode from level 9 on, cash earned by this customer starts at zero.
-        if (GameManager.Instance.GetCurrentLevel() > 7 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (GameManager.Instance.GetCurrentLevel() > 7 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             GameManager.Instance.customerObj.cashEarns = 0;
         }
@@ -96,7 +96,7 @@ public class CustomerController : MonoBehaviour
         // shorter as the level rises: 15 s at levels 0 to 1 and in bonus mode, then 12 + level *
         // 0.75 s (level 6 gives 16.5 s), and 8 s from level 7. Seven ticks run before the bar is
         // empty.
-        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
         {
             InvokeRepeating("CheckPatenceStatus", 10, 15);
         }
@@ -141,12 +141,12 @@ public class CustomerController : MonoBehaviour
         GetComponent<Animator>().SetBool("male", true);
         GetComponent<Animator>().SetBool("done", false);
 
-        if (GameManager.Instance.GetCurrentLevel() > 7 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (GameManager.Instance.GetCurrentLevel() > 7 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             GameManager.Instance.customerObj.cashEarns = 0;
         }
         currentItemId = 0;
-        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
         {
             InvokeRepeating("CheckPatenceStatus", 10, 15);
         }
@@ -200,7 +200,7 @@ public class CustomerController : MonoBehaviour
 
             // An item that is out of stock is skipped, and its price is still added to the
             // denomination total; the customer then hands over the next item, or pays.
-            if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 0 && !_StockManagerObj.isItemInStock(item[currentItemId].itemName))
+            if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate && !_StockManagerObj.isItemInStock(item[currentItemId].itemName))
             {
                 CashManager.Instance.totalForDenomination += (float)item[currentItemId].itemPrice;
                 currentItemId += 1;
@@ -212,7 +212,7 @@ public class CustomerController : MonoBehaviour
             Sprite customerItem = (Sprite)Resources.Load("2D/GamePlay/gp_items/" + item[currentItemId].itemName, typeof(Sprite));
             ItemController.Instance.ShowItem(customerItem, item[currentItemId],item[currentItemId].itemName,item[currentItemId].itemPrice);
             // In bonus mode, stock is not used up.
-            if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+            if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
             {
                 _StockManagerObj.DecreaseStockItem(item[currentItemId].itemName);
             }
@@ -244,7 +244,7 @@ public class CustomerController : MonoBehaviour
                 // The cash drawer is used when three or more machines are unlocked, the POS
                 // tutorial has not been seen, or bonus mode is on. Otherwise the total dialog is
                 // shown.
-                if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+                if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
                 {
                     machineType = 3;
                 }
@@ -371,7 +371,7 @@ public class CustomerController : MonoBehaviour
             }
             if (patenceBarCounter == 6)
             {
-                if (GameManager.Instance.GetCurrentLevel() >= ItemController.Instance.levelWithPowerUps || DailyBonusHandler.Instance.GetDailyBonusStatus()== 1)
+                if (GameManager.Instance.GetCurrentLevel() >= ItemController.Instance.levelWithPowerUps || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
                 {
                     patenceBar.GetComponent<Animation>().enabled = true;
                 }
@@ -381,7 +381,7 @@ public class CustomerController : MonoBehaviour
         }
         else
         {
-            if (GameManager.Instance.GetCurrentLevel() == 1 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+            if (GameManager.Instance.GetCurrentLevel() == 1 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
             {
                 LevelFailedOnPatienceBarExit();
             }
@@ -548,7 +548,7 @@ public class CustomerController : MonoBehaviour
             GamePlay.Instance.ShowDialog(4);
             CashManager.Instance.ActivateCashReceiveAnimation(true);
             int tutotialState = GameManager.Instance.GetTurorialStatus();
-            if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+            if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
             {
                 UserManual.Instance.ShowHelpForTutorial();
             }

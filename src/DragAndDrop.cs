@@ -109,7 +109,7 @@ public class DragAndDrop : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginD
                     int tutorialStatus = GameManager.Instance.GetTurorialStatus();
                     // In the level 1 tutorial with no daily bonus active, the hand guides the
                     // player from the first note to a 50-cent coin.
-                    if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+                    if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
                     {
                         if (CashManager.Instance.isTutorialCashAdded)
                         {

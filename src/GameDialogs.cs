@@ -442,9 +442,9 @@ public class GameDialogs : MonoBehaviour
             case "BuyAC":
                 
                 SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.Click_SFX);
-                if (StocksManager.Instance.CheckGoldAvailability(10))
+                if (StocksManager.Instance.CheckGoldAvailability((int)GameManager.PowerUpCoins.PowerUp))
                 {
-                    StocksManager.Instance.UpdateGold(10, false);
+                    StocksManager.Instance.UpdateGold((int)GameManager.PowerUpCoins.PowerUp, false);
                     StocksManager.Instance.UpdateAutoCompleteCount(3);
                     GamePlayHeader.Instance.UpdateCashOnHeader();
                     GamePlayHeader.Instance.shouldAllowAutoComplete = true;
@@ -470,9 +470,9 @@ public class GameDialogs : MonoBehaviour
 
             case "BuyACollect":
                 SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.Click_SFX);
-                if (StocksManager.Instance.CheckGoldAvailability(10))
+                if (StocksManager.Instance.CheckGoldAvailability((int)GameManager.PowerUpCoins.PowerUp))
                 {
-                    StocksManager.Instance.UpdateGold(10, false);
+                    StocksManager.Instance.UpdateGold((int)GameManager.PowerUpCoins.PowerUp, false);
                     StocksManager.Instance.UpdateAutoCollectCount(5);
                     GamePlayHeader.Instance.UpdateCashOnHeader();
                     Time.timeScale = 1;

@@ -176,7 +176,7 @@ public class GameManager : MonoBehaviour
 
         // Status 1 means a daily bonus run, which always plays the first bonus level instead of
         // the saved level.
-        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
         {
             levelObj = dailyBonus[0];
         }
@@ -313,7 +313,7 @@ public class GameManager : MonoBehaviour
         bool _nextLevelAble = false;
         // Status 0 is normal play. The check compares the current 1-based level against the count,
         // e.g. with 30 levels, level 30 has none after it.
-        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             int _unlockedlevels = GetCurrentLevel() - 1;
             if (_unlockedlevels < levels.Length)
@@ -345,7 +345,7 @@ public class GameManager : MonoBehaviour
     public void ItemsPurchasedChecker()
     {
         bool ishaveToShowDialogMachineSelection = false;
-        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             int nextlevel = GameManager.Instance.GetCurrentLevel();
 

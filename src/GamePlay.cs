@@ -59,11 +59,11 @@ public class GamePlay : MonoBehaviour
 
         // The POS tutorial is shown once on level 7 while its flag is still 0, and never during
         // daily bonus runs.
-        if (GameManager.Instance.GetCurrentLevel() == 7 && PlayerPrefs.GetInt("POSTutorial") == 0f && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (GameManager.Instance.GetCurrentLevel() == 7 && PlayerPrefs.GetInt("POSTutorial") == 0 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             GameDialogs.Instance.ShowPOSTrial(true);
         }
-        else if (GameManager.Instance.GetCurrentLevel() > 2 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        else if (GameManager.Instance.GetCurrentLevel() > 2 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             LevelSelection.Instance.onItemSToreFromMachineSelection = true;
             GameManager.Instance.ItemsPurchasedChecker();
@@ -76,7 +76,7 @@ public class GamePlay : MonoBehaviour
 
     public void SetupScene()
     {
-        if (GameManager.Instance.GetUnlockedMachines() >= 2 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+        if (GameManager.Instance.GetUnlockedMachines() >= 2 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
         {
             cardMachineLocker.SetActive(false);
         }
@@ -86,7 +86,7 @@ public class GamePlay : MonoBehaviour
         currectLevel = GameManager.Instance.GetCurrentLevel();
 
         // Racks appear, locked, only on normal levels above 20.
-        if (currectLevel > 20 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (currectLevel > 20 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             _bakeryRack.SetActive(true);
             _bakeryRackLock.SetActive(true);
@@ -103,9 +103,9 @@ public class GamePlay : MonoBehaviour
         // The card machine (sprite 3) is used after level 6 once unlocked, during the level-7
         // trial while the POS tutorial flag is 0, and always in daily bonus. Otherwise the manual
         // machine and its bar animation are shown.
-        if (GameManager.Instance.GetCurrentLevel() > 6 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+        if (GameManager.Instance.GetCurrentLevel() > 6 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
         {
-            if (GameManager.Instance.GetUnlockedMachines() >= 3 || posT == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+            if (GameManager.Instance.GetUnlockedMachines() >= 3 || posT == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
             {
                 posID = 3;
                 
@@ -121,7 +121,7 @@ public class GamePlay : MonoBehaviour
         laneBg.GetComponent<Image>().overrideSprite = frame02;
         laneBg.GetComponent<Image>().SetNativeSize();
 
-        if (GameManager.Instance.GetCurrentLevel() == 7 && PlayerPrefs.GetInt("POSTutorial") == 0f && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+        if (GameManager.Instance.GetCurrentLevel() == 7 && PlayerPrefs.GetInt("POSTutorial") == 0 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
             ParticlesHandler.Instance.PlayPosTrialParticles();
             // Delays the level so the trial particles can play first.

@@ -64,7 +64,7 @@ public class GamePlayHeader : MonoBehaviour
 
 		// Power-up buttons appear only from levelWithPowerUps onward and only when the daily bonus
 		// status is 0; otherwise both stay hidden.
-		if (GameManager.Instance.GetCurrentLevel() >= ItemController.Instance.levelWithPowerUps && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+		if (GameManager.Instance.GetCurrentLevel() >= ItemController.Instance.levelWithPowerUps && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 		{
 			UpdateAutoCompleteCount(StocksManager.Instance.GetAutoCompleteCount());
 			UpdateAutoCollectCount(StocksManager.Instance.GetAutoCollectCount());

@@ -35,10 +35,10 @@ public class Gravity
 	/// <summary>
 	/// Relative flag 0x800000 combined with LEFT, so START is LEFT resolved by layout direction.
 	/// </summary>
-	public static int START = (0 << 22) | 8388611;
+	public static int START = RELATIVE_LAYOUT_DIRECTION | LEFT;
 	/// <summary>
 	/// Relative flag combined with RIGHT; both are OR'd into the relative horizontal mask.
 	/// </summary>
-	public static int END = (1 << 23) | 5;
+	public static int END = RELATIVE_LAYOUT_DIRECTION | RIGHT;
 	public static int RELATIVE_HORIZONTAL_GRAVITY_MASK = START | END;
 }

@@ -108,14 +108,14 @@ public class ItemController : MonoBehaviour {
 		int numberOfPointOfSales = 1;
 			// Three point-of-sale machines count when three are unlocked, the POS tutorial flag is
 			// 0, or the daily bonus status is 1.
-			if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == 1)
+			if (GameManager.Instance.GetUnlockedMachines() >= 3 || PlayerPrefs.GetInt("POSTutorial") == 0 || DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.Activated)
 				numberOfPointOfSales = 3;
 			
 		// Through level 6 the calculator or scanner is chosen by the daily bonus status alone,
 		// whatever the machine count.
 		if(numberOfPointOfSales == 1 || GameManager.Instance.GetCurrentLevel() <= 6)
 		{
-			if(DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+			if(DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 			{
 				ShowCalculator();
 				if(isReturnableItem)
@@ -149,7 +149,7 @@ public class ItemController : MonoBehaviour {
 		
 		// At the power-up level the first time, the power-up alert shows and the state is left
 		// unchanged; otherwise the game is set back to Running.
-		if (GameManager.Instance.GetCurrentLevel() == levelWithPowerUps && PlayerPrefs.GetInt("PowerUpDlgAvailable") == 0 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+		if (GameManager.Instance.GetCurrentLevel() == levelWithPowerUps && PlayerPrefs.GetInt("PowerUpDlgAvailable") == 0 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 		{
 			GameDialogs.Instance.ShowPowerUpAlert();
 			GamePlayHeader.Instance.shouldAllowAutoComplete = true;
@@ -172,7 +172,7 @@ public class ItemController : MonoBehaviour {
 
 		// The tutorial help runs on level 1 from the second customer on, and its counters are
 		// reset only the first time.
-		if (levelNo == 1 && GameManager.Instance.currenrCustomerId > 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+		if (levelNo == 1 && GameManager.Instance.currenrCustomerId > 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 		{
 
 			if (PlayerPrefs.GetInt("TutorialPreReq") == 0)

@@ -25,7 +25,7 @@ public class ItemStoreHandlerForLevelSelection : MonoBehaviour
 		bool _var = false;
 
 		// If player have downloaded new items update then item store handler will show item store if he dont have purchased the particular item
-		if (DailyBonusHandler.Instance.GetDailyBonusStatus() == 0)
+		if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 		{
 			int levelId = GameManager.Instance.GetCurrentLevel();
 

@@ -448,10 +448,10 @@ public class LanletraPlugin : MonoBehaviour {
     private string gravityToStringValue(GRAVITY gravity) {
         switch (gravity) {
             case GRAVITY.GRAVITY_TOP:
-                return string.Empty + 48;
+                return string.Empty + (int)GRAVITY.GRAVITY_TOP;
 
             case GRAVITY.GRAVITY_BOTTOM:
-                return string.Empty + 80;
+                return string.Empty + (int)GRAVITY.GRAVITY_BOTTOM;
 
             default:
                 return null;
