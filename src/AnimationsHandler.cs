@@ -34,10 +34,7 @@ public class AnimationsHandler : MonoBehaviour {
 		// Reparents the card under the CardReceipt object so that it drags back to that slot
 		// instead of the machine.
 		gameObject.transform.parent = GameObject.Find ("CardReceipt").transform;
-		RectTransform parent = gameObject.GetComponent<RectTransform> ();
-		RectTransform child = (RectTransform)GameObject.Find ("CardReceipt").transform.GetChild (0).gameObject.GetComponent<RectTransform> ();
-		// This only reassigns the local variable; the card's RectTransform is left unchanged.
-		parent = child;
+		RectTransform child = GameObject.Find ("CardReceipt").transform.GetChild (0).gameObject.GetComponent<RectTransform> ();
 		gameObject.GetComponent<IEventSystemItemDrag>()._CustomStartPosition = child;
 
 		Vector3 child1Pos = GameObject.Find ("CardReceipt").transform.position;
@@ -85,7 +82,6 @@ public class AnimationsHandler : MonoBehaviour {
 			Time.timeScale = 0;
 			break;
 			case "DialogAppeared":
-			var turorialStatus = GameManager.Instance.GetTurorialStatus ();
 			CustomerTutorialHelp ();
 			break;
 

@@ -312,7 +312,6 @@ public class CashManager : MonoBehaviour {
 
         balanceCount = bal;
         //If Tutorial update tutorial status
-        int currentStatus = GameManager.Instance.GetTurorialStatus();
         // Level 1 tutorial outside daily-bonus play: when the running sum has a .5 fraction and is
         // still short, the tutorial-cash flag is cleared again.
         if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
@@ -579,7 +578,6 @@ public class CashManager : MonoBehaviour {
     // Select Each POS Keyband buttons
     private void ProcessTransection(string enteredKey)
     {
-        int currentStatus = GameManager.Instance.GetTurorialStatus();
 
         if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
@@ -698,8 +696,6 @@ public class CashManager : MonoBehaviour {
                         if (CashManagerStatesEnum == CashManagerStates.ReceiveCash)
                         {
                             ActivateCashReceiveAnimation(false);
-                            // The look-up result is not used further here.
-                            GameObject crv = GameObject.Find("TotalReceivedCash");
                             GamePlay.Instance.HideDialog();
                             // The total dialog waits 0.35 s so the previous dialog can close
                             // first.
@@ -791,8 +787,7 @@ public class CashManager : MonoBehaviour {
                     break;
                 default:
                     GamePlay.Instance.HidePointer();
-                    string key = enteredKey;
-                    if (UserManual.Instance.IsValidEntry(key))
+                    if (UserManual.Instance.IsValidEntry(enteredKey))
                     {
                         SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.TouchPad_SFX);
                         UserManual.Instance.ShowNextTap(true);
@@ -802,8 +797,8 @@ public class CashManager : MonoBehaviour {
                             // 999.999.
                             if (imaginaryValueText.text.Length < 3)
                             {
-                                imaginaryValues.Add(key);
-                                imaginaryValueText.text += key;
+                                imaginaryValues.Add(enteredKey);
+                                imaginaryValueText.text += enteredKey;
                             }
                             
                         }
@@ -811,8 +806,8 @@ public class CashManager : MonoBehaviour {
                         {
                             if (realValueText.text.Length < 3)
                             {
-                                realValues.Add(key);
-                                realValueText.text += key;
+                                realValues.Add(enteredKey);
+                                realValueText.text += enteredKey;
                             }
                             
                         }
@@ -924,7 +919,6 @@ public class CashManager : MonoBehaviour {
                     if (CashManagerStatesEnum == CashManagerStates.ReceiveCash)
                     {
                         ActivateCashReceiveAnimation(false);
-                        GameObject crv = GameObject.Find("TotalReceivedCash");
                         GamePlay.Instance.HideDialog();
                         Invoke("ShowTotalDialog", 0.35f);
                         CashManagerStatesEnum = CashManagerStates.None;
@@ -984,14 +978,12 @@ public class CashManager : MonoBehaviour {
                     break;
                 default:
                     GamePlay.Instance.HidePointer();
-
-                    string key = enteredKey;
                     if (isPointPressed)
                     {
                         if (imaginaryValueText.text.Length < 3)
                         {
-                            imaginaryValues.Add(key);
-                            imaginaryValueText.text += key;
+                            imaginaryValues.Add(enteredKey);
+                            imaginaryValueText.text += enteredKey;
                         }
                         
                     }
@@ -999,8 +991,8 @@ public class CashManager : MonoBehaviour {
                     {
                         if (realValueText.text.Length < 3)
                         {
-                            realValues.Add(key);
-                            realValueText.text += key;
+                            realValues.Add(enteredKey);
+                            realValueText.text += enteredKey;
                         }
                     }
                     break;
@@ -1090,7 +1082,7 @@ public class CashManager : MonoBehaviour {
         {
             // Any amount under one dollar goes into the last slot as a single value, so it always
             // ends up last in the result.
-            usedDenominations[usedDenominations.Length > 0 ? usedDenominations.Length - 1 : 0] = balanceToReturn;
+            usedDenominations[usedDenominations.Length - 1] = balanceToReturn;
         }
 
 

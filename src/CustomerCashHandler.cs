@@ -51,8 +51,6 @@ public class CustomerCashHandler : MonoBehaviour
 	{
 		// Index order of denominations: counts in cashDenominationArray line up with 1, 10, 20,
 		// 50, 100.
-		int[] denoms=new int[]{1,10,20,50,100};
-		
 		int[] denomArray = GameManager.Instance.GetCustomer().cashDenominationArray;
 		for(int i=0;i<denomArray.Length;i++)
 		{
@@ -246,7 +244,6 @@ public class CustomerCashHandler : MonoBehaviour
 			CashManager.Instance.ActivateCashReceiver();
 			SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.HelpDialog_SFX);
 			GamePlay.Instance.ShowDialog(6);
-			int tutorialStatus = GameManager.Instance.GetTurorialStatus();
 			// Level 1 without a daily bonus shows the one-dollar hint instead of the general
 			// return help.
 			if(GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
@@ -335,7 +332,6 @@ public class CustomerCashHandler : MonoBehaviour
 			CashManager.Instance.ActivateCashReceiver();
 			SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.HelpDialog_SFX);
 			GamePlay.Instance.ShowDialog(6);
-			int tutorialStatus = GameManager.Instance.GetTurorialStatus();
 			if(GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
 			{
 				DrawerHandler.Instance.ActivateNote("Dollar1");

@@ -78,8 +78,6 @@ public class CustomerController : MonoBehaviour
         customerGesture.overrideSprite = customerSprite;
         customerGesture.SetNativeSize(); 
 
-        string temp = customerName;
-
         GetComponent<Animator>().SetBool("showCustomer", true);
         GetComponent<Animator>().SetBool("male", true);
         GetComponent<Animator>().SetBool("done", false);
@@ -102,7 +100,6 @@ public class CustomerController : MonoBehaviour
         }
         else
         {
-            int tutotialState = GameManager.Instance.GetTurorialStatus();
             if (GameManager.Instance.GetCurrentLevel() > 1)
             {
                 int currentLevel = GameManager.Instance.GetCurrentLevel();
@@ -135,8 +132,6 @@ public class CustomerController : MonoBehaviour
         customerGesture.overrideSprite = customerSprite;
         customerGesture.SetNativeSize();
 
-        string temp = customerName;
-
         GetComponent<Animator>().SetBool("showCustomer", true);
         GetComponent<Animator>().SetBool("male", true);
         GetComponent<Animator>().SetBool("done", false);
@@ -152,7 +147,6 @@ public class CustomerController : MonoBehaviour
         }
         else
         {
-            int tutotialState = GameManager.Instance.GetTurorialStatus();
             if (GameManager.Instance.GetCurrentLevel() > 1)
             {
                 int currentLevel = GameManager.Instance.GetCurrentLevel();
@@ -547,7 +541,6 @@ public class CustomerController : MonoBehaviour
             SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.HelpDialog_SFX);
             GamePlay.Instance.ShowDialog(4);
             CashManager.Instance.ActivateCashReceiveAnimation(true);
-            int tutotialState = GameManager.Instance.GetTurorialStatus();
             if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
             {
                 UserManual.Instance.ShowHelpForTutorial();

@@ -106,7 +106,6 @@ public class DragAndDrop : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginD
                     // decimal separator works in any locale.
                     double charge = double.Parse(itemBeingDragged.transform.tag, CultureInfo.InvariantCulture);
                     if (CashManager.Instance.BalanceChecker(charge)) { 
-                    int tutorialStatus = GameManager.Instance.GetTurorialStatus();
                     // In the level 1 tutorial with no daily bonus active, the hand guides the
                     // player from the first note to a 50-cent coin.
                     if (GameManager.Instance.GetCurrentLevel() == 1 && DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)

@@ -183,7 +183,6 @@ public class GameManager : MonoBehaviour
         else
         {
 
-            int currentLvl = GetCurrentLevel();
             // Saved levels are 1-based, while the array is 0-based; level 1 maps to levels[0].
             levelObj = levels[GetCurrentLevel() - 1];
         }
@@ -737,7 +736,6 @@ public class GameManager : MonoBehaviour
 
             if (LevelSelection.Instance.onItemSToreFromMachineSelection == true)
             {
-                int _prevLevelId = GameManager.Instance.GetCurrentLevel();
                 // Checking if the previous Level has Items available for unlock/purchase. ex. Level 1 has no items so nothing to unlock on store.
                 if (prchased)
                 {

@@ -93,9 +93,8 @@ public class GamePlayHeader : MonoBehaviour
 		if (GameDialogs.Instance.beforeLevelStart)
 		{
 			GameDialogs.Instance.beforeLevelStart = false;
-			var _var = 0;
-			currentCustomerText.text = _var.ToString();
-			currentCustomerId = _var;
+			currentCustomerText.text = "0";
+			currentCustomerId = 0;
 		}
 	}
 

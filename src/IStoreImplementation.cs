@@ -28,10 +28,9 @@ public class IStoreImplementation : IStoreAssets
         VirtualGood[] obj = new VirtualGood[table.Count];
         for (int i = 0; i < table.Count; i++)
         {
-            StoreProduct p = ((StoreProduct)IStoreImplementation.table[i]);
+            StoreProduct p = (StoreProduct)IStoreImplementation.table[i];
             Debug.Log("IAP GetGoods Loop.......");
-            // Both casts are to int, so this is an ordinary enum comparison written the long way.
-            if ((int)p.productType == (int)StoreProduct.Consumable.CONSUMABLE)
+            if (p.productType == StoreProduct.Consumable.CONSUMABLE)
             {
                 Debug.Log("IAP GetGoods Loop Inside......." + p.pid);
                 // The item id doubles as the market product id, and 0 is the price handed to

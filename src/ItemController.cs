@@ -264,9 +264,8 @@ CashManager.Instance.isTransectionDone = true;
 
 		else
 		{
-			int _tempVar_0 = cash;
-			GameManager.Instance.levelObj.totalCashEarned -= _tempVar_0;
-		GameManager.Instance.customerObj.cashEarns -=_tempVar_0;
+			GameManager.Instance.levelObj.totalCashEarned -= cash;
+		GameManager.Instance.customerObj.cashEarns -=cash;
 		}
 	}
 	// Allowing auto complete should pass auto complete as TRUE power

@@ -122,9 +122,6 @@ public class LanletraPlugin : MonoBehaviour {
         if (HAS_ADMOB_NATIVE_AD)
             NativeAds.Instance().InitializeFirebaseNativeAds(AND_ADMOB_NATIVE_AD_ID, AND_ADMOB_APP_ID, string.Empty + nativeAdSize.x, string.Empty + nativeAdSize.y, gravityToStringValue(nativeGravity));
 
-          Dictionary<string, string> eventParams = new Dictionary<string, string>{ 
-          { "cat", "2" }, { "dog", "1" }, {"llama", "0"}, { "iguana", "-1" } };
-
     }
 
     public void logEvent(Hashtable parameter)

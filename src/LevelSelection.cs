@@ -473,10 +473,8 @@ public class LevelSelection : MonoBehaviour {
     {
         // Level touches wait until this choice is done, as they do after a touched level.
         canTouchLevel = false;
-        int unLockedLevels = GameManager.Instance.GetUnlockedLevels();
-        int level = sender_level;
         checkVideoDialog = sender_level;
-        GameManager.Instance.SetupCurrentLevel(level);
+        GameManager.Instance.SetupCurrentLevel(sender_level);
 
         // ShouldShowAds is 0 until any offer is bought, when the purchase callbacks set it to 1.
         // Only players who have not bought see the video dialog.
@@ -510,7 +508,6 @@ public class LevelSelection : MonoBehaviour {
         {
             canTouchLevel = false;
             cameraMove.DisableScrolling();
-            int unLockedLevels = GameManager.Instance.GetUnlockedLevels();
             int level = int.Parse(sender.name);
             checkVideoDialog = int.Parse(sender.name);
 
@@ -557,14 +554,13 @@ public class LevelSelection : MonoBehaviour {
     {
         cameraMove.DisableScrolling();
         int cS = GameManager.Instance.currentSpotId;
-        int nS = spotId;
         Vector3[] newPath = null;
 
-        if (nS < cS)
+        if (spotId < cS)
         {
             // Backward example: from 5 to 3 the path is children 3 and 2 (spots 4 and 3). Index
             // currentSpotId-2 is one spot behind the current one.
-            newPath = new Vector3[(cS - nS)];
+            newPath = new Vector3[(cS - spotId)];
             for (int i = 0; i < newPath.Length; i++)
             {
                 newPath[i] = allSpots.GetChild(GameManager.Instance.currentSpotId - 2).transform.position;
@@ -573,7 +569,7 @@ public class LevelSelection : MonoBehaviour {
             if (newPath.Length >= 2)
             {
                 iTween.MoveTo(trolly.gameObject, iTween.Hash("path", newPath, "easetype", iTween.EaseType.linear, "speed", (trollySpeed), "onComplete", "TrollyReached", "oncompletetarget", gameObject));
-                GameManager.Instance.currentSpotId = nS;
+                GameManager.Instance.currentSpotId = spotId;
             }
             else
             {
@@ -582,11 +578,11 @@ public class LevelSelection : MonoBehaviour {
                 iTween.MoveTo(trolly.gameObject, iTween.Hash("x", newPath[0].x, "y", newPath[0].y, "easetype", iTween.EaseType.linear, "speed", (trollySpeed), "onComplete", "TrollyReached", "oncompletetarget", gameObject));
             }
         }
-        if (nS > cS)
+        if (spotId > cS)
         {
             // Forward example: from 3 to 5 the path is children 3 and 4 (spots 4 and 5). Index
             // currentSpotId is the spot after the current one.
-            newPath = new Vector3[(nS - cS)];
+            newPath = new Vector3[(spotId - cS)];
             for (int i = 0; i < newPath.Length; i++)
             {
                 newPath[i] = allSpots.GetChild(GameManager.Instance.currentSpotId).transform.position;
@@ -595,7 +591,7 @@ public class LevelSelection : MonoBehaviour {
             if (newPath.Length >= 2)
             {
                 iTween.MoveTo(trolly.gameObject, iTween.Hash("path", newPath, "easetype", iTween.EaseType.linear, "speed", (trollySpeed), "onComplete", "TrollyReached", "oncompletetarget", gameObject));
-                GameManager.Instance.currentSpotId = nS;
+                GameManager.Instance.currentSpotId = spotId;
             }
             else
             {

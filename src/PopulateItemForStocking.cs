@@ -96,7 +96,6 @@ public class PopulateItemForStocking : MonoBehaviour {
     void UpdatePanel()
     {
 
-        int currentLevel = GameManager.Instance.GetCurrentLevel();
         int j = 0;
         for (int i = start; i < end; i++)
         {

@@ -12,12 +12,10 @@ public class RacksHandler : MonoBehaviour {
     }
 
     public void RemoveLockFromRack(string rackName) {
-        int rackCount = storeRacks.Length;
         for (int i = 0; i < storeRacks.Length; i++) {
             // Child i of this object is the lock for storeRacks[i], so the rack array and the
             // children must stay in the same order.
             if (storeRacks[i].gameObject.name == rackName) {
-                string tag = transform.name;
                 transform.GetChild(i).gameObject.SetActive(false);
                 storeRacks[i].transform.GetChild(0).gameObject.SetActive(false);
                 // Saving 1 under the rack name is what SetupRacks reads on the next start to keep

@@ -46,10 +46,7 @@ public class Utils {
 
     public static void makeMultiresObject(Transform obj) {
         float newX = obj.localScale.x;
-        float newY = obj.localScale.y;
         newX = (newX * 640) / 960 * Screen.width / Screen.height;
-        // newY is computed but not applied; only x scale and x position change.
-        newY = (newY * 960) / 640 * Screen.width / Screen.height;
         obj.localScale = new Vector3(newX, obj.localScale.y, obj.localScale.z);
         float posX = obj.localPosition.x;
         posX = (posX * 640) / 960 * Screen.width / Screen.height;
