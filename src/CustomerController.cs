@@ -172,9 +172,9 @@ public class CustomerController : MonoBehaviour
     {
         // Reads one digit at index 13 of the customer image name. The name must be at least 14
         // characters long with a digit there, or Substring or int.Parse throws.
-        int customerName1 =  int.Parse(customerName.Substring(13, 1));
+        int customerNumber =  int.Parse(customerName.Substring(13, 1));
 
-        PlayCustomerAnimation(customerName1);
+        PlayCustomerAnimation(customerNumber);
     }
 
 

@@ -29,16 +29,16 @@ public class DrawerHandler : MonoBehaviour {
 
             for (int j = 0; j < child.childCount; j++)
             {
-                Transform casy = child.GetChild(j);
-                if (casy.gameObject.GetComponent<Rigidbody2D>() == null)
+                Transform cash = child.GetChild(j);
+                if (cash.gameObject.GetComponent<Rigidbody2D>() == null)
                 {
-                    casy.gameObject.AddComponent<Rigidbody2D>();
-                    casy.gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
-                    casy.gameObject.GetComponent<Rigidbody2D>().isKinematic = true; 
+                    cash.gameObject.AddComponent<Rigidbody2D>();
+                    cash.gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
+                    cash.gameObject.GetComponent<Rigidbody2D>().isKinematic = true; 
                 }
-                if (casy.gameObject.GetComponent<DragAndDrop>() == null)
+                if (cash.gameObject.GetComponent<DragAndDrop>() == null)
                 {
-                    casy.gameObject.AddComponent<DragAndDrop>(); 
+                    cash.gameObject.AddComponent<DragAndDrop>(); 
                 }
             }
         }
@@ -57,16 +57,16 @@ public class DrawerHandler : MonoBehaviour {
             {
                 for (int j = 0; j < child.childCount; j++)
                 {
-                    Transform casy = child.GetChild(j);
-                    if (casy.gameObject.GetComponent<Rigidbody2D>() == null)
+                    Transform cash = child.GetChild(j);
+                    if (cash.gameObject.GetComponent<Rigidbody2D>() == null)
                     {
-                        casy.gameObject.AddComponent<Rigidbody2D>();
-                        casy.gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
-                        casy.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
+                        cash.gameObject.AddComponent<Rigidbody2D>();
+                        cash.gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
+                        cash.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
                     }
-                    if (casy.gameObject.GetComponent<DragAndDrop>() == null)
+                    if (cash.gameObject.GetComponent<DragAndDrop>() == null)
                     {
-                        casy.gameObject.AddComponent<DragAndDrop>();
+                        cash.gameObject.AddComponent<DragAndDrop>();
                     }
                 }
             }
@@ -84,16 +84,16 @@ public class DrawerHandler : MonoBehaviour {
             {
                 for (int j = 0; j < child.childCount; j++)
                 {
-                    Transform casy = child.GetChild(j);
-                    if (casy.gameObject.GetComponent<Rigidbody2D>() == null)
+                    Transform cash = child.GetChild(j);
+                    if (cash.gameObject.GetComponent<Rigidbody2D>() == null)
                     {
-                        casy.gameObject.AddComponent<Rigidbody2D>();
-                        casy.gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
-                        casy.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
+                        cash.gameObject.AddComponent<Rigidbody2D>();
+                        cash.gameObject.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezePositionX | RigidbodyConstraints2D.FreezePositionY | RigidbodyConstraints2D.FreezeRotation;
+                        cash.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
                     }
-                    if (casy.gameObject.GetComponent<DragAndDrop>() == null)
+                    if (cash.gameObject.GetComponent<DragAndDrop>() == null)
                     {
-                        casy.gameObject.AddComponent<DragAndDrop>();
+                        cash.gameObject.AddComponent<DragAndDrop>();
                     }
                 }
             }
@@ -111,10 +111,10 @@ public class DrawerHandler : MonoBehaviour {
             Transform child = transform.GetChild(i);
             for (int j = 0; j < child.childCount; j++)
             {
-                Transform casy = child.GetChild(j);
-                if (casy.gameObject.GetComponent<DragAndDrop>())
+                Transform cash = child.GetChild(j);
+                if (cash.gameObject.GetComponent<DragAndDrop>())
                 {
-                    casy.gameObject.GetComponent<DragAndDrop>().enabled = false;
+                    cash.gameObject.GetComponent<DragAndDrop>().enabled = false;
                 }
             }
         }
@@ -127,10 +127,10 @@ public class DrawerHandler : MonoBehaviour {
             Transform child = transform.GetChild(i);
             for (int j = 0; j < child.childCount; j++)
             {
-                Transform casy = child.GetChild(j);
-                if (casy.gameObject.GetComponent<DragAndDrop>())
+                Transform cash = child.GetChild(j);
+                if (cash.gameObject.GetComponent<DragAndDrop>())
                 {
-                    casy.gameObject.GetComponent<DragAndDrop>().enabled = true;
+                    cash.gameObject.GetComponent<DragAndDrop>().enabled = true;
                 }
             }
         }

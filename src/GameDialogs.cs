@@ -529,8 +529,8 @@ public class GameDialogs : MonoBehaviour
     //Each level completion shows some cash earnings to user
     void ShowCustomerEarnings()
     {
-        // When prefVal is false, the bonus shows as 0 and 0 is added to both balances.
-        var prefVal = true;
+        // When paysBonus is false, the bonus shows as 0 and 0 is added to both balances.
+        var paysBonus = true;
         string cashStr = string.Empty;
         string goldStr = string.Empty;
         SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.AddCoins_SFX);
@@ -549,7 +549,7 @@ public class GameDialogs : MonoBehaviour
             }
             else
             {
-                prefVal = false;
+                paysBonus = false;
             }
         }
         else
@@ -558,19 +558,19 @@ public class GameDialogs : MonoBehaviour
             goldStr = GameManager.Instance.levelObj.goldBonus.ToString();
 
         }
-        bonusCashText.text = prefVal ? cashStr : "0";
+        bonusCashText.text = paysBonus ? cashStr : "0";
         earnedCashText.text = GameManager.Instance.totalCashPerLevel.ToString();
         // The totals are built from the balance before UpdateCash runs, so the bonus is counted
         // once. Example: cashBonus 500 and cash 1200 show 1700, and then 500 is added to make
         // 1700.
-        totalCashText.text = prefVal ? (GameManager.Instance.levelObj.cashBonus + StocksManager.Instance.GetCash()).ToString() : StocksManager.Instance.GetCash().ToString();
-        StocksManager.Instance.UpdateCash(prefVal ? GameManager.Instance.levelObj.cashBonus : 0,true);
+        totalCashText.text = paysBonus ? (GameManager.Instance.levelObj.cashBonus + StocksManager.Instance.GetCash()).ToString() : StocksManager.Instance.GetCash().ToString();
+        StocksManager.Instance.UpdateCash(paysBonus ? GameManager.Instance.levelObj.cashBonus : 0,true);
 
-        bonusGoldTex.text = prefVal ? goldStr : "0";
+        bonusGoldTex.text = paysBonus ? goldStr : "0";
         earnedGoldText.text = GameManager.Instance.totalGoldPerLevel.ToString();
-        totalGoldText.text = prefVal ? (GameManager.Instance.levelObj.goldBonus + StocksManager.Instance.GetGold()).ToString() : StocksManager.Instance.GetGold().ToString();
+        totalGoldText.text = paysBonus ? (GameManager.Instance.levelObj.goldBonus + StocksManager.Instance.GetGold()).ToString() : StocksManager.Instance.GetGold().ToString();
 
-        StocksManager.Instance.UpdateGold(prefVal ? GameManager.Instance.levelObj.goldBonus : 0,true);
+        StocksManager.Instance.UpdateGold(paysBonus ? GameManager.Instance.levelObj.goldBonus : 0,true);
 
         GamePlayHeader.Instance.UpdateCashOnHeader();
     }

@@ -314,8 +314,8 @@ public class GameManager : MonoBehaviour
         // e.g. with 30 levels, level 30 has none after it.
         if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
         {
-            int _unlockedlevels = GetCurrentLevel() - 1;
-            if (_unlockedlevels < levels.Length)
+            int _levelIndex = GetCurrentLevel() - 1;
+            if (_levelIndex < levels.Length)
             {
                 _nextLevelAble = true;
             }
@@ -606,7 +606,7 @@ public class GameManager : MonoBehaviour
 
             // Despite its name, this is true when an item is available but not yet bought, and it
             // is passed on to decide whether the store is offered.
-            bool prchased = false;
+            bool shouldPurchase = false;
             if (ishaveToShowDialogMachineSelection == true)
             {
                 if (nextlevel <= 10)
@@ -730,14 +730,14 @@ public class GameManager : MonoBehaviour
                 // stored value is exactly -1.
                 if (PlayerPrefs.GetInt(itemToBeUnlocked) != 1)// Item not purchased before
                 {
-                    prchased = true;
+                    shouldPurchase = true;
                 }
             }
 
             if (LevelSelection.Instance.onItemSToreFromMachineSelection == true)
             {
                 // Checking if the previous Level has Items available for unlock/purchase. ex. Level 1 has no items so nothing to unlock on store.
-                if (prchased)
+                if (shouldPurchase)
                 {
                     SoundsManager.Instance.PlaySound(SoundsManager.GameSounds.HOME_SFX);
                     GamePlay.Instance.ActivateStore(true);
@@ -756,8 +756,8 @@ public class GameManager : MonoBehaviour
             else
             {
                 // Level-complete path: the dialog decides whether to offer the store from
-                // prchased.
-                GameDialogs.Instance.ShowLevelComplete(prchased);
+                // shouldPurchase.
+                GameDialogs.Instance.ShowLevelComplete(shouldPurchase);
             }
         }
         else

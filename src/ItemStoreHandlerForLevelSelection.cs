@@ -22,7 +22,7 @@ public class ItemStoreHandlerForLevelSelection : MonoBehaviour
 	/// </summary>
 	public bool ItemsPurchasedChecker()
 	{
-		bool _var = false;
+		bool levelHasItem = false;
 
 		// If player have downloaded new items update then item store handler will show item store if he dont have purchased the particular item
 		if (DailyBonusHandler.Instance.GetDailyBonusStatus() == (int)DailyBonusHandler.DailyBonusState.DeActivate)
@@ -31,11 +31,11 @@ public class ItemStoreHandlerForLevelSelection : MonoBehaviour
 
 			// To decide wether to switch the item store menu or not
 			if (levelId == 1 || levelId == 11 || levelId == 13 || levelId == 15 || levelId == 17 || levelId == 20 || (levelId > 20 && levelId % 2 == 0))
-				_var = false;
+				levelHasItem = false;
 			else
-				_var = true;
+				levelHasItem = true;
 
-			if (_var)
+			if (levelHasItem)
 			{
 				if (levelId <= 10)
 				{

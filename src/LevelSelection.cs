@@ -553,14 +553,14 @@ public class LevelSelection : MonoBehaviour {
     private void MoveTrolly(int spotId)
     {
         cameraMove.DisableScrolling();
-        int cS = GameManager.Instance.currentSpotId;
+        int currentSpot = GameManager.Instance.currentSpotId;
         Vector3[] newPath = null;
 
-        if (spotId < cS)
+        if (spotId < currentSpot)
         {
             // Backward example: from 5 to 3 the path is children 3 and 2 (spots 4 and 3). Index
             // currentSpotId-2 is one spot behind the current one.
-            newPath = new Vector3[(cS - spotId)];
+            newPath = new Vector3[(currentSpot - spotId)];
             for (int i = 0; i < newPath.Length; i++)
             {
                 newPath[i] = allSpots.GetChild(GameManager.Instance.currentSpotId - 2).transform.position;
@@ -578,11 +578,11 @@ public class LevelSelection : MonoBehaviour {
                 iTween.MoveTo(trolly.gameObject, iTween.Hash("x", newPath[0].x, "y", newPath[0].y, "easetype", iTween.EaseType.linear, "speed", (trollySpeed), "onComplete", "TrollyReached", "oncompletetarget", gameObject));
             }
         }
-        if (spotId > cS)
+        if (spotId > currentSpot)
         {
             // Forward example: from 3 to 5 the path is children 3 and 4 (spots 4 and 5). Index
             // currentSpotId is the spot after the current one.
-            newPath = new Vector3[(spotId - cS)];
+            newPath = new Vector3[(spotId - currentSpot)];
             for (int i = 0; i < newPath.Length; i++)
             {
                 newPath[i] = allSpots.GetChild(GameManager.Instance.currentSpotId).transform.position;

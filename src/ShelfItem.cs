@@ -71,9 +71,9 @@ public class ShelfItem : StockItem {
 	}
 
 
-	public override void IncreaseItem (int _NoOfItemsToDecrease)
+	public override void IncreaseItem (int _NoOfItemsToIncrease)
 	{
-		base.IncreaseItem (_NoOfItemsToDecrease);
+		base.IncreaseItem (_NoOfItemsToIncrease);
 		UpdateGraphics ();
 	}
 

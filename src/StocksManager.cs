@@ -78,17 +78,17 @@ public class StocksManager : MonoBehaviour {
 	//Method to check cash availability
 	public bool CheckCashAvailability(int cash)
 	{
-		bool availabE = false;
+		bool available = false;
 		// An amount equal to the balance counts as affordable.
 		if (cash <= GetCash ()) 
 		{
-			availabE = true;
+			available = true;
 		}
 		else
 		{
-			availabE = false;
+			available = false;
 		}
-		return availabE;
+		return available;
 	}
 
 	//Method to return the gold count
@@ -120,9 +120,9 @@ public class StocksManager : MonoBehaviour {
 			//Checking there is any value about to be deducted from the gold
 			if(CheckGoldAvailability(gold))
 			{
-				int newCash = GetGold() - gold;
+				int newGold = GetGold() - gold;
 				//Deducting the cash value and storing in the local storage 
-				ResetGold(newCash);
+				ResetGold(newGold);
 
 				// Gold deductions refresh the header through the same cash update call.
 				if (!LevelSelection.Instance.isOnMachineSelection)
@@ -141,13 +141,13 @@ public class StocksManager : MonoBehaviour {
 	//Method to check gold availability in the local storage
 	public bool CheckGoldAvailability(int gold)
 	{
-		bool availabE = false;
+		bool available = false;
 		if (gold <= GetGold ()) {
-			availabE = true;
+			available = true;
 		} else {
-			availabE = false;
+			available = false;
 		}
-		return availabE;
+		return available;
 	}
 
 
