@@ -20,11 +20,11 @@ public class CashManager : MonoBehaviour {
     /// <summary>
     /// Digits keyed before the point, stored as the key-name strings and parsed in SaveItemData.
     /// </summary>
-    private System.Collections.ArrayList realValues;
+    private ArrayList realValues;
     /// <summary>
     /// Digits keyed after the point. They are only filled while isPointPressed is set.
     /// </summary>
-    private System.Collections.ArrayList imaginaryValues;
+    private ArrayList imaginaryValues;
 
     public GameObject _customerCash;
     public RectTransform _cashReceiptTrans;
@@ -99,8 +99,8 @@ public class CashManager : MonoBehaviour {
     {
         Instance = this;
         UpdateDragStatusCashReceiver(false);
-        realValues = new System.Collections.ArrayList();
-        imaginaryValues = new System.Collections.ArrayList();
+        realValues = new ArrayList();
+        imaginaryValues = new ArrayList();
         calculator.SetActive(false);
         itemScanner.SetActive(false);
         dot.SetActive(false);

@@ -11,9 +11,9 @@ public class GTimer : MonoBehaviour
     public event Action TimerFinished;
     public Text timerLabel;
 
-    public UnityEngine.UI.Image timerImage;
+    public Image timerImage;
 
-    public UnityEngine.UI.Image timerBar;
+    public Image timerBar;
     
 
 
