@@ -141,9 +141,8 @@ public class CardMachine : MonoBehaviour {
 
 	void EnteredAmountValidation(double amount)
 	{
-		// Compared in whole cents: summed tenths and hundredths may differ from the price in the
-		// last bits.
-		if (System.Math.Round(amount, 2) == System.Math.Round(GameManager.Instance.allItemsPrice, 2)) {
+		// Checked in whole cents, as the till checks its entries.
+		if (CashManager.Instance.ValidateEntry(amount, GameManager.Instance.allItemsPrice)) {
 			incorrectAmountText.text = string.Empty;
 			ClearData ();
 			gameObject.SetActive (false);

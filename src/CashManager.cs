@@ -188,7 +188,7 @@ public class CashManager : MonoBehaviour {
     }
 
     //Validate payment update
-    private bool ValidateEntry(double cashEntered, double cashRequired)
+    public bool ValidateEntry(double cashEntered, double cashRequired)
     {
         bool isValidEntry = false;
 
